@@ -1,0 +1,216 @@
+// The host's part of the engine: builds each scene the game loads (the objects and Inspector
+// fields the scripts look up, blank placeholder art), runs frames and carries out the typed
+// commands of the start program. The tests drive the game through the same calls.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+public static partial class Host
+{
+	public const string BootScene = "EmptyScene";
+	// Scene name -> its builder; each screen's file adds its own.
+	static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+	static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
+
+	static Host()
+	{
+		foreach (MethodInfo m in typeof(Host).GetMethods(BindingFlags.Static | BindingFlags.NonPublic).Where(m => m.Name.StartsWith("Add") && m.Name.EndsWith("Scenes")))
+			m.Invoke(null, null);
+	}
+
+	// Starts the game anew at the boot scene and runs its first frame.
+	public static void Boot() { Boot(BootScene); }
+	public static void Boot(string scene)
+	{
+		Engine.Reset();
+		Engine.platform = RuntimePlatform.WindowsPlayer;
+		Engine.SceneBuilder = name => scenes.ContainsKey(name) ? scenes[name] : null;
+		Engine.PrefabBuilder = path => prefabs.ContainsKey(path) ? prefabs[path]() : null;
+		Engine.LoadScene(scene);
+	}
+
+	public static bool HasScene(string name) { return scenes.ContainsKey(name); }
+	public static string Scene { get { return Application.loadedLevelName; } }
+
+	// ---- building blocks for the scenes ----
+
+	public static GameObject Obj(string name, Transform parent = null, bool active = true)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.SetParent(parent, false);
+		if (!active) go.SetActive(false);
+		return go;
+	}
+
+	public static GameObject Obj(string name, GameObject parent, bool active = true) { return Obj(name, parent != null ? parent.transform : null, active); }
+
+	public static T Add<T>(string name, Transform parent = null, bool active = true) where T : Component
+	{
+		return Obj(name, parent, active).AddComponent<T>();
+	}
+
+	// Blank placeholder art and sounds, named after their asset path.
+	public static Sprite Art(string path) { return Resources.Load<Sprite>(path); }
+	public static Texture2D Tex(string path) { return Resources.Load<Texture2D>(path); }
+	public static AudioClip Clip(string path) { return Resources.Load<AudioClip>(path); }
+
+	public static Text Txt(string name, Transform parent = null) { return Add<Text>(name, parent); }
+
+	public static Button Btn(string name, Transform parent = null)
+	{
+		Button b = Add<Button>(name, parent);
+		b.targetGraphic = b.gameObject.AddComponent<Image>();
+		return b;
+	}
+
+	// A legacy GUITexture button at a place on the screen (viewport units) with a pixel size.
+	public static GUITexture Gt(string name, float x, float y, float w = 60, float h = 60, Transform parent = null)
+	{
+		GUITexture g = Add<GUITexture>(name, parent);
+		g.transform.position = new Vector3(x, y, 0);
+		g.transform.localScale = Vector3.zero;
+		g.pixelInset = new Rect(-w / 2, -h / 2, w, h);
+		g.texture = Tex("GUI/" + name);
+		return g;
+	}
+
+	// The three objects every menu scene holds; the first of each is kept across scene loads.
+	public static void MenuSingletons()
+	{
+		LoadingScreen loading = Add<LoadingScreen>("LoadingScreen");
+		Add<Image>("ImgLoadingScreen", loading.transform);
+		Jukebox jukebox = Add<Jukebox>("Jukebox");
+		jukebox.gameObject.AddComponent<AudioSource>().loop = true;
+		jukebox.listBackgroundMusicClips = new List<AudioClip> { Clip("Music/Music1"), Clip("Music/Music2"), Clip("Music/Music3") };
+		InterstitialAndRating ads = Add<InterstitialAndRating>("InterstitialAndRating");
+		Add<Image>("ImgRatingScreen", ads.transform);
+		Add<Interstitial>("Interstitial");
+	}
+
+	// ---- what the commands do ----
+
+	public static MonoBehaviour Script(string type)
+	{
+		return Engine.LiveComponents().OfType<MonoBehaviour>().FirstOrDefault(c => c.GetType().Name == type && c.gameObject.activeInHierarchy)
+			?? Engine.LiveComponents().OfType<MonoBehaviour>().FirstOrDefault(c => c.GetType().Name == type);
+	}
+
+	public static T Script<T>() where T : MonoBehaviour { return (T)Script(typeof(T).Name); }
+
+	// Calls a script's handler, as a UI button, toggle or slider would, then ends the frame.
+	public static object Press(string script, string method, params string[] args)
+	{
+		MonoBehaviour target = Script(script);
+		if (target == null) throw new ArgumentException("no script " + script + " in scene " + Scene);
+		MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+		if (m == null) throw new ArgumentException("no handler " + script + "." + method + " taking " + args.Length + " argument(s)");
+		object[] values = m.GetParameters().Select((p, i) => Parse(args[i], p.ParameterType)).ToArray();
+		object r;
+		try { r = m.Invoke(target, values); }
+		catch (TargetInvocationException e) { Engine.Errors.Add(e.InnerException.ToString()); throw e.InnerException; }
+		if (r is System.Collections.IEnumerator) target.StartCoroutine((System.Collections.IEnumerator)r);
+		Engine.Step();
+		return r;
+	}
+
+	// Sets a field of a script: a Toggle's isOn, a Slider's value, or the field itself.
+	public static void Set(string script, string field, string value)
+	{
+		MonoBehaviour target = Script(script);
+		FieldInfo f = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		if (f == null) throw new ArgumentException("no field " + script + "." + field);
+		object v = f.GetValue(target);
+		if (v is Toggle) ((Toggle)v).isOn = (bool)Parse(value, typeof(bool));
+		else if (v is Slider) ((Slider)v).value = (float)Parse(value, typeof(float));
+		else f.SetValue(target, Parse(value, f.FieldType));
+	}
+
+	static object Parse(string s, Type t)
+	{
+		if (t == typeof(bool)) return s == "on" || s == "true" || s == "1";
+		if (t == typeof(string)) return s;
+		if (t.IsEnum) return Enum.Parse(t, s, true);
+		return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+	}
+
+	public static void Frames(int n) { Engine.Step(n); }
+
+	// Holds keys down for some frames, then lets them go.
+	public static void Key(string key, int frames = 1)
+	{
+		Input.SetKey(key, true);
+		Engine.Step(frames);
+		Input.SetKey(key, false);
+		Engine.Step();
+	}
+
+	public static GameObject Find(string name)
+	{
+		return Engine.LiveObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? Engine.LiveObjects().FirstOrDefault(o => o.name == name);
+	}
+
+	static Vector2 Centre(string name)
+	{
+		GameObject go = Find(name);
+		GUIElement g = go != null ? go.GetComponent<GUIElement>() : null;
+		if (g == null) throw new ArgumentException("no GUITexture " + name);
+		return g.GetScreenRect().center;
+	}
+
+	// A finger on an on-screen button (a GUITexture) for some frames: it begins, stays and ends.
+	public static void Touch(string name, int frames = 1)
+	{
+		Vector2 at = Centre(name);
+		for (int i = 0; i <= frames; i++)
+		{
+			Input.AddTouch(at, i == 0 ? TouchPhase.Began : i == frames ? TouchPhase.Ended : TouchPhase.Stationary);
+			Engine.Step();
+		}
+	}
+
+	// A mouse click on an on-screen button (a GUITexture).
+	public static void Click(string name)
+	{
+		Input.SetMouse(Centre(name), true);
+		Engine.Step();
+		Input.SetMouse(Centre(name), false);
+		Engine.Step();
+	}
+
+	// The legacy GUI drawn in the last frame, and a click on one of its controls: a button, or a
+	// slider at the point that gives the value (0 to 1 across it).
+	public static List<GUI.Control> Controls { get { return GUI.controls.ToList(); } }
+
+	public static void GuiClick(int index, float at = 0.5f)
+	{
+		Rect r = GUI.controls[index].rect;
+		GUI.Click(new Vector2(r.x + r.width * at, r.y + r.height / 2));
+		Engine.Step();
+	}
+
+	public static void GuiClick(string label, float at = 0.5f)
+	{
+		int i = GUI.controls.FindIndex(c => c.label == label);
+		if (i < 0) throw new ArgumentException("no GUI control " + label);
+		GuiClick(i, at);
+	}
+
+	// What the active texts of the scene say.
+	public static List<string> Texts()
+	{
+		var list = new List<string>();
+		foreach (Component c in Engine.LiveComponents())
+		{
+			if (!c.gameObject.activeInHierarchy) continue;
+			if (c is Text && ((Text)c).enabled) list.Add(c.name + ": " + ((Text)c).text);
+			if (c is GUIText && ((GUIText)c).enabled) list.Add(c.name + ": " + ((GUIText)c).text);
+		}
+		return list;
+	}
+}

@@ -1,0 +1,83 @@
+// The start: plays the game headless from the boot scene and takes typed commands on standard
+// input (see README.md, or type "help").
+using System;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+	const string Help = @"commands:
+  press <Script>.<Handler> [arg]     call a handler of a script in the scene (as its button would)
+  set <Script>.<field> <value> [<Handler>]
+                                     set a Toggle (on/off), a Slider or a field, then call the handler
+  key <name> [frames]                hold a key (q, a, w, space, left, b, ...) for some frames
+  touch <GUITexture> [frames]        touch an on-screen button (switches to Android)
+  click <GUITexture>                 click an on-screen button with the mouse
+  gui                                list the legacy GUI controls of the last frame
+  guiclick <n> [at]                  click GUI control n (a slider at 0..1 across it)
+  platform android|desktop           the platform the game sees
+  step [frames]                      run frames (50 a second of game time)
+  scene | texts | prefs | errors     print the scene, the shown texts, the PlayerPrefs, script errors
+  load <scene>                       load a scene by name
+  quit";
+
+	public static int Main(string[] args)
+	{
+		Host.Boot();
+		Host.Frames(2);
+		Console.WriteLine("scene: " + Host.Scene);
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0 || w[0].StartsWith("#")) continue;
+			if (w[0] == "quit") break;
+			int errors = Engine.Errors.Count;
+			try { Run(w); }
+			catch (Exception e) { Console.WriteLine("! " + e.Message); }
+			foreach (string e in Engine.Errors.Skip(errors)) Console.WriteLine("! script error: " + e);
+		}
+		return 0;
+	}
+
+	static int Count(string[] w, int i, int dft) { return w.Length > i ? int.Parse(w[i]) : dft; }
+
+	static void Run(string[] w)
+	{
+		string before = Host.Scene;
+		switch (w[0])
+		{
+			case "help": Console.WriteLine(Help); return;
+			case "press":
+				string[] sm = w[1].Split('.');
+				object r = Host.Press(sm[0], sm[1], w.Skip(2).ToArray());
+				if (r != null && !(r is System.Collections.IEnumerator)) Console.WriteLine("= " + r);
+				break;
+			case "set":
+				string[] sf = w[1].Split('.');
+				Host.Set(sf[0], sf[1], w[2]);
+				if (w.Length > 3) Host.Press(sf[0], w[3]); else Host.Frames(1);
+				break;
+			case "key": Host.Key(w[1], Count(w, 2, 1)); break;
+			case "touch": Engine.platform = RuntimePlatform.Android; Host.Touch(w[1], Count(w, 2, 1)); break;
+			case "click": Host.Click(w[1]); break;
+			case "gui":
+				int n = 0;
+				foreach (GUI.Control c in Host.Controls) Console.WriteLine(n++ + ": " + c.kind + " " + c.label + " (" + c.owner + ")");
+				return;
+			case "guiclick": Host.GuiClick(int.Parse(w[1]), w.Length > 2 ? float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture) : 0.5f); break;
+			case "platform": Engine.platform = w[1] == "android" ? RuntimePlatform.Android : RuntimePlatform.WindowsPlayer; return;
+			case "step": Host.Frames(Count(w, 1, 1)); break;
+			case "scene": Console.WriteLine("scene: " + Host.Scene); return;
+			case "texts": foreach (string t in Host.Texts()) Console.WriteLine(t); return;
+			case "prefs": foreach (var p in PlayerPrefs.All) Console.WriteLine(p.Key + " = " + p.Value); return;
+			case "errors": foreach (string e in Engine.Errors) Console.WriteLine(e); return;
+			case "load":
+				if (!Engine.LoadScene(w[1])) Console.WriteLine("Scene \"" + w[1] + "\" is not in the build yet; staying in \"" + Host.Scene + "\".");
+				Host.Frames(1);
+				break;
+			default: Console.WriteLine("unknown command; type help"); return;
+		}
+		if (Host.Scene != before) Console.WriteLine("scene: " + Host.Scene);
+	}
+}

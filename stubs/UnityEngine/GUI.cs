@@ -1,0 +1,89 @@
+// Stand-in for the Unity engine (UnityEngine): the legacy immediate GUI. Nothing is drawn; each
+// frame's buttons, sliders and labels are listed so the host can see them, and a click the host
+// places inside a button's or slider's Rect during OnGUI is answered as Unity would (GUI rects
+// have their origin at the top left).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+	public class GUIStyleState { public Texture2D background; public Color textColor = Color.black; }
+
+	public class GUIStyle
+	{
+		public string name = "";
+		public float fixedWidth, fixedHeight;
+		public int fontSize;
+		public FontStyle fontStyle;
+		public TextAnchor alignment;
+		public Font font;
+		public GUIStyleState normal = new GUIStyleState(), active = new GUIStyleState(), hover = new GUIStyleState();
+		public GUIStyle() { }
+		public GUIStyle(GUIStyle other) { name = other.name; fixedWidth = other.fixedWidth; fixedHeight = other.fixedHeight; fontSize = other.fontSize; }
+	}
+
+	public class GUIContent
+	{
+		public string text;
+		public Texture image;
+		public GUIContent(string text) { this.text = text; }
+		public GUIContent(Texture image) { this.image = image; }
+	}
+
+	public static class GUI
+	{
+		// One entry per control drawn in the last OnGUI pass: its kind, label and rect.
+		public struct Control { public string kind, label, owner; public Rect rect; }
+		public static readonly List<Control> controls = new List<Control>();
+		internal static Vector2? click;
+		static int frame = -1;
+		public static int depth;
+		public static Matrix4x4 matrix = Matrix4x4.identity;
+		public static Color color = Color.white;
+
+		// The host clicks here (GUI coordinates) for the next frame's OnGUI.
+		public static void Click(Vector2 at) { click = at; }
+
+		static void Add(string kind, string label, Rect r)
+		{
+			if (frame != Time.frameCount) { frame = Time.frameCount; controls.Clear(); }
+			controls.Add(new Control { kind = kind, label = label, rect = r, owner = Engine.CurrentScript });
+		}
+		static string Label(Texture t) { return t ? t.name : ""; }
+		static bool Hit(Rect r) { return click.HasValue && r.Contains(click.Value); }
+
+		public static bool Button(Rect r, string text) { Add("button", text, r); return Hit(r); }
+		public static bool Button(Rect r, string text, GUIStyle style) { Add("button", text != "" ? text : style.name, r); return Hit(r); }
+		public static bool Button(Rect r, Texture image) { Add("button", Label(image), r); return Hit(r); }
+		public static bool Button(Rect r, Texture image, GUIStyle style) { Add("button", Label(image), r); return Hit(r); }
+		public static bool Button(Rect r, GUIContent c, GUIStyle style) { Add("button", c.text ?? Label(c.image), r); return Hit(r); }
+
+		public static float HorizontalSlider(Rect r, float value, float left, float right) { return HorizontalSlider(r, value, left, right, null, null); }
+		public static float HorizontalSlider(Rect r, float value, float left, float right, GUIStyle slider, GUIStyle thumb)
+		{
+			Add("slider", value.ToString("0.###"), r);
+			if (!Hit(r)) return value;
+			return left + (click.Value.x - r.x) / r.width * (right - left);
+		}
+
+		public static void Label(Rect r, string text) { Add("label", text, r); }
+		public static void Label(Rect r, string text, GUIStyle style) { Add("label", text, r); }
+		public static void Label(Rect r, Texture image) { Add("label", Label(image), r); }
+		public static void Box(Rect r, string text) { Add("box", text, r); }
+		public static void Box(Rect r, string text, GUIStyle style) { Add("box", text, r); }
+		public static void Box(Rect r, Texture image) { Add("box", Label(image), r); }
+		public static void Box(Rect r, Texture image, GUIStyle style) { Add("box", Label(image), r); }
+		public static void DrawTexture(Rect r, Texture image) { }
+		public static void DrawTexture(Rect r, Texture image, ScaleMode mode) { }
+		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend) { }
+		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend, float aspect) { }
+	}
+
+	public static class GUIUtility
+	{
+		public static void RotateAroundPivot(float angle, Vector2 pivot) { }
+	}
+}
