@@ -30,6 +30,8 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> templates = new Dictionary<string, Object>();
 		internal static int building, buildingTemplates;
 		internal static string requestedLevel;
+		// The scene a script asked for last, whether or not the host could build it.
+		public static string LastRequestedLevel { get; internal set; }
 		internal static string loadedLevelName = "";
 		internal static int loadedLevel;
 		internal static float levelLoadTime;
@@ -45,7 +47,7 @@ namespace UnityEngine
 			GUI.click = null;
 			Application.lastURL = null; Application.quitRequested = false;
 			Time.time = 0; Time.frameCount = 0; Time.timeScale = 1; levelLoadTime = 0;
-			requestedLevel = null; loadedLevelName = ""; loadedLevel = 0;
+			requestedLevel = LastRequestedLevel = null; loadedLevelName = ""; loadedLevel = 0;
 			building = buildingTemplates = 0;
 			AudioListener.pause = false;
 			Random.InitState(1);
@@ -418,8 +420,8 @@ namespace UnityEngine
 		public static int loadedLevel { get { return Engine.loadedLevel; } }
 		public static bool isLoadingLevel { get { return Engine.requestedLevel != null; } }
 		// The scene is loaded when the frame ends, as Unity does.
-		public static void LoadLevel(string name) { Engine.requestedLevel = name; }
-		public static void LoadLevel(int index) { Engine.requestedLevel = index.ToString(); }
+		public static void LoadLevel(string name) { Engine.requestedLevel = Engine.LastRequestedLevel = name; }
+		public static void LoadLevel(int index) { LoadLevel(index.ToString()); }
 		public static void OpenURL(string url) { lastURL = url; Engine.Log("open URL: " + url); }
 		public static string LastOpenedURL { get { return lastURL; } }
 		public static bool QuitRequested { get { return quitRequested; } }

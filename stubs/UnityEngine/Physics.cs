@@ -166,7 +166,6 @@ namespace UnityEngine
 		public float rpm { get; internal set; }
 		internal override Vector3 Extents { get { return new Vector3(radius, radius, radius); } }
 
-		RaycastHit groundHit;
 		bool GroundHit(out RaycastHit hit)
 		{
 			hit = new RaycastHit();
