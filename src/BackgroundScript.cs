@@ -38,7 +38,7 @@ public class BackgroundScript : FirstScript
         lapTimeManager = (LapTimeManagerScript)GameObject.Find("LapTimeManager").GetComponent(typeof(LapTimeManagerScript));
     }
 
-    public override void Start()
+    public virtual void Start()
     {
         biker = lapTimeManager.carScript.bikerPosGOCurr.transform;
 
@@ -59,7 +59,7 @@ public class BackgroundScript : FirstScript
     }
 
     // Update is called once per frame
-    public override void Update()
+    public virtual void Update()
     {
 
 
@@ -231,7 +231,7 @@ public class BackgroundScript : FirstScript
 
     }
 
-    public override void IncBackgroundSpeed() {
+    public virtual void IncBackgroundSpeed() {
         // Drift per frame grows with the bike's share of top speed. With minInc 0.25, velocity 30
         // and top speed 60, the drift is 0.125. It is applied per frame, not scaled by frame time.
         inc = minInc * (lapTimeManager.carScript.velocityMagnitude / lapTimeManager.carScript.topSpeed);

@@ -50,7 +50,7 @@ public class BikerColorTrackScript : FirstScript
 		girlExtraMass = 3.5f;
 	}
 
-	public override void Start()
+	public virtual void Start()
 	{
 	}
 
@@ -58,13 +58,13 @@ public class BikerColorTrackScript : FirstScript
 	/// The head must be set up before the body. Both work through shared fields that each call
 	/// resets, so they must not be interleaved.
 	/// </summary>
-	public override void InitBikerColors(VehicleType _vehicleType, int _chosenHeadInd, int _chosenBodyInd, int _maxBikerPos)
+	public virtual void InitBikerColors(VehicleType _vehicleType, int _chosenHeadInd, int _chosenBodyInd, int _maxBikerPos)
 	{
 		InitAllHeadColors(_vehicleType, _chosenHeadInd, _chosenBodyInd, _maxBikerPos);
 		InitAllBodyColors(_vehicleType, _chosenHeadInd, _chosenBodyInd, _maxBikerPos);
 	}
 
-	public override void InitRagdollColors(GameObject ragdoll, int _chosenBodyInd)
+	public virtual void InitRagdollColors(GameObject ragdoll, int _chosenBodyInd)
 	{
 		// One sorting order for each of the seven head renderers, used in place of the seat's own
 		// head orders.
@@ -85,7 +85,7 @@ public class BikerColorTrackScript : FirstScript
 			// Holds 63 entries, one per body renderer: nine part lists times seven renderers each.
 			// This table matches the one in SetAllSortingOrdersForBodyRends and must be kept in
 			// step with it.
-			list2 = new List<int>(new int[]{ 29, 29, 29, 29, 29, 25, 30, 37, 37, 37, 37, 37, 25, 31, 4, 4, 4, 4, 4, 0, 3, 35, 35, 35, 35, 35, 25, 36, 2, 2, 2, 2, 2, 0, 3, 27, 27, 27, 27, 27, 25, 28, 6, 6, 6, 6, 6, 0, 7, 33, 33, 33, 33, 33, 25, 34, 8, 8, 8, 8, 8, 0, 9 });
+			list2 = new List<int>(new int[]{ 29, 29, 29, 29, 29, 25, 30, 37, 37, 37, 37, 37, 25, 31, 4, 4, 4, 4, 4, 0, 5, 35, 35, 35, 35, 35, 25, 36, 2, 2, 2, 2, 2, 0, 3, 27, 27, 27, 27, 27, 25, 28, 6, 6, 6, 6, 6, 0, 7, 33, 33, 33, 33, 33, 25, 34, 8, 8, 8, 8, 8, 0, 9 });
 		}
 		else
 		{
@@ -142,7 +142,7 @@ public class BikerColorTrackScript : FirstScript
 		}
 	}
 
-	public override void InitAllHeadColors(VehicleType _vehicleType, int _chosenHeadInd, int _chosenBodyInd, int _maxBikerPos)
+	public virtual void InitAllHeadColors(VehicleType _vehicleType, int _chosenHeadInd, int _chosenBodyInd, int _maxBikerPos)
 	{
 		// A bicycle only ever gets seat 0. Other vehicles get _maxBikerPos seats, and only seat 0
 		// stays visible.
@@ -196,7 +196,7 @@ public class BikerColorTrackScript : FirstScript
 	/// Returns a new list on each call. The previous seats' lists stay intact in listOfListRendHead
 	/// even though listRendHead is reassigned.
 	/// </summary>
-	public override List<SpriteRenderer> InitHeadColors(int _chosenHeadInd, object _chosenBodyInd, int posInd)
+	public virtual List<SpriteRenderer> InitHeadColors(int _chosenHeadInd, object _chosenBodyInd, int posInd)
 	{
 		listRendHead = new List<SpriteRenderer>();
 		// Must run first. It sets nroEnabledRendHead, the default colours and the sorting orders
@@ -251,7 +251,7 @@ public class BikerColorTrackScript : FirstScript
 	/// Colours only the first amountOfEnabledColorSRsX renderers, always with full alpha. The rest
 	/// keep their current colour. Both lists need at least that many entries.
 	/// </summary>
-	public override void ApplyColorValues(int amountOfEnabledColorSRsX, List<SpriteRenderer> listColorSRsX, List<float[]> listCurrentColorValueArraysX)
+	public virtual void ApplyColorValues(int amountOfEnabledColorSRsX, List<SpriteRenderer> listColorSRsX, List<float[]> listCurrentColorValueArraysX)
 	{
 		for (int i = 0; i < amountOfEnabledColorSRsX; i++)
 		{
@@ -259,7 +259,7 @@ public class BikerColorTrackScript : FirstScript
 		}
 	}
 
-	public override void UpdateListSortingOrdersForRendsHead()
+	public virtual void UpdateListSortingOrdersForRendsHead()
 	{
 		// The orders list has seven entries, so listRendHead must hold at least seven renderers,
 		// which maxRendHead = 7 ensures.
@@ -273,7 +273,7 @@ public class BikerColorTrackScript : FirstScript
 	/// The number of default colours added for a head must equal nroEnabledRendHead, because
 	/// InitHeadColors reads that many entries.
 	/// </summary>
-	public override void UpdateListDftColorValuesHead(int chosenHeadInd)
+	public virtual void UpdateListDftColorValuesHead(int chosenHeadInd)
 	{
 		listDftColorValueArraysHead = new List<float[]>();
 		listSortingOrdersForRendHead = new List<int>();
@@ -335,7 +335,7 @@ public class BikerColorTrackScript : FirstScript
 		}
 	}
 
-	public override void InitAllBodyColors(VehicleType _vehicleType, int _chosenHeadInd, int _chosenBodyInd, int _maxBikerPos)
+	public virtual void InitAllBodyColors(VehicleType _vehicleType, int _chosenHeadInd, int _chosenBodyInd, int _maxBikerPos)
 	{
 		// The outer list is indexed by seat and is used by Enable/DisableBikerPosRend. A seat
 		// index past its count throws there.
@@ -386,7 +386,7 @@ public class BikerColorTrackScript : FirstScript
 	/// Colours are read once the groups exist. Sorting orders are set before ExtraSettingsForGirl,
 	/// which lowers one order relative to the value set here.
 	/// </summary>
-	public override List<List<SpriteRenderer>> InitBodyColors(int _chosenHeadInd, int _chosenBodyInd, int posInd)
+	public virtual List<List<SpriteRenderer>> InitBodyColors(int _chosenHeadInd, int _chosenBodyInd, int posInd)
 	{
 		listOfListRendBody = new List<List<SpriteRenderer>>();
 		listRendBody = new List<SpriteRenderer>();
@@ -463,12 +463,12 @@ public class BikerColorTrackScript : FirstScript
 	/// Walks all nine lists in order and consumes 63 orders. The table length must match 9 lists
 	/// times 7 renderers, or the index runs past the end.
 	/// </summary>
-	public override void SetAllSortingOrdersForBodyRends(int chosenCarInd, int chosenBodyInd)
+	public virtual void SetAllSortingOrdersForBodyRends(int chosenCarInd, int chosenBodyInd)
 	{
 		List<int> list = null;
 		if (chosenBodyInd == 3)
 		{
-			list = new List<int>(new int[]{ 29, 29, 29, 29, 29, 25, 30, 37, 37, 37, 37, 37, 25, 31, 4, 4, 4, 4, 4, 0, 3, 35, 35, 35, 35, 35, 25, 36, 2, 2, 2, 2, 2, 0, 3, 27, 27, 27, 27, 27, 25, 28, 6, 6, 6, 6, 6, 0, 7, 33, 33, 33, 33, 33, 25, 34, 8, 8, 8, 8, 8, 0, 9 });
+			list = new List<int>(new int[]{ 29, 29, 29, 29, 29, 25, 30, 37, 37, 37, 37, 37, 25, 31, 4, 4, 4, 4, 4, 0, 5, 35, 35, 35, 35, 35, 25, 36, 2, 2, 2, 2, 2, 0, 3, 27, 27, 27, 27, 27, 25, 28, 6, 6, 6, 6, 6, 0, 7, 33, 33, 33, 33, 33, 25, 34, 8, 8, 8, 8, 8, 0, 9 });
 		}
 		else
 		{
@@ -508,7 +508,7 @@ public class BikerColorTrackScript : FirstScript
 	/// list 0 gets its own sprite and each later pair shares one. Lists 1 and 2 use "Static-1", and
 	/// lists 7 and 8 use "Static-4".
 	/// </summary>
-	public override void LoadStaticSpritesForBodyRends(int chosenBodyInd)
+	public virtual void LoadStaticSpritesForBodyRends(int chosenBodyInd)
 	{
 		string text = "Bodies/Body" + chosenBodyInd + "/" + "Static-";
 		List<int> list = new List<int>(new int[]{ 1, 2, 2, 2, 2 });
@@ -551,7 +551,7 @@ public class BikerColorTrackScript : FirstScript
 		}
 	}
 
-	public override void ListAllBodyRends(int _posInd)
+	public virtual void ListAllBodyRends(int _posInd)
 	{
 		Transform transform;
 		transform = GameObject.Find("BikerPos" + _posInd).transform;
@@ -572,7 +572,7 @@ public class BikerColorTrackScript : FirstScript
 	/// Uses the same pairing as the static sprites, but for renderer 5: list 0 gets "Shadow-0",
 	/// lists 1 and 2 get "Shadow-1", and so on up to lists 7 and 8 with "Shadow-4".
 	/// </summary>
-	public override void LoadShadowSpritesForBodyRends(int chosenBodyInd)
+	public virtual void LoadShadowSpritesForBodyRends(int chosenBodyInd)
 	{
 		string text = "Bodies/Body" + chosenBodyInd + "/" + "Shadow-";
 		List<int> list = new List<int>(new int[]{ 1, 2, 2, 2, 2 });
@@ -617,7 +617,7 @@ public class BikerColorTrackScript : FirstScript
 	/// Group n gets colour n. listCurrentColorValueArraysBodyGroups must have an entry for every
 	/// group.
 	/// </summary>
-	public override void ApplyColorValuesForGroupsOfBodyRends()
+	public virtual void ApplyColorValuesForGroupsOfBodyRends()
 	{
 		int num = 0;
 		List<SpriteRenderer> list;
@@ -652,7 +652,7 @@ public class BikerColorTrackScript : FirstScript
 	/// renderer its own sprite, and counter 2 gives the next two renderers one shared sprite. For
 	/// example, body 0 group 0 {1, 2, 2} covers five renderers with sprites 0, 1, 1, 2, 2.
 	/// </summary>
-	public override void LoadSpritesToGroupsOfBodyRends(int chosenBodyInd)
+	public virtual void LoadSpritesToGroupsOfBodyRends(int chosenBodyInd)
 	{
 		int num = 0;
 		List<SpriteRenderer> list;
@@ -759,7 +759,7 @@ public class BikerColorTrackScript : FirstScript
 	/// Appends to listGroupsOfBodyRends, so that list must be freshly created first, as
 	/// InitGroupsOfBodyRends does.
 	/// </summary>
-	public override void InitListGroupsOfBodyRends()
+	public virtual void InitListGroupsOfBodyRends()
 	{
 		for (int i = 0; i < nroGroupsOfBodyRends; i++)
 		{
@@ -772,7 +772,7 @@ public class BikerColorTrackScript : FirstScript
 	/// counter sums must equal the member count. For body 4, group 0 uses {2, 1, 1} for four
 	/// members. A body index outside 0 to 4 leaves the groups empty and the count stale.
 	/// </summary>
-	public override void InitGroupsOfBodyRends(int chosenBodyInd)
+	public virtual void InitGroupsOfBodyRends(int chosenBodyInd)
 	{
 		listGroupsOfBodyRends = new List<List<SpriteRenderer>>();
 		int num = chosenBodyInd;
@@ -894,7 +894,7 @@ public class BikerColorTrackScript : FirstScript
 	/// The number of defaults per body must be at least the group count set in
 	/// InitGroupsOfBodyRends.
 	/// </summary>
-	public override void UpdateListDftColorValuesBody(int chosenBodyInd)
+	public virtual void UpdateListDftColorValuesBody(int chosenBodyInd)
 	{
 		listDftColorValueArraysBodyGroups = new List<float[]>();
 		int num = chosenBodyInd;
@@ -955,7 +955,7 @@ public class BikerColorTrackScript : FirstScript
 	/// Must run after the sorting orders are set, so that the decrement below is not overwritten.
 	/// For body 4, group 0 slot 3 is body[1].
 	/// </summary>
-	public override void ExtraSettingsForGirl(int _chosenHeadInd, int _chosenBodyInd)
+	public virtual void ExtraSettingsForGirl(int _chosenHeadInd, int _chosenBodyInd)
 	{
 		if (_chosenBodyInd == 4)
 		{
@@ -993,7 +993,7 @@ public class BikerColorTrackScript : FirstScript
 	/// Hides every head and body renderer object for one seat. The seat index must be within the
 	/// number of seats that were built.
 	/// </summary>
-	public override void DisableBikerPosRend(int bikePosInd)
+	public virtual void DisableBikerPosRend(int bikePosInd)
 	{
 		SpriteRenderer spriteRenderer;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listOfListRendHead[bikePosInd]);
@@ -1039,7 +1039,7 @@ public class BikerColorTrackScript : FirstScript
 	/// The reverse of DisableBikerPosRend. It reactivates all of the seat's renderer objects,
 	/// including ones that are not coloured.
 	/// </summary>
-	public override void EnableBikerPosRend(int bikePosInd)
+	public virtual void EnableBikerPosRend(int bikePosInd)
 	{
 		SpriteRenderer spriteRenderer;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listOfListRendHead[bikePosInd]);

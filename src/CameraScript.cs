@@ -51,7 +51,7 @@ public class CameraScript : FirstScript
     }
 
     /// <inheritdoc/>
-    public override void Start()
+    public virtual void Start()
     {
         // Six values per track: X, Y and Z offsets from the target, then the Euler angles X, Y and
         // Z of a fixed camera rotation.
@@ -182,7 +182,7 @@ public class CameraScript : FirstScript
     }
 
     /// <inheritdoc/>
-    public override void LateUpdate()
+    public virtual void LateUpdate()
     {
         // Does nothing until a target is assigned, or after the target has been destroyed.
         if (!((UnityEngine.Object)target))

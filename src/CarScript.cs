@@ -284,7 +284,7 @@ public class CarScript : FirstScript
 		chosenEngineSound = PlayerPrefs.GetInt("ChosenEngineSoundForChosenCar"+lapTimeManager.chosenCarInd, 1);
 	}
 	
-	public override void Start () 
+	public virtual void Start () 
 	{
 		// This depends on the main camera's child layout: child 1, then its children 4 and 5, must
 		// hold the female and male cry sources.
@@ -482,7 +482,7 @@ public class CarScript : FirstScript
 		rigidbody.maxAngularVelocity = maxAngularVelocity;
 	}
 
-	public override void FixedUpdate()  
+	public virtual void FixedUpdate()  
 	{
 		velocity = rigidbody.velocity;
 		velocityMagnitude = velocity.magnitude;
@@ -982,7 +982,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void DoDropBikerAndPassenger()
+	public virtual void DoDropBikerAndPassenger()
 	{
 		// A crash is a drop of more than 10 in speed between two consecutive physics steps. For
 		// example, going from 18 to 7 throws the riders off. The previous speed is refreshed at
@@ -1112,7 +1112,7 @@ public class CarScript : FirstScript
 		prevVelocityMagnitude2 = velocityMagnitude;
 	}
 	
-	public override void DoBrakingSound()
+	public virtual void DoBrakingSound()
 	{
 		if(brake)
 		if(FrontWheelIsGrounded() || RearWheelIsGrounded())
@@ -1144,7 +1144,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void DoBicycleSound()
+	public virtual void DoBicycleSound()
 	{
 		if(bicyclePedallingLoop1AS == null || bicycleFreeLoop1AS == null) return;
 		
@@ -1177,7 +1177,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void DoReturnToGroundSkidding()
+	public virtual void DoReturnToGroundSkidding()
 	{
 		if(skidLoop3AS == null) return;
 		
@@ -1236,7 +1236,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void DoStartSkidSound()
+	public virtual void DoStartSkidSound()
 	{
 		if(skidLoop2AS == null) return;
 		
@@ -1290,7 +1290,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void DoScrapingSound()
+	public virtual void DoScrapingSound()
 	{
 		if(scrapeLoop1AS == null) return;
 		
@@ -1312,7 +1312,7 @@ public class CarScript : FirstScript
 		else scrapeLoop1AS.Stop();
 	}
 	
-	public override void DoBurningWheelSound()
+	public virtual void DoBurningWheelSound()
 	{
 		if(skidLoop1AS == null) return;
 		
@@ -1344,7 +1344,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void doAngularVelocityChanges()
+	public virtual void doAngularVelocityChanges()
 	{
 		// rotation.z is the quaternion component, not an angle. The factor is 1 + z*0.5, kept
 		// within 1 to 1.75. For example, z = 0.5 gives ×1.25, and z ≤ 0 gives ×1. Line 848 sets
@@ -1353,7 +1353,7 @@ public class CarScript : FirstScript
 		rigidbody.maxAngularVelocity = rigidbody.maxAngularVelocity  * Mathf.Clamp(1 +transform.rotation.z * 0.5f, 1, 1.75f);
 	}
 	
-	public override void InitBikers()
+	public virtual void InitBikers()
 	{
 		if(vehicleType == VehicleType.Bicycle)
 		{
@@ -1628,7 +1628,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void UpdateBikerPosition(int _ind) 
+	public virtual void UpdateBikerPosition(int _ind) 
 	{
 		if(howManyHeads == 1)
 		{	
@@ -1838,7 +1838,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void SetDefaultSettingsHelper()
+	public virtual void SetDefaultSettingsHelper()
 	{
 		centerOfMassX = carSettings[chosenCarInd][8];
 		
@@ -1847,7 +1847,7 @@ public class CarScript : FirstScript
 		if(chosenTrackInd == 7) maxAngularVelocity = carSettings[chosenCarInd][1] * 1.1f;  else maxAngularVelocity = carSettings[chosenCarInd][1];
 	}
 	
-	public override void doExhaustParticles()
+	public virtual void doExhaustParticles()
 	{
 		if(vehicleType == VehicleType.Bicycle) return;
 		
@@ -1863,7 +1863,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override IEnumerator Jump() 
+	public virtual IEnumerator Jump() 
 	{
 		if (RearWheelIsGrounded()) 
 		{
@@ -1886,14 +1886,14 @@ public class CarScript : FirstScript
 		rigidbody.angularDrag = (float)angularDragDft;
 	}
 	
-	public override float CalculateJumpVerticalSpeed(float targetJumpHeight)
+	public virtual float CalculateJumpVerticalSpeed(float targetJumpHeight)
 	{
 		// From the jump height and gravity we deduce the upwards speed 
 		// for the character to reach at the apex.
 		return Mathf.Sqrt(2 * targetJumpHeight * -Physics.gravity.y);
 	}
 	
-	public override void HoldBikerUp()
+	public virtual void HoldBikerUp()
 	{
 		if(!wheelColliderFront.isGrounded && lapTimeManager.raceStartedForPlayer && !lapTimeManager.raceFinishedForPlayer)
 		{
@@ -1911,17 +1911,17 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override bool RearWheelIsGrounded()
+	public virtual bool RearWheelIsGrounded()
 	{
 		return wheelColliderRear.isGrounded  || wheelColliderRearHelper1.isGrounded || wheelColliderRearHelper2.isGrounded || wheelColliderRearHelper3.isGrounded || wheelColliderRearHelper4.isGrounded || wheelColliderRearHelper5.isGrounded;
 	}
 	
-	public override bool FrontWheelIsGrounded()
+	public virtual bool FrontWheelIsGrounded()
 	{
 		return wheelColliderFront.isGrounded || wheelColliderFrontHelper1.isGrounded || wheelColliderFrontHelper2.isGrounded || wheelColliderFrontHelper3.isGrounded || wheelColliderFrontHelper4.isGrounded || wheelColliderFrontHelper5.isGrounded;
 	}
 	
-	public override void DoWheelie()
+	public virtual void DoWheelie()
 	{
 		NullifyBrakeTorque();
 		
@@ -1965,7 +1965,7 @@ public class CarScript : FirstScript
 		MotorTorqueWheelie();
 	}
 	
-	public override void DoBraking()
+	public virtual void DoBraking()
 	{
 		NullifyMotorTorque();
 		NullifyBrakeTorque();
@@ -2056,7 +2056,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void NullifyMotorTorque()
+	public virtual void NullifyMotorTorque()
 	{
 		wheelColliderRear.motorTorque = 0;
 		wheelColliderRearHelper1.motorTorque = 0; 
@@ -2066,7 +2066,7 @@ public class CarScript : FirstScript
 		wheelColliderRearHelper5.motorTorque = 0;
 	}
 	
-	public override void NullifyBrakeTorque()
+	public virtual void NullifyBrakeTorque()
 	{
 		wheelColliderFront.brakeTorque = 0;
 		wheelColliderFrontHelper1.brakeTorque = 0; 
@@ -2083,7 +2083,7 @@ public class CarScript : FirstScript
 		wheelColliderRearHelper5.brakeTorque = 0;
 	}
 	
-	public override void NullifyRearWheelBrakeTorque()
+	public virtual void NullifyRearWheelBrakeTorque()
 	{
 		wheelColliderRear.brakeTorque = 0;
 		wheelColliderRearHelper1.brakeTorque = 0; 
@@ -2093,7 +2093,7 @@ public class CarScript : FirstScript
 		wheelColliderRearHelper5.brakeTorque = 0;
 	}
 	
-	public override void SlowDown()
+	public virtual void SlowDown()
 	{
 		NullifyMotorTorque();
 		
@@ -2119,7 +2119,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void RestrictTopSpeed()
+	public virtual void RestrictTopSpeed()
 	{
 		// The wheelie cap is topSpeed × topSpeedWheelieRatio, for example 24 × 0.85 = 20.4 for car
 		// 0. Above it, speed is cut by 2% per step and the bike is pitched back.
@@ -2137,7 +2137,7 @@ public class CarScript : FirstScript
 		velocity = rigidbody.velocity;
 	}
 	
-	public override void RestrictTooFastAccelerations()
+	public virtual void RestrictTooFastAccelerations()
 	{
 		if(!jumping) {
 			// The limiter lets speed grow by at most 10% per physics step over the last recorded
@@ -2153,7 +2153,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void MotorTorqueThrottle()
+	public virtual void MotorTorqueThrottle()
 	{
 		// The divisor factor ranges from 1 to 1.75 with speed. For 700 at standstill the rear gets
 		// 933, helper 1 gets 350, helper 2 gets 140, and helpers 3 to 5 get 35.
@@ -2167,7 +2167,7 @@ public class CarScript : FirstScript
 		wheelColliderRearHelper5.motorTorque = motorTorque / (20.0f * tempD1);
 	}
 	
-	public override void AddHelperRotationWhenThrottle()
+	public virtual void AddHelperRotationWhenThrottle()
 	{
 		if(!(velocityMagnitude >= 10))
 		if(howManyHeads == 1)	
@@ -2176,7 +2176,7 @@ public class CarScript : FirstScript
 		rigidbody.AddTorque(-transform.forward * helperRotationWhenThrottlingFreeMode * mainRotatingForce * 1.3f, ForceMode.VelocityChange);
 	}
 	
-	public override void MotorTorqueWheelie()
+	public virtual void MotorTorqueWheelie()
 	{
 		wheelColliderRear.motorTorque = motorTorque;
 		// A wheelie gives full torque to the main rear collider. The helpers get a tenth down to a
@@ -2188,7 +2188,7 @@ public class CarScript : FirstScript
 		wheelColliderRearHelper5.motorTorque = motorTorque / 15;
 	}
 	
-	public override void SlowdownFreeMode()
+	public virtual void SlowdownFreeMode()
 	{
 		if(wheelColliderFront.isGrounded && wheelColliderRear.isGrounded)
 		{
@@ -2200,7 +2200,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void SlowdownNormalMode()
+	public virtual void SlowdownNormalMode()
 	{
 		if(wheelColliderFront.isGrounded && wheelColliderRear.isGrounded)
 		{
@@ -2209,13 +2209,13 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void StartGame()
+	public virtual void StartGame()
 	{
 		lapTimeManager.raceStartedForPlayer = true;
 		lapTimeManager.startTimeForTimer = Time.timeSinceLevelLoad;
 	}
 	
-	public override void EndGame()
+	public virtual void EndGame()
 	{
 		HideTrickBtns();
 		
@@ -2228,7 +2228,7 @@ public class CarScript : FirstScript
 		inputEnabled = false;
 	}
 	
-	public override void EndGame2()
+	public virtual void EndGame2()
 	{
 		if(lapTimeManager.touchManager2.BooleanIsWheelieModeFree(lapTimeManager.touchManager2.wheelieMode)) return;
 		
@@ -2245,7 +2245,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void HideTrickBtns()
+	public virtual void HideTrickBtns()
 	{
 		lapTimeManager.touchManager2.gtBtnTrick1.enabled = false;
 		lapTimeManager.touchManager2.gtBtnTrick1.gameObject.SetActive(false);
@@ -2253,7 +2253,7 @@ public class CarScript : FirstScript
 		lapTimeManager.touchManager2.gtBtnTrick2.gameObject.SetActive(false);
 	}
 	
-	public override void doRearWheelBurning()
+	public virtual void doRearWheelBurning()
 	{
 		if(!wheelIsExploded && vehicleType == VehicleType.Motorbike)
 		{
@@ -2328,7 +2328,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void doRearWheelParticlesDust()
+	public virtual void doRearWheelParticlesDust()
 	{
 		float wheelColliderRearHelper1RpmF = 1;
 		
@@ -2399,7 +2399,7 @@ public class CarScript : FirstScript
 		}
 	}
 	
-	public override void doRearWheelParticlesDirt()
+	public virtual void doRearWheelParticlesDirt()
 	{
 		float wheelColliderRearHelper1RpmF = 0.4f;
 		
@@ -2453,7 +2453,7 @@ public class CarScript : FirstScript
 		} else particleWheelRearDirt.emit = false;
 	}
 	
-	public override void doKipinointi()
+	public virtual void doKipinointi()
 	{
 		if(kipinoi)
 		{

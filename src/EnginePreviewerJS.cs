@@ -46,8 +46,7 @@ public class EnginePreviewerJS : MonoBehaviour
 		// set in the Inspector.
 		lapTimeManager = (LapTimeManagerScript)((GameObject)GameObject.Find("LapTimeManager")).GetComponent(typeof(LapTimeManagerScript));
 		carScript = lapTimeManager.carScript;
-		// On pushbikes, every sound path is skipped. That also leaves listEngineVolumes unset, so
-		// SfxOn would fail if it were called for a bicycle.
+		// On pushbikes, every sound path is skipped.
 		if (carScript.vehicleType == VehicleType.Bicycle) doEngineSound = false;
 		else doEngineSound = true;
 		if (doEngineSound) 
@@ -76,12 +75,11 @@ public class EnginePreviewerJS : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Called from outside when sound effects are toggled. It assumes Start has already filled
-	/// listEngineVolumes.
+	/// Called from outside when sound effects are toggled.
 	/// </summary>
 	public virtual void SfxOn()
 	{
-		engine.SetVolume(eventName, listEngineVolumes[chosenEngineSound]);
+		if (doEngineSound) engine.SetVolume(eventName, listEngineVolumes[chosenEngineSound]);
 	}
 	public virtual void SfxOff()
 	{

@@ -85,7 +85,7 @@ public class PassengerColorTrackScript : FirstScript
         girlExtraMass = 3.5f;
     }
 
-    public override void Start()
+    public virtual void Start()
     {
     }
 
@@ -93,7 +93,7 @@ public class PassengerColorTrackScript : FirstScript
     /// Heads must be set up before bodies. The body pass ends with ExtraSettingsForGirl, which
     /// adjusts renderers that the head pass does not touch.
     /// </summary>
-    public override void InitPassengerColors(
+    public virtual void InitPassengerColors(
         VehicleType _vehicleType, int _chosenHeadInd, int _chosenBodyInd, int _maxPassengerPos
     )
     {
@@ -107,7 +107,7 @@ public class PassengerColorTrackScript : FirstScript
     /// 9 are the nine body parts with seven renderers each. The head is copied from seat 0. The
     /// body is copied from listOfListRendBody, which holds whichever seat was initialised last.
     /// </summary>
-    public override void InitRagdollColors(GameObject ragdoll, int _chosenPassengerBodyInd)
+    public virtual void InitRagdollColors(GameObject ragdoll, int _chosenPassengerBodyInd)
     {
         // Ragdoll head order, which sits above the ragdoll body's 37/38 range. Index 5 is the
         // shadow slot and stays lower, at 30.
@@ -361,7 +361,7 @@ public class PassengerColorTrackScript : FirstScript
     /// hides every seat. A value of 2 shows seat 0 on a bicycle and hides seats 1 and up on a
     /// motorbike. Any other value leaves the active state as it was.
     /// </summary>
-    public override void InitAllHeadColors(
+    public virtual void InitAllHeadColors(
         VehicleType _vehicleType, int _chosenHeadInd, int _chosenBodyInd, int _maxPassengerPos
     )
     {
@@ -427,7 +427,7 @@ public class PassengerColorTrackScript : FirstScript
     /// Colours come from PlayerPrefs, falling back to the head's defaults. The head list fields are
     /// replaced, so they end up describing the last seat processed.
     /// </summary>
-    public override List<SpriteRenderer> InitHeadColors(
+    public virtual List<SpriteRenderer> InitHeadColors(
         int _chosenHeadInd, int _chosenBodyInd, int _posInd
     )
     {
@@ -525,7 +525,7 @@ public class PassengerColorTrackScript : FirstScript
     /// Sets the first amountOfEnabledColorSRsX renderers to the stored RGB values with full
     /// opacity. Both lists must hold at least that many entries.
     /// </summary>
-    public override void ApplyColorValues(
+    public virtual void ApplyColorValues(
         int amountOfEnabledColorSRsX, List<SpriteRenderer> listColorSRsX,
         List<float[]> listCurrentColorValueArraysX
     )
@@ -541,7 +541,7 @@ public class PassengerColorTrackScript : FirstScript
         }
     }
 
-    public override void UpdateListSortingOrdersForRendsHead()
+    public virtual void UpdateListSortingOrdersForRendsHead()
     {
         // The sorting table always has seven entries, one per head renderer, so listRendHead must
         // already be filled.
@@ -554,7 +554,7 @@ public class PassengerColorTrackScript : FirstScript
     /// style. Only styles 0 to 4 are handled. Any other value leaves the lists empty and
     /// nroEnabledRendHead unchanged from the previous call.
     /// </summary>
-    public override void UpdateListDftColorValuesHead(int _chosenHeadInd)
+    public virtual void UpdateListDftColorValuesHead(int _chosenHeadInd)
     {
         listDftColorValueArraysHead = new List<float[]>();
         listSortingOrdersForRendHead = new List<int>();
@@ -751,7 +751,7 @@ public class PassengerColorTrackScript : FirstScript
     /// Builds body renderers for every seat and shows or hides them by howManyHeads, using the same
     /// rules as InitAllHeadColors. The list of seats is recreated on every call.
     /// </summary>
-    public override void InitAllBodyColors(
+    public virtual void InitAllBodyColors(
         VehicleType _vehicleType, int _chosenHeadInd, int _chosenBodyInd, int _maxPassengerPos
     )
     {
@@ -832,7 +832,7 @@ public class PassengerColorTrackScript : FirstScript
     /// nroGroupsOfBodyRends is known. Sorting orders come before ExtraSettingsForGirl, which lowers
     /// one order by 1 and would otherwise be overwritten.
     /// </summary>
-    public override List<List<SpriteRenderer>> InitBodyColors(
+    public virtual List<List<SpriteRenderer>> InitBodyColors(
         int _chosenHeadInd, int _chosenBodyInd, int posInd
     )
     {
@@ -992,7 +992,7 @@ public class PassengerColorTrackScript : FirstScript
     /// Appends seven renderers for each part, taken from seat child 1 + part index. The part lists
     /// must be empty beforehand, or the renderers are duplicated and the flat sorting index shifts.
     /// </summary>
-    public override void ListAllBodyRends(int _posInd)
+    public virtual void ListAllBodyRends(int _posInd)
     {
         Transform targetPassengerPos = GameObject
             .Find("PassengerPos" + _posInd)
@@ -1017,7 +1017,7 @@ public class PassengerColorTrackScript : FirstScript
         }
     }
 
-    public override void SetAllSortingOrdersForBodyRends(
+    public virtual void SetAllSortingOrdersForBodyRends(
         int _chosenCarInd, int _chosenBodyInd
     )
     {
@@ -1187,7 +1187,7 @@ public class PassengerColorTrackScript : FirstScript
     /// body[0] gets sprite 0, leg1 and leg2 share sprite 1, and shoe1 and shoe2 share sprite 2. The
     /// folder needs at least as many sprites as the group has counters.
     /// </summary>
-    public override void LoadColorableSpritesToGroupsOfBodyRends(
+    public virtual void LoadColorableSpritesToGroupsOfBodyRends(
         int _chosenBodyInd
     )
     {
@@ -1248,7 +1248,7 @@ public class PassengerColorTrackScript : FirstScript
     /// Adds nroGroupsOfBodyRends empty groups. The count must be set, and the list created, before
     /// this is called.
     /// </summary>
-    public override void InitListGroupsOfBodyRends()
+    public virtual void InitListGroupsOfBodyRends()
     {
         for (int i = 0; i < nroGroupsOfBodyRends; ++i)
             listGroupsOfBodyRends.Add(new List<SpriteRenderer>());
@@ -1260,7 +1260,7 @@ public class PassengerColorTrackScript : FirstScript
     /// created and the group count stays as it was. The part lists must already be filled by
     /// ListAllBodyRends.
     /// </summary>
-    public override void InitGroupsOfBodyRends(int _chosenBodyInd)
+    public virtual void InitGroupsOfBodyRends(int _chosenBodyInd)
     {
         listGroupsOfBodyRends = new List<List<SpriteRenderer>>();
 
@@ -1673,7 +1673,7 @@ public class PassengerColorTrackScript : FirstScript
     /// style's nroGroupsOfBodyRends: 3, 6, 6, 8 and 5 for styles 0 to 4. Any other style leaves the
     /// list empty.
     /// </summary>
-    public override void UpdateListDftColorValuesBody(int _chosenBodyInd)
+    public virtual void UpdateListDftColorValuesBody(int _chosenBodyInd)
     {
         listDftColorValueArraysBodyGroups = new List<float[]>();
         int _index = _chosenBodyInd;
@@ -1867,7 +1867,7 @@ public class PassengerColorTrackScript : FirstScript
     /// Every renderer in a group gets that group's current colour at full opacity. The groups and
     /// colour list are matched by position, so both must have the same length.
     /// </summary>
-    public override void ApplyColorValuesForGroupsOfBodyRends()
+    public virtual void ApplyColorValuesForGroupsOfBodyRends()
     {
         int groupCounter = 0;
 
@@ -1899,7 +1899,7 @@ public class PassengerColorTrackScript : FirstScript
     /// parent's Rigidbody, plus a shadow child. The piece's order is then lowered by 1. This must
     /// run after SetAllSortingOrdersForBodyRends so the change is kept.
     /// </summary>
-    public override void ExtraSettingsForGirl(int _chosenHeadInd, int _chosenBodyInd)
+    public virtual void ExtraSettingsForGirl(int _chosenHeadInd, int _chosenBodyInd)
     {
         if (_chosenBodyInd == 4)
         {
@@ -1964,7 +1964,7 @@ public class PassengerColorTrackScript : FirstScript
     /// Hides one seat's head and body renderers. The seat index must be within the range built by
     /// the last InitAllHeadColors and InitAllBodyColors calls.
     /// </summary>
-    public override void DisablePassengerPosRend(int bikePosInd)
+    public virtual void DisablePassengerPosRend(int bikePosInd)
     {
         foreach (SpriteRenderer elem in listOfListRendHead[bikePosInd])
             elem.gameObject.SetActive(false);
@@ -1978,7 +1978,7 @@ public class PassengerColorTrackScript : FirstScript
     /// Shows one seat's head and body renderers again, including the shadow and static slots. Uses
     /// the same index range as DisablePassengerPosRend.
     /// </summary>
-    public override void EnablePassengerPosRend(int bikePosInd)
+    public virtual void EnablePassengerPosRend(int bikePosInd)
     {
         foreach (SpriteRenderer elem in listOfListRendHead[bikePosInd])
             elem.gameObject.SetActive(true);

@@ -144,7 +144,7 @@ public class TouchManager2Script : FirstScript {
     }
 
 
-    public override void Start()
+    public virtual void Start()
     {  
        enginePreviewerJS = (EnginePreviewerJS)GameObject.Find( "Engine Previewer js" ).GetComponent( typeof( EnginePreviewerJS ) );
        
@@ -167,7 +167,7 @@ if( PlayerPrefs.GetInt( "SpeedometerOn", 1 ) != 0 )
    else
        gaugeSpeedVisiblePP = false;
 
-SpeedometerType = PlayerPrefs.GetInt( "SpeedometerType", 1 );
+SpeedometerType = PlayerPrefs.GetInt( "SpeedometerType", 0 );
         if( SpeedometerType == 0 )
             gtGaugeSpeed.texture = gaugeKmhTexture;
         else
@@ -191,7 +191,7 @@ SpeedometerType = PlayerPrefs.GetInt( "SpeedometerType", 1 );
     /// runs after ShowGaugeSpeed has set gaugeSpeedVisibleGUI, and never if the speedometer is
     /// turned off in the saved settings.
     /// </summary>
-    public override void OnGUI()
+    public virtual void OnGUI()
     {
          if( gaugeSpeedVisibleGUI )
         {
@@ -261,7 +261,7 @@ SpeedometerType = PlayerPrefs.GetInt( "SpeedometerType", 1 );
     /// Shows the best time for this track, taken from the lap time manager. For example, 83.4 s
     /// gives minutes 1, tens 2, ones 3 and tenths 4.
     /// </summary>
-    public override void InitBestTime()
+    public virtual void InitBestTime()
     {
     	bestTime = lapTimeManager.bestTimeForThisTrack;
     	
@@ -291,7 +291,7 @@ SpeedometerType = PlayerPrefs.GetInt( "SpeedometerType", 1 );
     /// Mode buttons are offered only on tracks 0 to 6 and 8. On every other track the wheelie mode
     /// is forced to normal and the saved choice is not read.
     /// </summary>
-    public override void InitMode()
+    public virtual void InitMode()
     {
     	if( chosenTrackInd == 0 || 
      	chosenTrackInd == 1 || 
@@ -314,13 +314,13 @@ SpeedometerType = PlayerPrefs.GetInt( "SpeedometerType", 1 );
 
 
 
-    public override void InitGaugeSpeed()
+    public virtual void InitGaugeSpeed()
     {
         gtGaugeSpeed.gameObject.SetActive( false );
     }
 
 
-public override void ShowGaugeSpeed()
+public virtual void ShowGaugeSpeed()
 {
     if( gaugeSpeedVisiblePP )
         {
@@ -334,7 +334,7 @@ public override void ShowGaugeSpeed()
     /// The normal mode hides the throttle button and shows a live timer. The free mode shows the
     /// throttle button and shows "X" in place of the race time.
     /// </summary>
-    public override void InitModeButtons()
+    public virtual void InitModeButtons()
     {
     	gtBtnModeNormal.gameObject.SetActive( true );
     	gtBtnModeFree.gameObject.SetActive( true );
@@ -358,7 +358,7 @@ public override void ShowGaugeSpeed()
     }
     
     
-    public override void Normal()
+    public virtual void Normal()
     {
         if( wheelieMode == wheelieModeFree )
     	{
@@ -373,7 +373,7 @@ public override void ShowGaugeSpeed()
     }
     
     
-    public override void Free()
+    public virtual void Free()
     {
     	if( wheelieMode == wheelieModeNormal )
     	{
@@ -387,7 +387,17 @@ public override void ShowGaugeSpeed()
     	}
     }
     
-    public override void HideModeButtons()
+    public virtual bool BooleanIsWheelieModeFree( int mode )
+    {
+    	return mode == wheelieModeFree;
+    }
+    
+    public virtual bool BooleanIsWheelieModeNormal( int mode )
+    {
+    	return mode == wheelieModeNormal;
+    }
+    
+    public virtual void HideModeButtons()
     {
     	gtBtnModeNormal.gameObject.SetActive( false );
     	gtBtnModeFree.gameObject.SetActive( false );
@@ -398,7 +408,7 @@ public override void ShowGaugeSpeed()
     /// The timer runs only between race start and finish, and only in normal mode. The input
     /// handling below runs every frame no matter what the race state is.
     /// </summary>
-    public override void Update()
+    public virtual void Update()
     {
       if( lapTimeManager.raceStartedForPlayer )
          if( !lapTimeManager.raceFinishedForPlayer )
@@ -425,17 +435,17 @@ public override void ShowGaugeSpeed()
 	else
 		btnWheelieTouched = false;
 		
-	if( Input.GetKey( "space" ) )
+	if( Input.GetKey( "space" ) && gtBtnJump.gameObject.activeInHierarchy )
 	    btnJumpTouched = true;
 	else
 		btnJumpTouched = false;
 
-	if( Input.GetKey( "l" ) )
+	if( Input.GetKey( "l" ) && gtBtnTrick1.gameObject.activeInHierarchy )
 		btnTrick1Touched = true;
 	else
 		btnTrick1Touched = false;
 
-	if( Input.GetKey( "k" ) )
+	if( Input.GetKey( "k" ) && gtBtnTrick2.gameObject.activeInHierarchy )
 		btnTrick2Touched = true;
 	else
 		btnTrick2Touched = false;
@@ -546,7 +556,7 @@ public override void ShowGaugeSpeed()
     /// The race time is measured from level load, so it stops while Time.timeScale is 0. For
     /// example, 125.7 s gives minutes 2, tens 0, ones 5 and tenths 7.
     /// </summary>
-    public override void UpdateRaceTimeDigits()
+    public virtual void UpdateRaceTimeDigits()
     {
     	lapTimeManager.raceTime = Time.timeSinceLevelLoad - lapTimeManager.startTimeForTimer;
     	
@@ -600,7 +610,7 @@ public override void ShowGaugeSpeed()
     /// Index 10 of each race-time list holds the "X" glyph, so these lists need at least 11
     /// entries.
     /// </summary>
-    public override void ChangeRaceTimeDigitsToX()
+    public virtual void ChangeRaceTimeDigitsToX()
     {
     	foreach(  GUITexture gt in listOfRMinutes )
     	     gt.enabled = false;
@@ -618,7 +628,7 @@ public override void ShowGaugeSpeed()
     }
     
     
-    public override void ChangeRaceTimeDigitsToZero()
+    public virtual void ChangeRaceTimeDigitsToZero()
     {
     	foreach(  GUITexture gt in listOfRMinutes )
     	     gt.enabled = false;
@@ -637,7 +647,7 @@ public override void ShowGaugeSpeed()
     
 
     // Distance
-	public override void InitDistance()
+	public virtual void InitDistance()
 	{
 		// Positions are local x offsets. Digits move right by xPosInc, so with 4 digits ones sits
 		// at 0.14 + 3 x 0.02 = 0.20.
@@ -662,7 +672,7 @@ public override void ShowGaugeSpeed()
 	}
 
 
-public override void UpdateDistance()
+public virtual void UpdateDistance()
 {
 	// Distance is the car's world x position, truncated to whole meters.
 	distance = (int)lapTimeManager.chosenCarObject.transform.position.x;
@@ -758,7 +768,7 @@ const int len = 4;
     /// Leaving through the loading screen goes back to bike selection. OnDisable still saves the
     /// wheelie mode.
     /// </summary>
-    public override void Back()
+    public virtual void Back()
     {
     	LoadingScreen.Show();
 		Application.LoadLevel( "MenuSelectBike" );
@@ -769,7 +779,7 @@ const int len = 4;
     /// Each toggle is written to PlayerPrefs at once, and Awake and Start read the same keys with a
     /// default of on.
     /// </summary>
-    public override void Sfx()
+    public virtual void Sfx()
     {
         if( sfx )
 	      {
@@ -788,7 +798,7 @@ const int len = 4;
     }
     
     
-    public override void Music()
+    public virtual void Music()
     {
               if( music )
 	             {
@@ -812,7 +822,7 @@ const int len = 4;
     /// restores the lap time manager's default scale, not 1. Engine volume and music change only if
     /// they are enabled.
     /// </summary>
-    public override void Pause()
+    public virtual void Pause()
     {
               if( !paused )
 	         {
@@ -837,7 +847,7 @@ const int len = 4;
     }
     
     
-    public override void Rate()
+    public virtual void Rate()
     {
     	InterstitialAndRating.RateTheGame();
     }
@@ -845,7 +855,7 @@ const int len = 4;
     /// <summary>
     /// Reloads the current scene, which resets all of this overlay's state.
     /// </summary>
-    public override void TryAgain()
+    public virtual void TryAgain()
     {	
 		LoadingScreen.Show();
 		Application.LoadLevel( Application.loadedLevel );
@@ -855,13 +865,13 @@ const int len = 4;
     /// <summary>
     /// Saves the wheelie mode whenever this component is disabled, including on scene change.
     /// </summary>
-    public override void OnDisable()
+    public virtual void OnDisable()
     {
     	UpdatePrefs();
     }
     
     
-    public override void UpdatePrefs()
+    public virtual void UpdatePrefs()
     {
     	PlayerPrefs.SetInt( "WheelieMode", wheelieMode );
     }
@@ -871,7 +881,7 @@ const int len = 4;
     /// Scales every listed GUITexture inset from the 800x480 design size, on each axis separately.
     /// It runs once in Awake, so calling it again would scale the insets twice.
     /// </summary>
-    public override void ScaleGUITextures()
+    public virtual void ScaleGUITextures()
     {
     	float newResolutionW = 800f; // is the design resolution width
                    float scrXMultiplier = Screen.width / newResolutionW;
