@@ -41,7 +41,21 @@ public static partial class Host
 			m.btnMusicOnOff.image.sprite = m.imgMusicBtnOn;
 			m.DialogCookie = Obj("DialogCookie", canvas, false);
 			Add<InfoMenuSelectTrackScript>("InfoMenuSelectTrack", canvas);
+		};
+
+		// A test screen with one button per track.
+		scenes["t"] = () =>
+		{
+			MenuSingletons();
 			Add<t>("t");
+		};
+
+		// The engine-sound player screen: a back button and a spinning wheel.
+		scenes["PlayEngineSound"] = () =>
+		{
+			MenuSingletons();
+			Add<UIManagerPlayEngineSound>("UIManager");
+			Add<RotatingScript>("Wheel");
 		};
 
 		scenes["MenuSelectTrack2"] = () =>

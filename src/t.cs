@@ -42,14 +42,11 @@ public class t : MonoBehaviour
 		Application.LoadLevel("1");
 	}
 
-	/// <summary>
-	/// This handler stores 3 and loads scene "3", the same as Track3Pressed.
-	/// </summary>
 	public virtual void Track2Pressed()
 	{
 		LoadingScreen.Show();
-		PlayerPrefs.SetInt("ChosenTrack", 3);
-		Application.LoadLevel("3");
+		PlayerPrefs.SetInt("ChosenTrack", 2);
+		Application.LoadLevel("2");
 	}
 	
 	public virtual void Track3Pressed()

@@ -7,7 +7,7 @@ using Xunit;
 // process-wide state, so the tests run one at a time.
 public abstract class GameTest
 {
-	protected GameTest() { Host.Boot(); }
+	protected GameTest() { Host.Boot(); Host.Frames(2); }
 
 	// Boots, saves the given prefs, then loads a scene and runs its first frames.
 	protected static void Open(string scene, params (string key, int value)[] prefs)
