@@ -315,16 +315,15 @@ namespace UnityEngine
 			return go;
 		}
 
+		// As Unity does, only serialized fields are copied: public or [SerializeField], not [NonSerialized].
 		static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
 		{
 			for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (f.DeclaringType.Assembly == typeof(Object).Assembly && f.Name.Contains("Value") && f.Name.StartsWith("enabled")) continue;
-					if (f.DeclaringType == typeof(MonoBehaviour)) continue;
-					f.SetValue(to, CopyValue(f.GetValue(from), map));
-				}
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly)
+						f.SetValue(to, CopyValue(f.GetValue(from), map));
 			if (from is Behaviour) ((Behaviour)to).enabledValue = ((Behaviour)from).enabledValue;
+			if (from is Collider) ((Collider)to).enabledValue = ((Collider)from).enabledValue;
 		}
 
 		static object CopyValue(object v, Dictionary<Object, Object> map)
