@@ -2,7 +2,8 @@
 // Bodies move under their forces, torques and gravity on each fixed step; colliders are boxes,
 // spheres and capsules; a wheel that touches the ground pushes its body with its motor torque and
 // holds it with its brake torque; a body whose colliders sink into a static collider is lifted
-// out; raycasts and triggers answer from the colliders placed. Written from Unity's API docs.
+// out and tips about its contact; raycasts and triggers (enter, stay, exit) answer from the
+// colliders placed. Written from Unity's API docs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -270,10 +271,12 @@ namespace UnityEngine
 			return found;
 		}
 
+		// A ray that starts inside a box does not hit it, as in Unity.
 		static bool RayBox(Vector3 o, Vector3 dir, Bounds b, out float dist, out Vector3 normal)
 		{
 			float tMin = 0f, tMax = float.MaxValue;
 			normal = Vector3.up;
+			if (o.x > b.min.x && o.x < b.max.x && o.y > b.min.y && o.y < b.max.y) { dist = 0; return false; }
 			Vector3 n = Vector3.zero;
 			for (int i = 0; i < 2; i++)
 			{
@@ -323,11 +326,13 @@ namespace UnityEngine
 			if ((c & RigidbodyConstraints.FreezeRotationZ) != 0) b.angularVelocity.z = 0;
 		}
 
-		// A body's collider that sinks into the top of a static collider lifts the body out and
-		// stops its fall.
+		// A body's collider that sinks into the top of a static collider lifts the body out; at
+		// each such contact an upward impulse stops the contact point's fall and turns the body
+		// about its centre of mass (inertia taken as its mass), so a body resting on one end tips.
 		static void Rest(Rigidbody body, IEnumerable<Collider> own, List<Collider> statics)
 		{
 			float lift = 0f;
+			var contacts = new List<Vector3>();
 			foreach (Collider c in own)
 			{
 				Bounds b = c.bounds;
@@ -337,10 +342,20 @@ namespace UnityEngine
 					Bounds g = s.bounds;
 					if (b.max.x < g.min.x || b.min.x > g.max.x || b.min.y >= g.max.y || b.max.y < g.min.y) continue;
 					lift = Math.Max(lift, g.max.y - b.min.y);
+					contacts.Add(new Vector3(b.center.x, g.max.y, b.center.z));
 				}
 			}
 			if (lift <= 0f) return;
 			body.transform.position += new Vector3(0, lift, 0);
+			foreach (Vector3 p in contacts)
+			{
+				Vector3 r = p - body.worldCenterOfMass;
+				float fall = -body.GetPointVelocity(p).y;
+				if (fall <= 0) continue;
+				float dv = fall / (contacts.Count * (1f + r.x * r.x));
+				body.velocity.y += dv;
+				body.angularVelocity.z += r.x * dv;
+			}
 			if (body.velocity.y < 0) body.velocity.y = 0;
 		}
 
@@ -351,12 +366,10 @@ namespace UnityEngine
 				{
 					if (o == t || o is WheelCollider || (t.attachedRigidbody == null && o.attachedRigidbody == null)) continue;
 					bool now = t.bounds.Intersects(o.bounds);
-					if (now && t.touching.Add(o))
-					{
-						Engine.SendTo(t.gameObject, "OnTriggerEnter", o);
-						Engine.SendTo(o.gameObject, "OnTriggerEnter", t);
-					}
-					else if (!now) t.touching.Remove(o);
+					string message = now ? (t.touching.Add(o) ? "OnTriggerEnter" : "OnTriggerStay") : t.touching.Remove(o) ? "OnTriggerExit" : null;
+					if (message == null) continue;
+					Engine.SendTo(t.gameObject, message, o);
+					Engine.SendTo(o.gameObject, message, t);
 				}
 		}
 	}
