@@ -481,7 +481,9 @@ namespace UnityEngine
 			return asset;
 		}
 		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Sprite)); }
-		public static Object[] LoadAll(string path, Type type) { return new Object[] { Load(path, type) }; }
+		// How many assets the host says a folder holds for LoadAll (one unless it says otherwise).
+		public static Func<string, int> FolderSize = path => 1;
+		public static Object[] LoadAll(string path, Type type) { return Enumerable.Range(0, FolderSize(path)).Select(i => Load(path + "/" + i, type)).ToArray(); }
 	}
 
 	public enum KeyCode { None = 0, Escape = 27 }
