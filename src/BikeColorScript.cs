@@ -67,12 +67,10 @@ public partial class BikeColorScript : MonoBehaviour
 
 		public virtual void LoadPipeSpritesToRends (int _chosenCarInd)
 		{
-				// With no variation, the path depends only on the pipe index. With variation 1,
-				// only the listed vehicle indices switch to a Variations folder. Any other vehicle
-				// keeps whatever pathPipes already held, which may be the path of an earlier pipe.
-				if (arrVariationsForPipes [currentPipeInd] == 0)
-						pathPipes = "Pipes/Pipe" + currentPipeInd + "/";
-				else if (arrVariationsForPipes [currentPipeInd] == 1)
+				// The path starts from the pipe index alone. With variation 1, only the listed
+				// vehicle indices switch to a Variations folder.
+				pathPipes = "Pipes/Pipe" + currentPipeInd + "/";
+				if (arrVariationsForPipes [currentPipeInd] == 1)
 						if (currentPipeInd == 0) {
 								if (_chosenCarInd == 6 || _chosenCarInd == 9 || _chosenCarInd == 10 || _chosenCarInd == 11 || _chosenCarInd == 18 || _chosenCarInd == 19 || _chosenCarInd == 20 || _chosenCarInd == 26 || _chosenCarInd == 27 || _chosenCarInd == 31)
 										pathPipes = "Pipes/Pipe" + currentPipeInd + "/" + "Variations/" + 0 + "/";

@@ -419,7 +419,7 @@ public class MenuPaintBike : UnityEngine.MonoBehaviour
                         }
                         else
                         {
-                            if (this.pipesBtnEnabled && gtBtnPipes.HitTest(touches[i].position))
+                            if (this.pipesBtnEnabled && gtBtnPipes.HitTest(touches[i].position) && (touches[i].phase == UnityEngine.TouchPhase.Ended))
                             {
                                 currentMainPartInd = _PIPES;
                                 UpdateMainPartBtn();
