@@ -67,4 +67,89 @@ public class PaintBikeTests : GameTest
 		Assert.Equal(4, Host.Find("Pipes").GetComponentsInChildren<SpriteRenderer>().Count(r => r.enabled));
 		NoErrors();
 	}
+
+	[Fact]
+	public void OriginalAndEx1PresetsRepaintChassisWheelsAndPipe()
+	{
+		Open("MenuPaintBike");
+		Host.Click("BtnEx1");
+		Assert.Equal(C(0.1f, 0.4f, 0.8f), Bike.listRendChassis[0].color);
+		Assert.Equal(C(0.1f, 0.1f, 0.1f), Bike.listRendWheels[3].color);
+		Assert.Equal(C(0.15f, 0.15f, 0.15f), Bike.listRendPipes[0].color);
+		Assert.Equal(0.1f, Host.Script<MenuPaintBike>().hSliderValueRed);
+		Host.Click("BtnOriginal");
+		Assert.Equal(C(0.8f, 0.1f, 0.1f), Bike.listRendChassis[0].color);
+		Assert.Equal(C(0.2f, 0.2f, 0.2f), Bike.listRendWheels[3].color);
+		Assert.Equal(C(0.75f, 0.75f, 0.75f), Bike.listRendPipes[0].color);
+		NoErrors();
+	}
+
+	[Fact]
+	public void BackAndNextSaveAndComingBackShowsTheSavedBike()
+	{
+		Open("MenuPaintBike", ("ChosenCar", 5), ("ChosenTrack", 3));
+		Sliders(0.2f, 0.4f, 0.6f);
+		Host.Click("BtnWheels");
+		Host.Click("BtnRimOrPipeNext");
+		Host.Click("BtnPipes");
+		Host.Click("BtnRimOrPipeNext");
+		Host.Click("BtnFlip");
+		Host.Key("n");
+		Assert.Equal("3", Engine.LastRequestedLevel);
+		Host.Key("b");
+		Assert.Equal("MenuSelectBike", Engine.LastRequestedLevel);
+		Open("MenuPaintBike");
+		Assert.Equal(C(0.2f, 0.4f, 0.6f), Bike.listRendChassis[0].color);
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { Bike.currentRimInd, Bike.currentPipeInd, Bike.currentPipeOrient });
+		Assert.Equal("Rims/Rim1", Bike.srRimFront.sprite.name);
+		Assert.Equal(18, Bike.listRendPipes[0].sortingOrder);
+		NoErrors();
+	}
+
+	[Fact]
+	public void RiderAndPassengerStandOnTheBikeInTheirColoursAndABicycleHasNoPipes()
+	{
+		PlayerPrefs.SetFloat("HeadInd2HeadPartInd0ColorComp:r", 0.3f);
+		PlayerPrefs.SetFloat("PassengerHeadInd1HeadPartInd0ColorComp:g", 0.7f);
+		Open("MenuPaintBike", ("ChosenCar", 28), ("Heads", 2), ("ChosenHead", 2), ("ChosenPassengerHead", 1));
+		Transform bike = Host.Script<MenuPaintBike>().car.transform;
+		Assert.Equal(0.3f, bike.Find("BikerPos0/Head").GetChild(0).GetComponent<SpriteRenderer>().color.r);
+		Assert.True(bike.GetChild(1).gameObject.activeSelf);
+		Assert.Equal(0.7f, bike.GetChild(1).GetChild(0).GetChild(0).GetComponent<SpriteRenderer>().color.g);
+		Assert.False(Host.Find("BtnPipes").activeSelf);
+		Host.Key("b");
+		Assert.False(PlayerPrefs.HasKey("CarInd28PipeInd"));
+		Open("MenuPaintBike", ("ChosenCar", 3), ("Heads", 1));
+		Assert.False(Host.Script<MenuPaintBike>().car.transform.GetChild(1).gameObject.activeSelf);
+		Assert.True(Host.Find("BtnPipes").activeSelf);
+		NoErrors();
+	}
+
+	// A pipe with variations on a bike that is not listed loads its own sprites, not the previous pipe's.
+	[Fact]
+	public void PipeSpritesComeFromTheVariationsFolderOnlyForListedBikes()
+	{
+		Open("MenuPaintBike", ("ChosenCar", 2), ("CarInd2PipeInd", 5), ("CarInd9PipeInd", 5));
+		Host.Click("BtnPipes");
+		Host.Click("BtnRimOrPipeNext");
+		Assert.Equal("Pipes/Pipe6/colorPart0", Bike.listRendPipes[0].sprite.name);
+		Open("MenuPaintBike", ("ChosenCar", 9));
+		Host.Click("BtnPipes");
+		Host.Click("BtnRimOrPipeNext");
+		Assert.Equal("Pipes/Pipe6/Variations/0/colorPart0", Bike.listRendPipes[0].sprite.name);
+	}
+
+	[Fact]
+	public void AndroidPipesButtonWaitsForTheTouchToEnd()
+	{
+		Open("MenuPaintBike");
+		Engine.platform = RuntimePlatform.Android;
+		Vector2 at = Host.Find("BtnPipes").GetComponent<GUITexture>().GetScreenRect().center;
+		Input.AddTouch(at, TouchPhase.Began);
+		Host.Frames(1);
+		Assert.Equal(0, Host.Script<MenuPaintBike>().currentMainPartInd);
+		Input.AddTouch(at, TouchPhase.Ended);
+		Host.Frames(1);
+		Assert.Equal(2, Host.Script<MenuPaintBike>().currentMainPartInd);
+	}
 }
