@@ -56,5 +56,45 @@ public static partial class Host
 			m.txtLoadingWindow = Tex("GUI/LoadingWindow");
 			m.txtRimOrPipe = Txt("TxtRimOrPipe", Obj("Canvas").transform);
 		};
+
+		scenes["MenuPaintDriver"] = () =>
+		{
+			CarsScript cars;
+			Camera cam = PaintCommon(out cars);
+			MenuPaintDriver m = Add<MenuPaintDriver>("MenuPaintDriver");
+			m.cam = cam;
+			m.carsScript = cars;
+			m.bikeColorScript = Add<BikeColorScript>("BikeColorScript");
+			m.bikerColorMenuScript = Add<BikerColorMenuScript>("BikerColorMenuScript");
+			m.passengerColorMenuScript = Add<PassengerColorMenuScript>("PassengerColorMenuScript");
+			m.gtBtnBack = Gt("BtnBack", 0.05f, 0.1f);
+			m.gtBtnNext = Gt("BtnNext", 0.95f, 0.1f);
+			m.gtBtnInfo = Gt("BtnInfo", 0.95f, 0.9f);
+			m.gtBtnOriginal = Gt("BtnOriginal", 0.6f, 0.1f);
+			m.gtBtnEx1 = Gt("BtnEx1", 0.7f, 0.1f);
+			m.listPartNumberBtnGts = new List<GUITexture>();
+			for (int i = 0; i < 8; i++) m.listPartNumberBtnGts.Add(Gt("BtnPartNumber" + (i + 1), 0.1f + 0.1f * i, 0.4f, 50, 50));
+			foreach (GUITexture g in m.listPartNumberBtnGts) g.gameObject.SetActive(false);
+			m.listAllGts = new List<GUITexture>(m.listPartNumberBtnGts) { m.gtBtnBack, m.gtBtnNext, m.gtBtnInfo, m.gtBtnOriginal, m.gtBtnEx1 };
+			m.GUIStyleSlider = Style("Slider", 300, 30);
+			m.GUIStyleHandle = Style("Handle", 30, 30);
+			m.GUIStyleInfo = Style("Info", 330, 300);
+			m.GUIStyleInfoBtn = Style("InfoBtn", 70, 70);
+			m.txtInfoWindow = Tex("GUI/InfoWindow");
+			m.txtBtnInfo = Tex("GUI/BtnInfoClose");
+			m.txtLoadingWindow = Tex("GUI/LoadingWindow");
+			Transform canvas = Obj("Canvas").transform;
+			m.listBtns = new List<Button>();
+			m.btnDriver = Btn("BtnDriver", canvas);
+			m.btnPassenger = Btn("BtnPassenger", canvas);
+			m.btnPassengerText = Txt("TxtPassenger", m.btnPassenger.transform);
+			m.btnPassengerText.text = "Passenger";
+			m.btnPassengerText.gameObject.AddComponent<Outline>();
+			m.btnHead = Btn("BtnHead", canvas);
+			m.btnHeadText = Txt("TxtHead", m.btnHead.transform);
+			m.btnBody = Btn("BtnBody", canvas);
+			m.btnBodyText = Txt("TxtBody", m.btnBody.transform);
+			Add<InfoMenuPaintDriverScript>("InfoMenuPaintDriver", canvas);
+		};
 	}
 }
