@@ -18,6 +18,7 @@ public static class Program
   platform android|desktop           the platform the game sees
   step [frames]                      run frames (50 a second of game time)
   scene | texts | prefs | errors     print the scene, the shown texts, the PlayerPrefs, script errors
+  race                               print the run: bike, speed, mode, timer, best time, shown buttons
   load <scene>                       load a scene by name
   quit";
 
@@ -72,6 +73,7 @@ public static class Program
 			case "texts": foreach (string t in Host.Texts()) Console.WriteLine(t); return;
 			case "prefs": foreach (var p in PlayerPrefs.All) Console.WriteLine(p.Key + " = " + p.Value); return;
 			case "errors": foreach (string e in Engine.Errors) Console.WriteLine(e); return;
+			case "race": Console.WriteLine(Host.RaceState()); return;
 			case "load":
 				if (!Engine.LoadScene(w[1])) Console.WriteLine("Scene \"" + w[1] + "\" is not in the build yet; staying in \"" + Host.Scene + "\".");
 				Host.Frames(1);

@@ -309,7 +309,14 @@ namespace UnityEngine
 				Freeze(body);
 				body.transform.position += body.velocity * dt;
 				float w2 = body.angularVelocity.magnitude;
-				if (w2 > 1e-6f) body.transform.rotation = Quaternion.AngleAxis(w2 * dt * Mathf.Rad2Deg, body.angularVelocity) * body.transform.rotation;
+				if (w2 > 1e-6f)
+				{
+					// The body turns about its centre of mass.
+					Vector3 com = body.worldCenterOfMass;
+					Quaternion turn = Quaternion.AngleAxis(w2 * dt * Mathf.Rad2Deg, body.angularVelocity);
+					body.transform.rotation = turn * body.transform.rotation;
+					body.transform.position = com + turn * (body.transform.position - com);
+				}
 				Rest(body, colliders.Where(c => !c.isTrigger && c.attachedRigidbody == body), statics);
 			}
 			Triggers(colliders);
