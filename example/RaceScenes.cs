@@ -52,7 +52,7 @@ public static partial class Host
 		Add<BikerColorTrackScript>("BikerColorTrackScript");
 		Add<PassengerColorTrackScript>("PassengerColorTrackScript");
 		BackgroundScript back = Add<BackgroundScript>("Background");
-		back.dist = 20;
+		back.dist = -20;
 		back.b1 = Add<SpriteRenderer>("Panel1", back.transform).gameObject;
 		back.b2 = Add<SpriteRenderer>("Panel2", back.transform).gameObject;
 		back.b2.transform.position = new Vector3(20, 0, 0);

@@ -189,7 +189,7 @@ namespace UnityEngine
 		{
 			RaycastHit h;
 			if (!GroundHit(out h)) { rpm = Mathf.Lerp(rpm, motorTorque > 0 ? rpm + motorTorque * dt : 0, 0.1f); return; }
-			Vector3 along = Vector3.Cross(h.normal, Vector3.forward).normalized * -1f;
+			Vector3 along = Vector3.Cross(h.normal, Vector3.forward).normalized; // +x on flat ground
 			float grip = forwardFriction.stiffness;
 			float speed = Vector3.Dot(body.velocity, along);
 			body.AddForce(along * (motorTorque / radius * grip / Math.Max(body.mass, 1e-3f)) , ForceMode.Acceleration);
