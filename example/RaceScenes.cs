@@ -88,6 +88,8 @@ public static partial class Host
 		tm.gtBtnRate = Gt("BtnRate", 0.45f, 0.95f, 40, 40, p);
 		tm.gtBtnModeNormal = Gt("BtnModeNormal", 0.7f, 0.95f, 40, 40, p);
 		tm.gtBtnModeFree = Gt("BtnModeFree", 0.8f, 0.95f, 40, 40, p);
+		tm.gtBtnModeNormal.gameObject.SetActive(false);
+		tm.gtBtnModeFree.gameObject.SetActive(false);
 		tm.gtBtnTryAgain = Gt("BtnTryAgain", 0.5f, 0.5f, 80, 40, p);
 		tm.gtBtnTryAgain.enabled = false;
 		tm.gtPaused = Gt("Paused", 0.5f, 0.7f, 120, 40, p);
@@ -139,8 +141,9 @@ public static partial class Host
 	}
 
 	// A rider pose: the head (child 0) and the body (child 1) carry the kinematic bodies, the
-	// head joint and the crash triggers; the shoes (children 8 and 9) three shoe triggers each.
-	static void RidePose(GameObject pose, BikerType type, string shoeDust = null, int shoeDustPart = 0)
+	// head joint and the crash triggers; shoes[k] shoe triggers go after the renderers of the
+	// shoe part 8 + k, the first of pose 4's and pose 6's with the shoe dust script.
+	static void RidePose(GameObject pose, BikerType type, int shoe1 = 0, int shoe2 = 0, string shoeDust = null)
 	{
 		pose.layer = LayerMask.NameToLayer("Biker");
 		for (int i = 0; i < 2; i++)
@@ -153,11 +156,12 @@ public static partial class Host
 			if (i == 0) { part.AddComponent<ConfigurableJoint>(); part.AddComponent<ColliderHeadScript>().bikerType = type; }
 			else part.AddComponent<ColliderBodyScript>().bikerType = type;
 		}
-		for (int s = 8; s <= 9; s++)
-			for (int k = 0; k < 3; k++)
+		int[] shoes = { shoe1, shoe2 };
+		for (int s = 0; s < 2; s++)
+			for (int k = 0; k < shoes[s]; k++)
 			{
-				bool dust = s == shoeDustPart && k == 0;
-				CapsuleCollider c = Box<CapsuleCollider>(dust ? shoeDust : "Shoe" + k, pose.transform.GetChild(s), 0.3f, -1f);
+				bool dust = shoeDust != null && k == 0 && s == (shoeDust == "ShoeDustSpot" ? 1 : 0);
+				CapsuleCollider c = Box<CapsuleCollider>(dust ? shoeDust : "Shoe" + k, pose.transform.GetChild(8 + s), 0.3f, -1f);
 				c.isTrigger = true; c.radius = 0.1f; c.height = 0.3f;
 				if (dust) c.gameObject.AddComponent<ShoeDustScript>();
 			}
@@ -188,8 +192,12 @@ public static partial class Host
 		int poses = type == VehicleType.Bicycle ? 1 : 7;
 		for (int i = 1; i < poses; i++) Rider("BikerPos" + i, b);
 		if (type == VehicleType.Motorbike) Rider("PassengerPos1", b);
-		for (int i = 0; i < poses; i++) RidePose(Find(b, "BikerPos" + i), BikerType.Driver, i == 4 ? "ShoeDustSpot" : i == 6 ? "ShoeDustSpot6" : null, i == 4 ? 9 : 8);
-		for (int i = 0; i < (type == VehicleType.Bicycle ? 1 : 2); i++) RidePose(Find(b, "PassengerPos" + i), BikerType.Passenger);
+		for (int i = 0; i < poses; i++)
+			if (i == 4) RidePose(Find(b, "BikerPos4"), BikerType.Driver, 0, 3, "ShoeDustSpot");
+			else if (i == 6) RidePose(Find(b, "BikerPos6"), BikerType.Driver, 3, 2, "ShoeDustSpot6");
+			else RidePose(Find(b, "BikerPos" + i), BikerType.Driver);
+		RidePose(Find(b, "PassengerPos0"), BikerType.Passenger);
+		if (type == VehicleType.Motorbike) RidePose(Find(b, "PassengerPos1"), BikerType.Passenger, 1, 1);
 		Find(b, "PassengerPos0").transform.localPosition = new Vector3(-0.6f, 0.1f, 0);
 		if (type == VehicleType.Motorbike) Find(b, "PassengerPos1").transform.localPosition = new Vector3(-0.6f, 0.1f, 0);
 		Ragdoll("BikerRagdoll", b);

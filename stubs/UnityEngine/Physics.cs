@@ -243,7 +243,21 @@ namespace UnityEngine
 		}
 		public static bool GetIgnoreLayerCollision(int a, int b) { return ignoredLayers.Contains(Math.Min(a, b) * 64L + Math.Max(a, b)); }
 
-		static IEnumerable<Collider> Colliders() { return Engine.LiveComponents().OfType<Collider>().Where(c => c.Live); }
+		// The scene's colliders are gathered once a frame of a run (objects made during a frame
+		// are scene loads, whose first frame comes next); whether each one is live is asked every time.
+		static List<Collider> frameColliders = new List<Collider>();
+		static int collidersFrame = -1;
+		static GameObject collidersFirst;
+		static IEnumerable<Collider> Colliders()
+		{
+			GameObject first = Engine.LiveObjects().FirstOrDefault();
+			if (collidersFrame != Time.frameCount || !ReferenceEquals(collidersFirst, first))
+			{
+				frameColliders = Engine.LiveComponents().OfType<Collider>().ToList();
+				collidersFrame = Time.frameCount; collidersFirst = first;
+			}
+			return frameColliders.Where(c => c.Live);
+		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { return Raycast(origin, direction, out hit, maxDistance, null); }
