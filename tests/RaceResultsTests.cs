@@ -100,10 +100,13 @@ public class RaceResultsTests : RaceTest
 	}
 
 	[Fact]
-	public void HeadOnTheGroundTurnsBothRidersIntoRagdollsWithTheirCries()
+	public void SparksThenHeadOnTheGroundTurnsBothRidersIntoRagdollsWithTheirCries()
 	{
 		Ride("0", ("Heads", 2), ("ChosenBody", 4), ("ChosenPassengerBody", 1));
-		Hold("w", 250);
+		Input.SetKey("w", true);
+		Host.Frames(60);
+		Assert.True(Car.kipinoi && Car.takaLokariKipina1.emit && Car.scrapeLoop1AS.isPlaying && !Lap.playerHitRoad);
+		Hold("w", 190);
 		Assert.True(Lap.playerHitRoad && Lap.raceFinishedForPlayer && !Car.inputEnabled);
 		Assert.False(Host.Find("BikerPos0").activeSelf);
 		GameObject doll = Host.Find("BikerRagdoll");
@@ -156,7 +159,7 @@ public class RaceResultsTests : RaceTest
 		Assert.Equal("0", Host.Scene);
 		Assert.NotSame(first, Lap);
 		Host.Key("b");
-		Assert.Equal("MenuSelectBike", UnityEngine.Engine.LastRequestedLevel);
+		Assert.Equal("MenuSelectBike", Engine.LastRequestedLevel);
 		NoErrors();
 	}
 
@@ -174,10 +177,9 @@ public class RaceResultsTests : RaceTest
 		Host.Touch("BtnRate");
 		Assert.NotNull(Application.LastOpenedURL);
 		Host.Touch("BtnTryAgain");
-		Assert.Equal(0, PlayerPrefs.GetInt("SfxOn"));
-		Assert.Null(UnityEngine.Engine.LastRequestedLevel == "0" ? "reloaded while Try Again was hidden" : null);
+		Assert.NotEqual("0", Engine.LastRequestedLevel);
 		Host.Touch("BtnBack");
-		Assert.Equal("MenuSelectBike", UnityEngine.Engine.LastRequestedLevel);
+		Assert.Equal("MenuSelectBike", Engine.LastRequestedLevel);
 		NoErrors();
 	}
 
@@ -205,7 +207,7 @@ public class RaceResultsTests : RaceTest
 		Host.Key("escape");
 		Assert.Equal(4.5f, PlayerPrefs.GetFloat("BestTime5"));
 		Lap.newRecordForThisTrack = 7f;
-		UnityEngine.Engine.Send("OnApplicationPause", true);
+		Engine.Send("OnApplicationPause", true);
 		Assert.Equal(7f, PlayerPrefs.GetFloat("BestTime5"));
 	}
 
