@@ -51,6 +51,8 @@ public static partial class Host
 		Add<BikeColorScript>("BikeColorScript");
 		Add<BikerColorTrackScript>("BikerColorTrackScript");
 		Add<PassengerColorTrackScript>("PassengerColorTrackScript");
+		// Two panels 20 apart; with the spacing negative, BackgroundScript's swap rule leapfrogs
+		// them so they stay around the rider.
 		BackgroundScript back = Add<BackgroundScript>("Background");
 		back.dist = -20;
 		back.b1 = Add<SpriteRenderer>("Panel1", back.transform).gameObject;
@@ -61,9 +63,10 @@ public static partial class Host
 		// track rides on dirt.
 		BoxCollider ground = Box<BoxCollider>("Ground", null, 3800, GroundTop - 10, track % 2 == 1 ? "groundDirt1" : "ground");
 		ground.size = new Vector3(8400, 20, 10);
-		Box<BoxCollider>("StartLine", null, 0, GroundTop + 1).gameObject.AddComponent<StartLineScript>();
-		Box<BoxCollider>("FinishLine", null, 3500, GroundTop + 1).gameObject.AddComponent<FinishLineScript>();
-		foreach (BoxCollider line in new[] { Find("StartLine"), Find("FinishLine") }.Select(g => g.GetComponent<BoxCollider>())) line.isTrigger = true;
+		Box<BoxCollider>("StartLine", null, 0, GroundTop + 1).isTrigger = true;
+		Find("StartLine").AddComponent<StartLineScript>();
+		Box<BoxCollider>("FinishLine", null, 3500, GroundTop + 1).isTrigger = true;
+		Find("FinishLine").AddComponent<FinishLineScript>();
 	}
 
 	static List<GUITexture> Digits(string name, int count, float x)
