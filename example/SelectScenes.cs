@@ -28,5 +28,61 @@ public static partial class Host
 			p.menuEngineSound = m;
 			m.enginePreviewerMenuJS = p;
 		};
+		scenes["MenuSelectBike"] = () =>
+		{
+			MenuSingletons();
+			MenuSelectBike m = Add<MenuSelectBike>("MenuSelectBike");
+			SelectCommon(out m.carsScript, out m.activeCar, out m.bikeColorScript, out m.bikerColorMenuScript, out m.passengerColorMenuScript);
+			m.gtBtnBack = Gt("GtBtnBack", 0.05f, 0.1f);
+			m.gtBtnNext = Gt("GtBtnNext", 0.95f, 0.1f);
+			m.gtBtnPrevBike = Gt("GtBtnPrevBike", 0.1f, 0.5f);
+			m.gtBtnNextBike = Gt("GtBtnNextBike", 0.9f, 0.5f);
+			m.gtBtnQuit = Gt("GtBtnQuit", 0.95f, 0.9f);
+			m.gtBtnHeads = Gt("GtBtnHeads", 0.3f, 0.1f);
+			m.gtBtnPaintBike = Gt("GtBtnPaintBike", 0.45f, 0.1f);
+			m.gtBtnPaintDriver = Gt("GtBtnPaintDriver", 0.6f, 0.1f);
+			m.gtBtnEngine = Gt("GtBtnEngine", 0.75f, 0.1f);
+			m.listAllGts = new List<GUITexture> { m.gtBtnBack, m.gtBtnNext, m.gtBtnPrevBike, m.gtBtnNextBike, m.gtBtnQuit, m.gtBtnHeads, m.gtBtnPaintBike, m.gtBtnPaintDriver, m.gtBtnEngine };
+			m.txtBikeInd = Txt("TxtBikeInd", Obj("Canvas").transform);
+			m.textureOneHead = Tex("GUI/OneHead");
+			m.textureTwoHead = Tex("GUI/TwoHeads");
+			m.listOfIndexTens = Digits("IndexTens", 0.4f); m.listOfIndexOnes = Digits("IndexOnes", 0.45f);
+			m.listOfTotalTens = Digits("TotalTens", 0.55f); m.listOfTotalOnes = Digits("TotalOnes", 0.6f);
+		};
+
+		scenes["MenuSelectBike2"] = () =>
+		{
+			MenuSingletons();
+			MenuSelectBike2 m = Add<MenuSelectBike2>("MenuSelectBike2");
+			m.listAllCarGOs = MenuBikes();
+			m.listInstantiatedCars = new List<GameObject>();
+			m.gtBtnBack = Gt("GtBtnBack", 0.05f, 0.1f);
+			m.gtBtnNext = Gt("GtBtnNext", 0.95f, 0.1f);
+			m.gtBtnPrevBike = Gt("GtBtnPrevBike", 0.1f, 0.5f);
+			m.gtBtnNextBike = Gt("GtBtnNextBike", 0.9f, 0.5f);
+			m.gtBtnQuit = Gt("GtBtnQuit", 0.95f, 0.9f);
+			m.listAllGts = new List<GUITexture> { m.gtBtnBack, m.gtBtnNext, m.gtBtnPrevBike, m.gtBtnNextBike, m.gtBtnQuit };
+			m.txtBikeInd = Txt("TxtBikeInd", Obj("Canvas").transform);
+		};
+	}
+
+	// The bike list, the spot the shown bike goes under and the three colour scripts.
+	static void SelectCommon(out CarsScript cars, out GameObject activeCar, out BikeColorScript bike, out BikerColorMenuScript biker, out PassengerColorMenuScript passenger)
+	{
+		cars = Add<CarsScript>("CarsScript");
+		cars.listCars = MenuBikes();
+		activeCar = Obj("ActiveCar");
+		bike = Add<BikeColorScript>("BikeColorScript");
+		biker = Add<BikerColorMenuScript>("BikerColorMenuScript");
+		passenger = Add<PassengerColorMenuScript>("PassengerColorMenuScript");
+	}
+
+	// The ten digit GUITextures (0 to 9) of one place of a bike number; the scene shows only 0.
+	static List<GUITexture> Digits(string name, float x)
+	{
+		var list = new List<GUITexture>();
+		for (int d = 0; d < 10; d++) list.Add(Gt(name + d, x, 0.9f, 20, 30));
+		for (int d = 1; d < 10; d++) list[d].enabled = false;
+		return list;
 	}
 }

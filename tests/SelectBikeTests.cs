@@ -61,4 +61,40 @@ public class SelectBikeTests : GameTest
 		Assert.Equal("MenuSelectBike", Engine.LastRequestedLevel);
 		NoErrors();
 	}
+
+	static MenuSelectBike Select { get { return Host.Script<MenuSelectBike>(); } }
+	// The digit GUITextures that are on, e.g. "IndexOnes7".
+	static string[] Digits() { return Engine.LiveComponents().OfType<GUITexture>().Where(g => g.enabled && (g.name.StartsWith("Index") || g.name.StartsWith("Total"))).Select(g => g.name).OrderBy(n => n).ToArray(); }
+
+	[Fact]
+	public void NextAndPreviousBikeWrapStoreAndShowTheBikeInItsSavedColoursWithItsRiders()
+	{
+		PlayerPrefs.SetFloat("CarInd36ChassisPartInd0ColorComp:r", 0.3f);
+		Open("MenuSelectBike");
+		Assert.Equal(new[] { "IndexOnes1", "TotalOnes7", "TotalTens3" }, Digits());
+		Assert.False(Select.passenger.activeSelf);
+		Host.Key("left");
+		Assert.Equal(36, PlayerPrefs.GetInt("ChosenCar"));
+		Transform bike = Select.activeCar.transform;
+		Assert.Equal(1, bike.childCount);
+		Assert.Equal("Car37(Clone)", bike.GetChild(0).name);
+		Assert.Equal(0.3f, Host.Script<BikeColorScript>().listRendChassis[0].color.r);
+		Assert.Equal(50f, bike.GetChild(0).Find("WheelColliderFront").GetComponent<WheelCollider>().brakeTorque);
+		Assert.Equal(new[] { "IndexOnes7", "IndexTens3", "TotalOnes7", "TotalTens3" }, Digits());
+		Host.Key("h");
+		Assert.Equal(2, PlayerPrefs.GetInt("Heads"));
+		Assert.Equal("GUI/TwoHeads", Select.gtBtnHeads.texture.name);
+		Host.Key("right");
+		Assert.Equal(0, PlayerPrefs.GetInt("ChosenCar"));
+		Assert.True(Select.passenger.activeSelf && Select.passenger.transform.parent == bike.GetChild(0));
+		Assert.True(Host.Find("BikerPos0").activeInHierarchy);
+		Engine.platform = RuntimePlatform.Android;
+		for (int i = 0; i < 9; i++) Host.Touch("GtBtnNextBike", 3);
+		Assert.Equal(new[] { "IndexOnes0", "IndexTens1", "TotalOnes7", "TotalTens3" }, Digits());
+		Host.Touch("GtBtnHeads");
+		Assert.False(Select.passenger.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("Heads"));
+		Assert.Equal(9, PlayerPrefs.GetInt("ChosenCar"));
+		NoErrors();
+	}
 }
