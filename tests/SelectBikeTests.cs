@@ -55,10 +55,11 @@ public class SelectBikeTests : GameTest
 		Host.Frames(30);
 		Assert.Equal(0f, m.hSliderValue);
 		Assert.Equal(3500f, Eng("2_Stroke_MX").rpm, 0);
+		Host.Key("b");
+		Assert.Equal("MenuSelectBike", Host.Scene);
+		Open("MenuEngineSound");
 		Host.Key("n");
 		Assert.Equal("4", Engine.LastRequestedLevel);
-		Host.Key("b");
-		Assert.Equal("MenuSelectBike", Engine.LastRequestedLevel);
 		NoErrors();
 	}
 
@@ -95,6 +96,52 @@ public class SelectBikeTests : GameTest
 		Assert.False(Select.passenger.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("Heads"));
 		Assert.Equal(9, PlayerPrefs.GetInt("ChosenCar"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void SelectBikeButtonsLoadTheirScreensByKeyAndTouch()
+	{
+		string[] keys = { "b", "n", "c", "v", "e" }, touches = { "GtBtnBack", "GtBtnNext", "GtBtnPaintBike", "GtBtnPaintDriver", "GtBtnEngine" };
+		string[] scenes = { "MenuSelectTrack", "5", "MenuPaintBike", "MenuPaintDriver", "MenuEngineSound" };
+		for (int i = 0; i < keys.Length; i++)
+		{
+			Engine.platform = RuntimePlatform.WindowsPlayer;
+			Open("MenuSelectBike", ("ChosenCar", 4 + i), ("ChosenTrack", 5));
+			Host.Key(keys[i]);
+			Assert.Equal(scenes[i], Engine.LastRequestedLevel);
+			Assert.Equal(4 + i, PlayerPrefs.GetInt("ChosenCar"));
+			Open("MenuSelectBike");
+			Engine.platform = RuntimePlatform.Android;
+			Host.Touch(touches[i]);
+			Assert.Equal(scenes[i], Engine.LastRequestedLevel);
+		}
+		Assert.Equal("MenuEngineSound", Host.Scene);
+		Assert.Equal(8, Host.Script<MenuEngineSound>().chosenCarInd);
+		NoErrors();
+	}
+
+	[Fact]
+	public void SelectBike2StepsAndWrapsAndStoresTheBikeOnBackAndNext()
+	{
+		Open("MenuSelectBike2", ("ChosenCar", 36), ("ChosenTrack", 2));
+		MenuSelectBike2 m = Host.Script<MenuSelectBike2>();
+		Assert.Equal("37/37", Text("TxtBikeInd"));
+		Engine.platform = RuntimePlatform.Android;
+		Host.Touch("GtBtnNextBike");
+		Assert.Equal("1/37", Text("TxtBikeInd"));
+		Assert.Equal(new[] { "Car1(Clone)" }, Engine.LiveObjects().Where(o => o.name.EndsWith("(Clone)") && o.transform.parent == null).Select(o => o.name));
+		Host.Touch("GtBtnPrevBike");
+		Host.Touch("GtBtnPrevBike");
+		Assert.Equal("Car36(Clone)", m.listInstantiatedCars.Single().name);
+		Host.Touch("GtBtnBack");
+		Assert.Equal("MenuSelectTrack", Host.Scene);
+		Assert.Equal(35, PlayerPrefs.GetInt("ChosenCar"));
+		Open("MenuSelectBike2");
+		Host.Touch("GtBtnNextBike");
+		Host.Touch("GtBtnNext");
+		Assert.Equal("2", Engine.LastRequestedLevel);
+		Assert.Equal(36, PlayerPrefs.GetInt("ChosenCar"));
 		NoErrors();
 	}
 }
