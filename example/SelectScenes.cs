@@ -64,8 +64,36 @@ public static partial class Host
 			m.listAllGts = new List<GUITexture> { m.gtBtnBack, m.gtBtnNext, m.gtBtnPrevBike, m.gtBtnNextBike, m.gtBtnQuit };
 			m.txtBikeInd = Txt("TxtBikeInd", Obj("Canvas").transform);
 		};
+		scenes["MenuBuildBike"] = () =>
+		{
+			MenuSingletons();
+			MenuBuildBike m = Add<MenuBuildBike>("MenuBuildBike");
+			CustomBike();
+			m.gtBtnBack = Gt("GtBtnBack", 0.05f, 0.1f);
+			m.gtBtnNext = Gt("GtBtnNext", 0.95f, 0.1f);
+			m.gtBtnPrevBike = Gt("GtBtnPrevBike", 0.1f, 0.5f);
+			m.gtBtnNextBike = Gt("GtBtnNextBike", 0.9f, 0.5f);
+			m.gtBtnQuit = Gt("GtBtnQuit", 0.95f, 0.9f);
+			m.gtBtnHeads = Gt("GtBtnHeads", 0.3f, 0.1f);
+			m.gtBtnPaintBike = Gt("GtBtnPaintBike", 0.45f, 0.1f);
+			m.gtBtnPaintDriver = Gt("GtBtnPaintDriver", 0.6f, 0.1f);
+			m.listAllGts = new List<GUITexture> { m.gtBtnBack, m.gtBtnNext, m.gtBtnPrevBike, m.gtBtnNextBike, m.gtBtnQuit, m.gtBtnHeads, m.gtBtnPaintBike, m.gtBtnPaintDriver };
+		};
 	}
 
+	// The bike MenuBuildBike builds on, found by child position: child 29 the front wheel
+	// collider, child 37 the wheels with the front wheel's three sprites under its child 1.
+	static void CustomBike()
+	{
+		GameObject bike = Obj("CustomBike");
+		for (int i = 0; i < 37; i++)
+			if (i == 29) Add<WheelCollider>("WheelColliderFront", bike.transform);
+			else Obj("Part" + i, bike);
+		Transform wheels = Obj("Wheels", bike).transform;
+		Obj("WheelRear", wheels);
+		Transform front = Obj("WheelFront", wheels).transform;
+		foreach (string w in new[] { "A", "B", "C" }) Add<SpriteRenderer>("WheelFront" + w, front).sprite = Art("Custom/Wheels/WheelFront1");
+	}
 	// The bike list, the spot the shown bike goes under and the three colour scripts.
 	static void SelectCommon(out CarsScript cars, out GameObject activeCar, out BikeColorScript bike, out BikerColorMenuScript biker, out PassengerColorMenuScript passenger)
 	{

@@ -57,6 +57,7 @@ public class MenuBuildBike : MonoBehaviour
 		// Puts time back to normal speed, since the race scene runs at a scale of 0.96.
 		Time.timeScale = 1;
 		Application.targetFrameRate = 28;
+		chosenCarInd = PlayerPrefs.GetInt("ChosenCar", 0);
 		
 		if(PlayerPrefs.GetInt("MusicOn", 1) != 0)
 			Jukebox.PlayMenuBackgroundMusic();

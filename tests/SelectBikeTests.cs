@@ -144,4 +144,42 @@ public class SelectBikeTests : GameTest
 		Assert.Equal(36, PlayerPrefs.GetInt("ChosenCar"));
 		NoErrors();
 	}
+
+	[Fact]
+	public void BuildBikeSwapsAndScalesTheFrontWheel()
+	{
+		Open("MenuBuildBike");
+		MenuBuildBike m = Host.Script<MenuBuildBike>();
+		Host.Key("right");
+		Assert.Equal("Custom/Wheels/WheelFront2", m.wheelFrontA.GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("Custom/Wheels/WheelFront1", m.wheelFrontB.GetComponent<SpriteRenderer>().sprite.name);
+		Host.Key("left");
+		Engine.platform = RuntimePlatform.Android;
+		Host.Touch("GtBtnPrevBike");
+		Assert.All(new[] { m.wheelFrontA, m.wheelFrontB, m.wheelFrontC }, w => Assert.Equal(new Vector3(1.21f, 1.21f, 1f), w.transform.localScale));
+		WheelCollider wc = m.wheelColliderFront.GetComponent<WheelCollider>();
+		Assert.Equal(0.605f, wc.radius, 4);
+		Assert.Equal(0.363f, wc.suspensionDistance, 4);
+		NoErrors();
+	}
+
+	[Fact]
+	public void BuildBikeButtonsKeepTheChosenBikeAndLoadTheirScreens()
+	{
+		string[] keys = { "b", "n", "c", "v" }, touches = { "GtBtnBack", "GtBtnNext", "GtBtnPaintBike", "GtBtnPaintDriver" };
+		string[] scenes = { "MenuSelectTrack", "3", "MenuPaintBike", "MenuPaintDriver" };
+		for (int i = 0; i < keys.Length; i++)
+		{
+			Engine.platform = RuntimePlatform.WindowsPlayer;
+			Open("MenuBuildBike", ("ChosenCar", 12), ("ChosenTrack", 3));
+			Host.Key(keys[i]);
+			Assert.Equal(scenes[i], Engine.LastRequestedLevel);
+			Open("MenuBuildBike");
+			Engine.platform = RuntimePlatform.Android;
+			Host.Touch(touches[i]);
+			Assert.Equal(scenes[i], Engine.LastRequestedLevel);
+			Assert.Equal(12, PlayerPrefs.GetInt("ChosenCar"));
+		}
+		NoErrors();
+	}
 }
