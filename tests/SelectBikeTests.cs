@@ -71,6 +71,8 @@ public class SelectBikeTests : GameTest
 	public void NextAndPreviousBikeWrapStoreAndShowTheBikeInItsSavedColoursWithItsRiders()
 	{
 		PlayerPrefs.SetFloat("CarInd36ChassisPartInd0ColorComp:r", 0.3f);
+		PlayerPrefs.SetFloat("HeadInd0HeadPartInd0ColorComp:g", 0.6f);
+		PlayerPrefs.SetFloat("PassengerHeadInd0HeadPartInd0ColorComp:b", 0.2f);
 		Open("MenuSelectBike");
 		Assert.Equal(new[] { "IndexOnes1", "TotalOnes7", "TotalTens3" }, Digits());
 		Assert.False(Select.passenger.activeSelf);
@@ -88,7 +90,8 @@ public class SelectBikeTests : GameTest
 		Host.Key("right");
 		Assert.Equal(0, PlayerPrefs.GetInt("ChosenCar"));
 		Assert.True(Select.passenger.activeSelf && Select.passenger.transform.parent == bike.GetChild(0));
-		Assert.True(Host.Find("BikerPos0").activeInHierarchy);
+		Assert.Equal(0.6f, bike.GetChild(0).Find("BikerPos0/Head").GetChild(0).GetComponent<SpriteRenderer>().color.g);
+		Assert.Equal(0.2f, Select.passenger.transform.GetChild(0).GetChild(0).GetComponent<SpriteRenderer>().color.b);
 		Engine.platform = RuntimePlatform.Android;
 		for (int i = 0; i < 9; i++) Host.Touch("GtBtnNextBike", 3);
 		Assert.Equal(new[] { "IndexOnes0", "IndexTens1", "TotalOnes7", "TotalTens3" }, Digits());
