@@ -1,7 +1,6 @@
 // The bike-select, engine-sound and build-bike screens.
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 public static partial class Host
 {
