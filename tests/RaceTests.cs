@@ -33,7 +33,12 @@ public class RaceTests : RaceTest
 		PlayerPrefs.SetFloat("CarInd5ChassisPartInd0ColorComp:r", 0.25f);
 		PlayerPrefs.SetFloat("HeadInd0HeadPartInd0ColorComp:g", 0.5f);
 		PlayerPrefs.SetFloat("PassengerHeadInd1HeadPartInd0ColorComp:b", 0.75f);
-		Open("0", ("ChosenCar", 5), ("Heads", 2), ("ChosenPassengerHead", 1));
+		foreach (var p in new[] { ("ChosenCar", 5), ("Heads", 2), ("ChosenPassengerHead", 1) }) PlayerPrefs.SetInt(p.Item1, p.Item2);
+		Host.Frames(1);
+		Host.Press("MenuSelectTrack", "TrackPressed", "3");
+		Host.Press("MenuSelectBike", "Next");
+		Host.Frames(2);
+		Assert.Equal("3", Host.Scene);
 		Assert.Equal("Car6(Clone)", Car.name);
 		Assert.Equal(0.25f, Rend("Car6(Clone)/ChassisParts", 0).color.r);
 		Assert.Equal(0.5f, Rend("BikerPos0/Head", 0).color.g);
