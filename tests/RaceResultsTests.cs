@@ -212,11 +212,15 @@ public class RaceResultsTests : RaceTest
 	}
 
 	[Fact]
-	public void SoundEffectsTurnBackOnDuringABicycleRun()
+	public void SoundEffectsAndPauseDuringABicycleRun()
 	{
 		Ride("0", ("ChosenCar", 28), ("SfxOn", 0));
 		Host.Key("s");
 		Assert.True(Touch.sfx && PlayerPrefs.GetInt("SfxOn") == 1);
+		Host.Key("p");
+		Host.Key("p");
+		Host.Key("s");
+		Assert.False(Touch.paused || Touch.sfx);
 		NoErrors();
 	}
 }

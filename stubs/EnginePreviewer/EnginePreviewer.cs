@@ -8,9 +8,11 @@ public class EnginePreviewer : MonoBehaviour
 	public class EngineState { public bool running; public float rpm, load, volume = 1f; }
 	public readonly Dictionary<string, EngineState> events = new Dictionary<string, EngineState>();
 
+	// An event with no name (a bicycle has no engine sound) is no sound: calls on it change nothing.
 	public EngineState State(string eventName)
 	{
 		EngineState s;
+		if (eventName == null) return new EngineState();
 		if (!events.TryGetValue(eventName, out s)) events[eventName] = s = new EngineState();
 		return s;
 	}
