@@ -178,6 +178,13 @@ public class RaceResultsTests : RaceTest
 		Assert.NotNull(Application.LastOpenedURL);
 		Host.Touch("BtnTryAgain");
 		Assert.NotEqual("0", Engine.LastRequestedLevel);
+		Host.Touch("BtnWheelie", 40);
+		for (int i = 0; i < 300 && !Lap.raceFinishedForPlayer; i++) Host.Frames(1);
+		Assert.True(Lap.raceFinishedForPlayer && Touch.gtBtnTryAgain.enabled);
+		LapTimeManagerScript first = Lap;
+		Host.Touch("BtnTryAgain");
+		Assert.Equal("0", Engine.LastRequestedLevel);
+		Assert.NotSame(first, Lap);
 		Host.Touch("BtnBack");
 		Assert.Equal("MenuSelectBike", Engine.LastRequestedLevel);
 		NoErrors();
