@@ -203,10 +203,24 @@ namespace UnityEngine
 	public struct JointSpring { public float spring, damper, targetPosition; }
 	public struct SoftJointLimit { public float limit, bounciness, spring, damper, contactDistance; }
 
+	// A joint holds its body's anchor on the connected body (on the world when none); the body
+	// still turns freely about it. As with Unity's default, the connected anchor is worked out
+	// from where the two bodies are when the joint first acts.
 	public class Joint : Component
 	{
 		public Rigidbody connectedBody;
 		public Vector3 anchor, connectedAnchor, axis = Vector3.right;
+		internal bool configured;
+
+		internal void Hold(Rigidbody body)
+		{
+			Vector3 at = transform.TransformPoint(anchor);
+			if (!configured) connectedAnchor = connectedBody ? connectedBody.transform.InverseTransformPoint(at) : at;
+			configured = true;
+			Vector3 target = connectedBody ? connectedBody.transform.TransformPoint(connectedAnchor) : connectedAnchor;
+			transform.position += target - at;
+			body.velocity = connectedBody ? connectedBody.velocity : Vector3.zero;
+		}
 	}
 
 	public class HingeJoint : Joint
@@ -332,6 +346,7 @@ namespace UnityEngine
 					body.transform.position = com + turn * (body.transform.position - com);
 				}
 				Rest(body, colliders.Where(c => !c.isTrigger && c.attachedRigidbody == body), statics);
+				foreach (Joint j in body.GetComponents(typeof(Joint))) j.Hold(body);
 			}
 			Triggers(colliders);
 		}
