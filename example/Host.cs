@@ -105,6 +105,7 @@ public static partial class Host
 	// Calls a script's handler, as a UI button, toggle or slider would, then ends the frame.
 	public static object Press(string script, string method, params string[] args)
 	{
+		Shown();
 		MonoBehaviour target = Script(script);
 		if (target == null) throw new ArgumentException("no script " + script + " in scene " + Scene);
 		MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -122,6 +123,7 @@ public static partial class Host
 	// Sets a field of a script: a Toggle's isOn, a Slider's value, or the field itself.
 	public static void Set(string script, string field, string value)
 	{
+		Shown();
 		MonoBehaviour target = Script(script);
 		FieldInfo f = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 		if (f == null) throw new ArgumentException("no field " + script + "." + field);
@@ -130,6 +132,9 @@ public static partial class Host
 		else if (v is Slider) ((Slider)v).value = (float)Parse(value, typeof(float));
 		else f.SetValue(target, Parse(value, f.FieldType));
 	}
+
+	// A player can only press once a newly loaded scene has been shown, after its first frame.
+	static void Shown() { if (Time.frameCount == Engine.LevelLoadFrame) Engine.Step(); }
 
 	static object Parse(string s, Type t)
 	{

@@ -80,6 +80,8 @@ public static class Program
 				break;
 			default: Console.WriteLine("unknown command; type help"); return;
 		}
-		if (Host.Scene != before) Console.WriteLine("scene: " + Host.Scene);
+		if (Host.Scene == before) return;
+		Host.Frames(1);
+		Console.WriteLine("scene: " + Host.Scene);
 	}
 }

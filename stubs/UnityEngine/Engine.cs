@@ -35,6 +35,8 @@ namespace UnityEngine
 		internal static string loadedLevelName = "";
 		internal static int loadedLevel;
 		internal static float levelLoadTime;
+		// The frame in which the current scene was loaded (its scripts start in the next one).
+		public static int LevelLoadFrame { get; private set; }
 
 		// Starts anew: no objects, no saved prefs, time at zero.
 		public static void Reset()
@@ -77,6 +79,7 @@ namespace UnityEngine
 			int n;
 			loadedLevel = int.TryParse(name, out n) ? n : loadedLevel + 1;
 			levelLoadTime = Time.time;
+			LevelLoadFrame = Time.frameCount;
 			Build(build);
 			return true;
 		}
@@ -320,7 +323,7 @@ namespace UnityEngine
 		{
 			for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly)
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly)
 						f.SetValue(to, CopyValue(f.GetValue(from), map));
 			if (from is Behaviour) ((Behaviour)to).enabledValue = ((Behaviour)from).enabledValue;
 			if (from is Collider) ((Collider)to).enabledValue = ((Collider)from).enabledValue;
