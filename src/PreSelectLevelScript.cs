@@ -49,21 +49,21 @@ private float sh;
 		var height = 0.13f;
 		var xpos = 0.555f;
 		if(GUI.Button(new Rect(sw * xpos, sh * 0.31f, sw * width, sh * height), "", StyleButtonLevels)){
-			// Click sound plays unless the "SFX" preference is 0; a missing key counts as on, and
+			// Click sound plays unless the "SfxOn" preference is 0; a missing key counts as on, and
 			// a click already playing is not restarted.
-			if (PlayerPrefs.GetInt("SFX", 1) != 0){
+			if (PlayerPrefs.GetInt("SfxOn", 1) != 0){
 				if (ClickSoundAudioSource.isPlaying == false) ClickSoundAudioSource.Play();
 			}
 			LoadingScreenOn = true;Application.LoadLevel("SelectLevel");
 		}
 		if(GUI.Button(new Rect(sw * xpos, sh * 0.43f, sw * width, sh * height), "", StyleButtonOptions)){
-			if (PlayerPrefs.GetInt("SFX", 1) != 0){
+			if (PlayerPrefs.GetInt("SfxOn", 1) != 0){
 				if (ClickSoundAudioSource.isPlaying == false) ClickSoundAudioSource.Play();
 			}
 			Application.LoadLevel("Options");
 		}
 		if(GUI.Button(new Rect(sw * xpos, sh * 0.55f, sw * width, sh * height), "", StyleButtonBack)){
-			if (PlayerPrefs.GetInt("SFX", 1) != 0){
+			if (PlayerPrefs.GetInt("SfxOn", 1) != 0){
 				if (ClickSoundAudioSource.isPlaying == false) ClickSoundAudioSource.Play();
 			}
 			Application.LoadLevel("Main");

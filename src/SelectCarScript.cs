@@ -56,7 +56,7 @@ private float sh;
 		var width = 0.17f;
 		var height = 0.14f;
 		if(GUI.Button(new Rect(sw * 0.05f, sh * 0.66f, sw * width, sh * height), "", StyleButtonBack)){
-			if (PlayerPrefs.GetInt("SFX", 1) != 0){
+			if (PlayerPrefs.GetInt("SfxOn", 1) != 0){
 				if (ClickSoundAudioSource.isPlaying == false) ClickSoundAudioSource.Play();
 			}
 			Application.LoadLevel("Main");
@@ -64,7 +64,7 @@ private float sh;
 		width = 0.14f;
 		height = 0.16f;
 		if(GUI.Button(new Rect(sw * 0.18f, sh * 0.36f, sw * width, sh * height), "", StyleButtonLeftArrow)){
-			if (PlayerPrefs.GetInt("SFX", 1) != 0){
+			if (PlayerPrefs.GetInt("SfxOn", 1) != 0){
 				if (ClickSoundAudioSource.isPlaying == false) ClickSoundAudioSource.Play();
 			}
 			// Choosing another car resets the info message to index 0.
@@ -72,14 +72,14 @@ private float sh;
 			ShowNextCarObjectOnTheLeft();
 		}
 		if(GUI.Button(new Rect(sw * 0.68f, sh * 0.36f, sw * width, sh * height), "", StyleButtonRightArrow)){
-			if (PlayerPrefs.GetInt("SFX", 1) != 0){
+			if (PlayerPrefs.GetInt("SfxOn", 1) != 0){
 				if (ClickSoundAudioSource.isPlaying == false) ClickSoundAudioSource.Play();
 			}
 			InfoTextureIndex = 0;
 			ShowNextCarObjectOnTheRight();
 		}
 		if(GUI.Button(new Rect(sw * 0.05f, sh * 0.52f, sw * 0.17f, sh * 0.14f), "", StyleButtonBuy)){
-			if (PlayerPrefs.GetInt("SFX", 1) != 0){
+			if (PlayerPrefs.GetInt("SfxOn", 1) != 0){
 				if (ClickSoundAudioSource.isPlaying == false) ClickSoundAudioSource.Play();
 			}
 
@@ -107,13 +107,13 @@ private float sh;
 					moneyTemp /= 10;
 				}
 				InfoTextureIndex = 4;
-				if (PlayerPrefs.GetInt("SFX", 1) != 0){
+				if (PlayerPrefs.GetInt("SfxOn", 1) != 0){
 					if (BuySoundAudioSource.isPlaying == false) BuySoundAudioSource.Play();
 				}
 			}
 		}
 		if(GUI.Button(new Rect(sw * 0.77f, sh * 0.66f, sw * 0.17f, sh * 0.14f), "", StyleButtonNext)){
-			if (PlayerPrefs.GetInt("SFX", 1) != 0){
+			if (PlayerPrefs.GetInt("SfxOn", 1) != 0){
 				if (ClickSoundAudioSource.isPlaying == false) ClickSoundAudioSource.Play();
 			}
 			// Only an owned car may continue to level selection.

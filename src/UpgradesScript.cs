@@ -144,16 +144,14 @@ public class UpgradesScript : MonoBehaviour
 				// its own levels.
 				PlayerPrefs.SetInt("Car"+ ChosenCarIndex.ToString()+"HighSpeedUpgrade", HighSpeedCurrentUpgradeInt+1);
 				HighSpeedCurrentUpgradeInt++;
-				// The price stays at its Awake value for the rest of the scene, so later buys of
-				// this stat in the same visit cost the same.
-				CalculateMoneyNow(HighSpeedUpgradeCurrentPrice);
+				CalculateMoneyNow(HighSpeedUpgradeCurrentPrice); HighSpeedUpgradeCurrentPrice = HighSpeedCurrentUpgradeInt*1200+1200;
 			}
 			else
 			{
 				if(HighSpeedCurrentUpgradeInt == 4)
 				{
-					// The click sound obeys the SFX setting; the buy sound above plays regardless.
-					if(PlayerPrefs.GetInt("SFX",1) != 0)
+					// The click sound obeys the SfxOn setting; the buy sound above plays regardless.
+					if(PlayerPrefs.GetInt("SfxOn",1) != 0)
 					{
 						if(!ClickSoundAudioSource.isPlaying)
 						{
@@ -164,7 +162,7 @@ public class UpgradesScript : MonoBehaviour
 				}
 				else if(Money < HighSpeedUpgradeCurrentPrice)
 				{
-					if(PlayerPrefs.GetInt("SFX",1) != 0)
+					if(PlayerPrefs.GetInt("SfxOn",1) != 0)
 					{
 						if(!ClickSoundAudioSource.isPlaying)
 						{
@@ -191,13 +189,13 @@ public class UpgradesScript : MonoBehaviour
 				}
 				PlayerPrefs.SetInt("Car"+ ChosenCarIndex.ToString()+"AccelerationUpgrade", AccelerationCurrentUpgradeInt+1);
 				AccelerationCurrentUpgradeInt++;
-				CalculateMoneyNow(AccelerationUpgradeCurrentPrice);
+				CalculateMoneyNow(AccelerationUpgradeCurrentPrice); AccelerationUpgradeCurrentPrice = AccelerationCurrentUpgradeInt*1200+1200;
 			}
 			else
 			{
 				if(AccelerationCurrentUpgradeInt == 4)
 				{
-					if(PlayerPrefs.GetInt("SFX",1) != 0)
+					if(PlayerPrefs.GetInt("SfxOn",1) != 0)
 					{
 						if(!ClickSoundAudioSource.isPlaying)
 						{
@@ -208,7 +206,7 @@ public class UpgradesScript : MonoBehaviour
 				}
 				else if(Money < AccelerationUpgradeCurrentPrice)
 				{
-					if(PlayerPrefs.GetInt("SFX",1) != 0)
+					if(PlayerPrefs.GetInt("SfxOn",1) != 0)
 					{
 						if(!ClickSoundAudioSource.isPlaying)
 						{
@@ -235,13 +233,13 @@ public class UpgradesScript : MonoBehaviour
 				}
 				PlayerPrefs.SetInt("Car"+ ChosenCarIndex.ToString()+"HandlingUpgrade", HandlingCurrentUpgradeInt+1);
 				HandlingCurrentUpgradeInt++;
-				CalculateMoneyNow(HandlingUpgradeCurrentPrice);
+				CalculateMoneyNow(HandlingUpgradeCurrentPrice); HandlingUpgradeCurrentPrice = HandlingCurrentUpgradeInt*1200+1200;
 			}
 			else
 			{
 				if(HandlingCurrentUpgradeInt == 4)
 				{
-					if(PlayerPrefs.GetInt("SFX",1) != 0)
+					if(PlayerPrefs.GetInt("SfxOn",1) != 0)
 					{
 						if(!ClickSoundAudioSource.isPlaying)
 						{
@@ -252,7 +250,7 @@ public class UpgradesScript : MonoBehaviour
 				}
 				else if(Money < HandlingUpgradeCurrentPrice)
 				{
-					if(PlayerPrefs.GetInt("SFX",1) != 0)
+					if(PlayerPrefs.GetInt("SfxOn",1) != 0)
 					{
 						if(!ClickSoundAudioSource.isPlaying)
 						{
@@ -279,13 +277,13 @@ public class UpgradesScript : MonoBehaviour
 				}
 				PlayerPrefs.SetInt("Car"+ ChosenCarIndex.ToString()+"BoostDurationUpgrade", BoostDurationCurrentUpgradeInt+1);
 				BoostDurationCurrentUpgradeInt++;
-				CalculateMoneyNow(BoostDurationUpgradeCurrentPrice);
+				CalculateMoneyNow(BoostDurationUpgradeCurrentPrice); BoostDurationUpgradeCurrentPrice = BoostDurationCurrentUpgradeInt*1200+1200;
 			}
 			else
 			{
 				if(BoostDurationCurrentUpgradeInt == 4)
 				{
-					if(PlayerPrefs.GetInt("SFX",1) != 0)
+					if(PlayerPrefs.GetInt("SfxOn",1) != 0)
 					{
 						if(!ClickSoundAudioSource.isPlaying)
 						{
@@ -296,7 +294,7 @@ public class UpgradesScript : MonoBehaviour
 				}
 				else if(Money < BoostDurationUpgradeCurrentPrice)
 				{
-					if(PlayerPrefs.GetInt("SFX",1) != 0)
+					if(PlayerPrefs.GetInt("SfxOn",1) != 0)
 					{
 						if(!ClickSoundAudioSource.isPlaying)
 						{
@@ -311,7 +309,7 @@ public class UpgradesScript : MonoBehaviour
 		//Button GoBack
 		if(GUI.Button(new Rect(sw*0.7f,sh*(0.18f+3*rowDeltaPositionStat),sw*statWidth,sh*statHeight),"",StyleButtonBack))
 		{
-			if(PlayerPrefs.GetInt("SFX",1) != 0)
+			if(PlayerPrefs.GetInt("SfxOn",1) != 0)
 			{
 				if(!ClickSoundAudioSource.isPlaying)
 				{

@@ -1,0 +1,136 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The older car-game screens: pre-select menu, buy a car, upgrades and their music.
+public class OldCarScreensTests : GameTest
+{
+	// Clicks the nth legacy GUI button with this label (the four Buy buttons share one).
+	static void Gui(string label, int nth = 0)
+	{
+		Host.GuiClick(Host.Controls.Select((c, i) => (c, i)).Where(x => x.c.label == label).ElementAt(nth).i);
+	}
+	static AudioSource Audio(string name) { return Host.Find(name).GetComponent<AudioSource>(); }
+	static string Info<T>() where T : MonoBehaviour
+	{
+		dynamic s = Host.Script<T>();
+		return s.ListOfInfoTextures[s.InfoTextureIndex].name;
+	}
+
+	[Fact]
+	public void PreSelectLevelButtonsAskForTheirScenesTheAdOpensItsStoreAndMusicFadesIn()
+	{
+		Open("PreSelectLevel");
+		AudioSource music = JukeboxScript.instance.AudioSourceMenuBackgroundMusic;
+		Assert.True(music.isPlaying);
+		Assert.True(music.volume < 0.01f);
+		Host.Frames(250);
+		Assert.True(music.volume >= 0.2f);
+		Gui("Ad");
+		Assert.StartsWith("market://details?id=", Application.LastOpenedURL);
+		foreach (var (button, scene) in new[] { ("Levels", "SelectLevel"), ("Options", "Options"), ("Back", "Main") })
+		{
+			Gui(button);
+			Assert.Equal(scene, Engine.LastRequestedLevel);
+			Assert.Equal("PreSelectLevel", Host.Scene);
+		}
+		Assert.True(Audio("ClickSound").isPlaying);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ClickSoundsFollowTheSfxOnSettingTheOptionsDialogWrites()
+	{
+		foreach (string scene in new[] { "PreSelectLevel", "SelectCar", "Upgrades" })
+		{
+			Open(scene, ("SfxOn", 0), ("SFX", 1));
+			Gui("Back");
+			Assert.False(Audio("ClickSound").isPlaying, scene);
+		}
+	}
+
+	[Fact]
+	public void SelectCarBuysTheChosenCarThenGoesOnToLevelSelect()
+	{
+		Open("SelectCar", ("Money", 1800));
+		Gui("Right");
+		Assert.Equal(1, PlayerPrefs.GetInt("ChosenCar"));
+		Assert.True(Host.Find("Car1").activeSelf);
+		Assert.False(Host.Find("Car0").activeSelf);
+		Gui("Next");
+		Assert.Equal("SelectCar/InfoCarLocked", Info<SelectCarScript>());
+		Assert.NotEqual("SelectLevel", Engine.LastRequestedLevel);
+		Gui("Buy");
+		Assert.Equal(0, PlayerPrefs.GetInt("Car1Locked"));
+		Assert.Equal(300, PlayerPrefs.GetInt("Money"));
+		Assert.Equal(new[] { 3, 0, 0 }, Host.Script<SelectCarScript>().ArrayOfDigitsInMoneyNow);
+		Assert.Equal("SelectCar/InfoBought", Info<SelectCarScript>());
+		Assert.True(Audio("BuySound").isPlaying);
+		Gui("Next");
+		Assert.Equal("SelectLevel", Engine.LastRequestedLevel);
+		Gui("Back");
+		Assert.Equal("Main", Engine.LastRequestedLevel);
+		NoErrors();
+	}
+
+	[Fact]
+	public void SelectCarRefusesTooLittleMoneyAndAnOwnedCarAndWrapsAround()
+	{
+		Open("SelectCar", ("Money", 1999), ("ChosenCar", 3), ("Car3Locked", 0));
+		Gui("Buy");
+		Assert.Equal("SelectCar/InfoAlreadyOwned", Info<SelectCarScript>());
+		Gui("Right");
+		Assert.Equal(0, PlayerPrefs.GetInt("ChosenCar"));
+		Gui("Left");
+		Gui("Left");
+		Assert.Equal(2, PlayerPrefs.GetInt("ChosenCar"));
+		Gui("Buy");
+		Assert.Equal("SelectCar/InfoNotEnoughMoney", Info<SelectCarScript>());
+		Assert.Equal(1, PlayerPrefs.GetInt("Car2Locked", 1));
+		Assert.Equal(1999, PlayerPrefs.GetInt("Money"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void UpgradesRaiseEachStatOfTheChosenCarForItsPriceThenBackToTheRace()
+	{
+		Open("Upgrades", ("Money", 10000), ("ChosenCar", 2));
+		for (int i = 0; i < 4; i++) Gui("Buy", i);
+		foreach (string stat in new[] { "HighSpeed", "Acceleration", "Handling", "BoostDuration" })
+			Assert.Equal(1, PlayerPrefs.GetInt("Car2" + stat + "Upgrade"));
+		Assert.Equal(10000 - 4 * 1200, PlayerPrefs.GetInt("Money"));
+		Assert.Equal(new[] { 5, 2, 0, 0 }, Host.Script<UpgradesScript>().ArrayOfDigitsInMoneyNow);
+		Gui("Back");
+		Assert.Equal("SingleRace", Engine.LastRequestedLevel);
+		NoErrors();
+	}
+
+	[Fact]
+	public void UpgradePriceRisesWithEachLevelBoughtInOneVisitAndStopsAtFour()
+	{
+		Open("Upgrades", ("Money", 1200 + 2400 + 3599), ("Car0AccelerationUpgrade", 4));
+		Gui("Buy");
+		Gui("Buy");
+		Assert.Equal(2, PlayerPrefs.GetInt("Car0HighSpeedUpgrade"));
+		Assert.Equal(3599, PlayerPrefs.GetInt("Money"));
+		Gui("Buy");
+		Assert.Equal("Upgrades/InfoNotEnoughMoney", Info<UpgradesScript>());
+		Assert.Equal(2, PlayerPrefs.GetInt("Car0HighSpeedUpgrade"));
+		Gui("Buy", 1);
+		Assert.Equal("Upgrades/InfoMaxUpgradeReached", Info<UpgradesScript>());
+		Assert.Equal(4, PlayerPrefs.GetInt("Car0AccelerationUpgrade"));
+		Assert.Equal(3599, PlayerPrefs.GetInt("Money"));
+	}
+
+	[Fact]
+	public void UpgradesBackFollowsRaceType()
+	{
+		PlayerPrefs.SetString("RaceType", "Other");
+		Open("Upgrades");
+		Gui("Back");
+		Assert.DoesNotContain(Engine.LastRequestedLevel, new[] { "SingleRace", "Career" });
+		PlayerPrefs.SetString("RaceType", "Career");
+		Gui("Back");
+		Assert.Equal("Career", Engine.LastRequestedLevel);
+	}
+}
