@@ -24,10 +24,13 @@ public class OldCarScreensTests : GameTest
 		AudioSource music = JukeboxScript.instance.AudioSourceMenuBackgroundMusic;
 		Assert.True(music.isPlaying);
 		Assert.True(music.volume < 0.01f);
+		PreSelectLevelScript p = Host.Script<PreSelectLevelScript>();
+		int ad = p.MyAdIndex;
 		Host.Frames(250);
 		Assert.True(music.volume >= 0.2f);
+		Assert.Equal((ad + 1) % 3, p.MyAdIndex);
 		Gui("Ad");
-		Assert.StartsWith("market://details?id=", Application.LastOpenedURL);
+		Assert.Equal(p.ListOfMyGameAddresses[p.MyAdIndex], Application.LastOpenedURL);
 		foreach (var (button, scene) in new[] { ("Levels", "SelectLevel"), ("Options", "Options"), ("Back", "Main") })
 		{
 			Gui(button);
