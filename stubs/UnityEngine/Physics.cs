@@ -2,7 +2,8 @@
 // Bodies move under their forces, torques and gravity on each fixed step; colliders are boxes,
 // spheres and capsules; a wheel that touches the ground pushes its body with its motor torque and
 // holds it with its brake torque; a body whose colliders sink into a static collider is lifted
-// out; raycasts and triggers answer from the colliders placed. Written from Unity's API docs.
+// out and tips about its contact; raycasts and triggers (enter, stay, exit) answer from the
+// colliders placed. Written from Unity's API docs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -188,7 +189,7 @@ namespace UnityEngine
 		{
 			RaycastHit h;
 			if (!GroundHit(out h)) { rpm = Mathf.Lerp(rpm, motorTorque > 0 ? rpm + motorTorque * dt : 0, 0.1f); return; }
-			Vector3 along = Vector3.Cross(h.normal, Vector3.forward).normalized * -1f;
+			Vector3 along = Vector3.Cross(h.normal, Vector3.forward).normalized; // +x on flat ground
 			float grip = forwardFriction.stiffness;
 			float speed = Vector3.Dot(body.velocity, along);
 			body.AddForce(along * (motorTorque / radius * grip / Math.Max(body.mass, 1e-3f)) , ForceMode.Acceleration);
@@ -202,10 +203,24 @@ namespace UnityEngine
 	public struct JointSpring { public float spring, damper, targetPosition; }
 	public struct SoftJointLimit { public float limit, bounciness, spring, damper, contactDistance; }
 
+	// A joint holds its body's anchor on the connected body (on the world when none); the body
+	// still turns freely about it. As with Unity's default, the connected anchor is worked out
+	// from where the two bodies are when the joint first acts.
 	public class Joint : Component
 	{
 		public Rigidbody connectedBody;
 		public Vector3 anchor, connectedAnchor, axis = Vector3.right;
+		internal bool configured;
+
+		internal void Hold(Rigidbody body)
+		{
+			Vector3 at = transform.TransformPoint(anchor);
+			if (!configured) connectedAnchor = connectedBody ? connectedBody.transform.InverseTransformPoint(at) : at;
+			configured = true;
+			Vector3 target = connectedBody ? connectedBody.transform.TransformPoint(connectedAnchor) : connectedAnchor;
+			transform.position += target - at;
+			body.velocity = connectedBody ? connectedBody.velocity : Vector3.zero;
+		}
 	}
 
 	public class HingeJoint : Joint
@@ -242,7 +257,21 @@ namespace UnityEngine
 		}
 		public static bool GetIgnoreLayerCollision(int a, int b) { return ignoredLayers.Contains(Math.Min(a, b) * 64L + Math.Max(a, b)); }
 
-		static IEnumerable<Collider> Colliders() { return Engine.LiveComponents().OfType<Collider>().Where(c => c.Live); }
+		// The scene's colliders are gathered once a frame of a run (objects made during a frame
+		// are scene loads, whose first frame comes next); whether each one is live is asked every time.
+		static List<Collider> frameColliders = new List<Collider>();
+		static int collidersFrame = -1;
+		static GameObject collidersFirst;
+		static IEnumerable<Collider> Colliders()
+		{
+			GameObject first = Engine.LiveObjects().FirstOrDefault();
+			if (collidersFrame != Time.frameCount || !ReferenceEquals(collidersFirst, first))
+			{
+				frameColliders = Engine.LiveComponents().OfType<Collider>().ToList();
+				collidersFrame = Time.frameCount; collidersFirst = first;
+			}
+			return frameColliders.Where(c => c.Live);
+		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { return Raycast(origin, direction, out hit, maxDistance, null); }
@@ -270,10 +299,12 @@ namespace UnityEngine
 			return found;
 		}
 
+		// A ray that starts inside a box does not hit it, as in Unity.
 		static bool RayBox(Vector3 o, Vector3 dir, Bounds b, out float dist, out Vector3 normal)
 		{
 			float tMin = 0f, tMax = float.MaxValue;
 			normal = Vector3.up;
+			if (o.x > b.min.x && o.x < b.max.x && o.y > b.min.y && o.y < b.max.y) { dist = 0; return false; }
 			Vector3 n = Vector3.zero;
 			for (int i = 0; i < 2; i++)
 			{
@@ -306,8 +337,16 @@ namespace UnityEngine
 				Freeze(body);
 				body.transform.position += body.velocity * dt;
 				float w2 = body.angularVelocity.magnitude;
-				if (w2 > 1e-6f) body.transform.rotation = Quaternion.AngleAxis(w2 * dt * Mathf.Rad2Deg, body.angularVelocity) * body.transform.rotation;
+				if (w2 > 1e-6f)
+				{
+					// The body turns about its centre of mass.
+					Vector3 com = body.worldCenterOfMass;
+					Quaternion turn = Quaternion.AngleAxis(w2 * dt * Mathf.Rad2Deg, body.angularVelocity);
+					body.transform.rotation = turn * body.transform.rotation;
+					body.transform.position = com + turn * (body.transform.position - com);
+				}
 				Rest(body, colliders.Where(c => !c.isTrigger && c.attachedRigidbody == body), statics);
+				foreach (Joint j in body.GetComponents(typeof(Joint))) j.Hold(body);
 			}
 			Triggers(colliders);
 		}
@@ -323,11 +362,13 @@ namespace UnityEngine
 			if ((c & RigidbodyConstraints.FreezeRotationZ) != 0) b.angularVelocity.z = 0;
 		}
 
-		// A body's collider that sinks into the top of a static collider lifts the body out and
-		// stops its fall.
+		// A body's collider that sinks into the top of a static collider lifts the body out; at
+		// each such contact an upward impulse stops the contact point's fall and turns the body
+		// about its centre of mass (inertia taken as its mass), so a body resting on one end tips.
 		static void Rest(Rigidbody body, IEnumerable<Collider> own, List<Collider> statics)
 		{
 			float lift = 0f;
+			var contacts = new List<Vector3>();
 			foreach (Collider c in own)
 			{
 				Bounds b = c.bounds;
@@ -337,10 +378,20 @@ namespace UnityEngine
 					Bounds g = s.bounds;
 					if (b.max.x < g.min.x || b.min.x > g.max.x || b.min.y >= g.max.y || b.max.y < g.min.y) continue;
 					lift = Math.Max(lift, g.max.y - b.min.y);
+					contacts.Add(new Vector3(b.center.x, g.max.y, b.center.z));
 				}
 			}
 			if (lift <= 0f) return;
 			body.transform.position += new Vector3(0, lift, 0);
+			foreach (Vector3 p in contacts)
+			{
+				Vector3 r = p - body.worldCenterOfMass;
+				float fall = -body.GetPointVelocity(p).y;
+				if (fall <= 0) continue;
+				float dv = fall / (contacts.Count * (1f + r.x * r.x));
+				body.velocity.y += dv;
+				body.angularVelocity.z += r.x * dv;
+			}
 			if (body.velocity.y < 0) body.velocity.y = 0;
 		}
 
@@ -351,12 +402,10 @@ namespace UnityEngine
 				{
 					if (o == t || o is WheelCollider || (t.attachedRigidbody == null && o.attachedRigidbody == null)) continue;
 					bool now = t.bounds.Intersects(o.bounds);
-					if (now && t.touching.Add(o))
-					{
-						Engine.SendTo(t.gameObject, "OnTriggerEnter", o);
-						Engine.SendTo(o.gameObject, "OnTriggerEnter", t);
-					}
-					else if (!now) t.touching.Remove(o);
+					string message = now ? (t.touching.Add(o) ? "OnTriggerEnter" : "OnTriggerStay") : t.touching.Remove(o) ? "OnTriggerExit" : null;
+					if (message == null) continue;
+					Engine.SendTo(t.gameObject, message, o);
+					Engine.SendTo(o.gameObject, message, t);
 				}
 		}
 	}
