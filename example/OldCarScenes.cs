@@ -1,5 +1,5 @@
 // The screens of the older car game: the pre-select menu, buy a car and upgrades, each with the
-// kept menu music player (JukeboxScript). The scenes they load ("SelectLevel", "Options", "Main",
+// kept menu music player (JukeboxScript), and its two race control scripts, each on its own. The scenes they load ("SelectLevel", "Options", "Main",
 // "SingleRace", "Career") have no script in src/ and stay unbuilt.
 using System.Collections.Generic;
 using System.Linq;
@@ -91,6 +91,28 @@ public static partial class Host
 			u.ListOfHandlingTextures = Texs("Upgrades/Handling", 5);
 			u.ListOfBoostDurationTextures = Texs("Upgrades/BoostDuration", 5);
 			u.ListOfInfoTextures = Texs("Upgrades/Info", "Empty", "MaxUpgradeReached", "NotEnoughMoney");
+		};
+
+		// The race controls look up "LapTimeManager" by name only; the race itself is not needed.
+		scenes["TouchInput"] = () =>
+		{
+			Obj("LapTimeManager");
+			Gt("ButtonBrake", 0.1f, 0.15f, 100, 100);
+			Gt("ButtonArrowLeft", 0.3f, 0.15f, 100, 100);
+			Gt("ButtonTryAgain", 0.5f, 0.5f, 150, 80);
+			Add<TouchInputScript>("TouchInputScript");
+		};
+
+		scenes["TouchManager"] = () =>
+		{
+			MenuSingletons();
+			Obj("LapTimeManager");
+			Transform canvas = Obj("Canvas").transform;
+			TouchManagerScript t = Add<TouchManagerScript>("TouchManager");
+			t.BtnBrake = Btn("BtnBrake", canvas);
+			t.BtnWheelie = Btn("BtnWheelie", canvas);
+			t.GOBtnTryAgain = Btn("BtnTryAgain", canvas).gameObject;
+			t.GOTxtPaused = Obj("TxtPaused", canvas, false);
 		};
 	}
 }

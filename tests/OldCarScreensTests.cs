@@ -2,7 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The older car-game screens: pre-select menu, buy a car, upgrades and their music.
+// The older car-game screens (pre-select menu, buy a car, upgrades and their music) and its race
+// control scripts.
 public class OldCarScreensTests : GameTest
 {
 	// Clicks the nth legacy GUI button with this label (the four Buy buttons share one).
@@ -135,5 +136,85 @@ public class OldCarScreensTests : GameTest
 		PlayerPrefs.SetString("RaceType", "Career");
 		Gui("Back");
 		Assert.Equal("Career", Engine.LastRequestedLevel);
+	}
+
+	[Fact]
+	public void TouchInputButtonsQuitToggleSoundAndTouchesSetTheDriveFlagsOnAndroid()
+	{
+		Open("TouchInput");
+		TouchInputScript t = Host.Script<TouchInputScript>();
+		Gui("ButtonPause");
+		Gui("ButtonRate");
+		Assert.False(Application.QuitRequested);
+		Gui("ButtonMusic");
+		Assert.True(AudioListener.pause);
+		Assert.False(t.MusicOn);
+		Gui("ButtonMusic");
+		Assert.False(AudioListener.pause);
+		Gui("ButtonBack");
+		Assert.True(Application.QuitRequested);
+		Engine.platform = RuntimePlatform.Android;
+		foreach (string button in new[] { "ButtonBrake", "ButtonArrowLeft", "ButtonTryAgain" })
+		{
+			Input.AddTouch(Host.Find(button).GetComponent<GUITexture>().GetScreenRect().center, TouchPhase.Began);
+			Host.Frames(1);
+			Assert.Equal(new[] { button == "ButtonBrake", button == "ButtonArrowLeft", button == "ButtonTryAgain" },
+				new[] { t.BrakePedalTouched, t.ArrowLeftTouched, t.ButtonTryAgainTouched });
+		}
+		Host.Frames(1);
+		Assert.False(t.ButtonTryAgainTouched);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TouchManagerButtonsPauseSetMusicRateGoBackAndTryAgain()
+	{
+		Open("TouchManager");
+		TouchManagerScript t = Host.Script<TouchManagerScript>();
+		AudioSource music = Host.Find("Jukebox").GetComponent<AudioSource>();
+		Assert.False(Host.Find("BtnTryAgain").activeSelf);
+		Assert.True(music.isPlaying);
+		Host.Press("TouchManagerScript", "BtnPause");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(Host.Find("TxtPaused").activeSelf);
+		Assert.False(music.isPlaying);
+		Host.Press("TouchManagerScript", "BtnPause");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Host.Find("TxtPaused").activeSelf);
+		Assert.True(music.isPlaying);
+		Host.Press("TouchManagerScript", "BtnMusic");
+		Assert.Equal(0, PlayerPrefs.GetInt("MusicOn"));
+		Assert.False(music.isPlaying);
+		Host.Press("TouchManagerScript", "BtnMusic");
+		Assert.Equal(1, PlayerPrefs.GetInt("MusicOn"));
+		Assert.True(music.isPlaying);
+		Host.Press("TouchManagerScript", "BtnRate");
+		Assert.Equal(1, PlayerPrefs.GetInt("PlayerHasRated"));
+		Assert.NotNull(Application.LastOpenedURL);
+		Host.Press("TouchManagerScript", "BtnTryAgain");
+		Assert.Equal("TouchManager", Host.Scene);
+		Assert.NotSame(t, Host.Script<TouchManagerScript>());
+		Host.Press("TouchManagerScript", "BtnBack");
+		Assert.Equal("MenuSelectBike", Host.Scene);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TouchManagerDriveFlagsFollowPressAndReleaseUnlessDisabled()
+	{
+		Open("TouchManager", ("MusicOn", 0));
+		TouchManagerScript t = Host.Script<TouchManagerScript>();
+		Assert.False(Host.Find("Jukebox").GetComponent<AudioSource>().isPlaying);
+		foreach (var (b, on) in new (string, System.Func<bool>)[] { ("Brake", () => t.BtnBrakeTouched), ("Wheelie", () => t.BtnWheelieTouched), ("Jump", () => t.BtnJumpTouched) })
+		{
+			Host.Press("TouchManagerScript", "Btn" + b + "Pressed");
+			Assert.True(on());
+			t.VehicleControlButtonsDisabled = true;
+			Host.Press("TouchManagerScript", "Btn" + b + "Released");
+			Assert.True(on());
+			t.VehicleControlButtonsDisabled = false;
+			Host.Press("TouchManagerScript", "Btn" + b + "Released");
+			Assert.False(on());
+		}
 	}
 }

@@ -420,7 +420,8 @@ namespace UnityEngine
 		public static bool isLoadingLevel { get { return Engine.requestedLevel != null; } }
 		// The scene is loaded when the frame ends, as Unity does.
 		public static void LoadLevel(string name) { Engine.requestedLevel = Engine.LastRequestedLevel = name; }
-		public static void LoadLevel(int index) { LoadLevel(index.ToString()); }
+		// By index: the scene now loaded reloads by its name (the host builds scenes by name).
+		public static void LoadLevel(int index) { LoadLevel(index == Engine.loadedLevel ? Engine.loadedLevelName : index.ToString()); }
 		public static void OpenURL(string url) { lastURL = url; Engine.Log("open URL: " + url); }
 		public static string LastOpenedURL { get { return lastURL; } }
 		public static bool QuitRequested { get { return quitRequested; } }
