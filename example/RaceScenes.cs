@@ -232,7 +232,7 @@ public static partial class Host
 		Box<ParticleEmitter>("TakaLokariKipina2", spark.transform, 0, 0);
 		if (type == VehicleType.Motorbike)
 			foreach (string pe in new[] { "ShoeDustPE", "ShoeDustPE6", "ExhaustParticles", "ExhaustParticles2" }) Box<ParticleEmitter>(pe, b, -1.2f, -0.8f).emit = false;
-		else Box<HingeJoint>("Keskio", b, 0, -1f).useMotor = true;
+		else Box<HingeJoint>("Keskio", b, 0, -1f);
 		Box<SpriteRenderer>("BrakingLight", b, -1.3f, -0.3f);
 		foreach (string loop in new[] { "skidloop1", "skidloop2", "skidloop3", "scrapeloop1", "bicyclePedallingLoop1", "bicycleFreeLoop1", "brakingLoop1" })
 		{

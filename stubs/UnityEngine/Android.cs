@@ -5,11 +5,10 @@ using System;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		protected readonly string className;
 		public AndroidJavaObject(string className) { this.className = className; }
-		public void Dispose() { }
 
 		public T Call<T>(string method, params object[] args) { return (T)Answer(method); }
 		public T CallStatic<T>(string method, params object[] args) { return (T)Answer(method); }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): the engine loop. It calls the scripts' messages
 // (Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnGUI, OnDisable, OnDestroy), runs
 // coroutines and Invoke on game time, loads scenes through the host and keeps the few engine
-// statics (Time, Application, PlayerPrefs, Resources, Screen, Input, Debug).
+// statics (Time, Application, PlayerPrefs, Resources, Screen, Input).
 // Engine is the host's side: the start program and the tests drive the game through it.
 using System;
 using System.Collections;
@@ -358,8 +358,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner) { foreach (Coroutine c in coroutines.Where(c => c.owner == (object)owner)) c.done = true; coroutines.RemoveAll(c => c.done); }
-
 		static void Advance(Coroutine c)
 		{
 			bool more;
@@ -495,11 +493,8 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
-		public Vector2 deltaPosition;
-		public int tapCount;
 	}
 
 	// Input is what the host set for this frame: held keys, touches, the mouse.
@@ -515,7 +510,7 @@ namespace UnityEngine
 			if (pressed && held.Add(key)) down.Add(key);
 			if (!pressed && held.Remove(key)) up.Add(key);
 		}
-		public static void AddTouch(Vector2 position, TouchPhase phase) { frameTouches.Add(new Touch { fingerId = frameTouches.Count, position = position, phase = phase, tapCount = 1 }); }
+		public static void AddTouch(Vector2 position, TouchPhase phase) { frameTouches.Add(new Touch { position = position, phase = phase }); }
 		public static void SetMouse(Vector3 position, bool pressed)
 		{
 			mousePosition = position;
@@ -530,18 +525,8 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return GetKey(Name(key)); }
 		public static bool GetKeyDown(string name) { return down.Contains(name); }
 		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(Name(key)); }
-		public static bool GetKeyUp(string name) { return up.Contains(name); }
-		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static Touch[] touches { get { return frameTouches.ToArray(); } }
 		public static int touchCount { get { return frameTouches.Count; } }
-		public static Touch GetTouch(int i) { return frameTouches[i]; }
-	}
-
-	public static class Debug
-	{
-		public static void Log(object message) { }
-		public static void LogWarning(object message) { }
-		public static void LogError(object message) { Engine.Log("error: " + message); }
 	}
 }

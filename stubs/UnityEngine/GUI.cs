@@ -7,30 +7,11 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-
-	public class GUIStyleState { public Texture2D background; public Color textColor = Color.black; }
-
 	public class GUIStyle
 	{
 		public string name = "";
 		public float fixedWidth, fixedHeight;
 		public int fontSize;
-		public FontStyle fontStyle;
-		public TextAnchor alignment;
-		public Font font;
-		public GUIStyleState normal = new GUIStyleState(), active = new GUIStyleState(), hover = new GUIStyleState();
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { name = other.name; fixedWidth = other.fixedWidth; fixedHeight = other.fixedHeight; fontSize = other.fontSize; }
-	}
-
-	public class GUIContent
-	{
-		public string text;
-		public Texture image;
-		public GUIContent(string text) { this.text = text; }
-		public GUIContent(Texture image) { this.image = image; }
 	}
 
 	public static class GUI
@@ -41,7 +22,7 @@ namespace UnityEngine
 		internal static Vector2? click;
 		static int frame = -1;
 		public static int depth;
-		public static Matrix4x4 matrix = Matrix4x4.identity;
+		public static Matrix4x4 matrix;
 		public static Color color = Color.white;
 
 		// The host clicks here (GUI coordinates) for the next frame's OnGUI.
@@ -59,7 +40,6 @@ namespace UnityEngine
 		public static bool Button(Rect r, string text, GUIStyle style) { Add("button", text != "" ? text : style.name, r); return Hit(r); }
 		public static bool Button(Rect r, Texture image) { Add("button", Label(image), r); return Hit(r); }
 		public static bool Button(Rect r, Texture image, GUIStyle style) { Add("button", Label(image), r); return Hit(r); }
-		public static bool Button(Rect r, GUIContent c, GUIStyle style) { Add("button", c.text ?? Label(c.image), r); return Hit(r); }
 
 		public static float HorizontalSlider(Rect r, float value, float left, float right) { return HorizontalSlider(r, value, left, right, null, null); }
 		public static float HorizontalSlider(Rect r, float value, float left, float right, GUIStyle slider, GUIStyle thumb)

@@ -31,7 +31,6 @@ namespace UnityEngine
 			names.Add(name);
 			return names.Count - 1;
 		}
-		public static string LayerToName(int layer) { return layer < names.Count ? names[layer] : ""; }
 	}
 
 	public class Rigidbody : Component
@@ -46,6 +45,7 @@ namespace UnityEngine
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public Vector3 worldCenterOfMass { get { return transform.TransformPoint(centerOfMass); } }
+		internal Vector3 GetPointVelocity(Vector3 at) { return velocity + Vector3.Cross(angularVelocity, at - worldCenterOfMass); }
 
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(Vector3 f, ForceMode mode)
@@ -59,7 +59,6 @@ namespace UnityEngine
 			}
 		}
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-		public void AddRelativeForce(Vector3 f, ForceMode mode = ForceMode.Force) { AddForce(transform.rotation * f, mode); }
 		// The body's inertia is taken as its mass about every axis.
 		public void AddTorque(Vector3 t) { AddTorque(t, ForceMode.Force); }
 		public void AddTorque(Vector3 t, ForceMode mode)
@@ -81,17 +80,13 @@ namespace UnityEngine
 			AddForce(f, mode);
 			AddTorque(Vector3.Cross(at - worldCenterOfMass, f), mode);
 		}
-		public Vector3 GetPointVelocity(Vector3 at) { return velocity + Vector3.Cross(angularVelocity, at - worldCenterOfMass); }
 	}
-
-	public class PhysicMaterial : Object { }
 
 	public class Collider : Component
 	{
 		internal bool enabledValue = true;
 		public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
 		public bool isTrigger;
-		public PhysicMaterial material;
 		public Vector3 center;
 		internal readonly HashSet<Collider> touching = new HashSet<Collider>();
 
@@ -149,21 +144,19 @@ namespace UnityEngine
 
 	public struct WheelFrictionCurve
 	{
-		public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness;
+		public float stiffness;
 	}
 
 	public struct WheelHit
 	{
 		public Collider collider;
-		public Vector3 point, normal, forwardDir, sidewaysDir;
-		public float force, forwardSlip, sidewaysSlip;
+		public Vector3 point, normal;
 	}
 
 	public class WheelCollider : Collider
 	{
 		public float radius = 0.5f, suspensionDistance = 0.3f, motorTorque, brakeTorque, steerAngle, mass = 1f;
-		public WheelFrictionCurve forwardFriction = new WheelFrictionCurve { extremumSlip = 1f, extremumValue = 20000f, asymptoteSlip = 2f, asymptoteValue = 10000f, stiffness = 1f };
-		public WheelFrictionCurve sidewaysFriction = new WheelFrictionCurve { extremumSlip = 1f, extremumValue = 20000f, asymptoteSlip = 2f, asymptoteValue = 10000f, stiffness = 1f };
+		public WheelFrictionCurve forwardFriction = new WheelFrictionCurve { stiffness = 1f };
 		public float rpm { get; internal set; }
 		internal override Vector3 Extents { get { return new Vector3(radius, radius, radius); } }
 
@@ -179,7 +172,6 @@ namespace UnityEngine
 			hit = new WheelHit();
 			if (!GroundHit(out h)) return false;
 			hit.collider = h.collider; hit.point = h.point; hit.normal = h.normal;
-			hit.forwardDir = transform.right;
 			return true;
 		}
 
@@ -199,9 +191,8 @@ namespace UnityEngine
 		}
 	}
 
-	public struct JointMotor { public float targetVelocity, force; public bool freeSpin; }
-	public struct JointSpring { public float spring, damper, targetPosition; }
-	public struct SoftJointLimit { public float limit, bounciness, spring, damper, contactDistance; }
+	public struct JointMotor { public float targetVelocity, force; }
+	public struct SoftJointLimit { public float spring, damper; }
 
 	// A joint holds its body's anchor on the connected body (on the world when none); the body
 	// still turns freely about it. As with Unity's default, the connected anchor is worked out
@@ -226,8 +217,6 @@ namespace UnityEngine
 	public class HingeJoint : Joint
 	{
 		public JointMotor motor;
-		public bool useMotor;
-		public JointSpring spring;
 	}
 
 	public class ConfigurableJoint : Joint

@@ -11,30 +11,25 @@ namespace UnityEngine
 		public virtual int height { get { return 64; } }
 	}
 	public class Texture2D : Texture { }
-	public class Material : Object { public Color color = Color.white; }
 	public class Sprite : Object { }
 	public class AudioClip : Object { public float length { get { return 1f; } } }
-	public class Font : Object { }
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
 		public int sortingOrder;
 		public string sortingLayerName = "Default";
-		public Material material = new Material();
-		public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
 	}
 
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX;
 	}
 
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 5f, nearClipPlane = 0.3f, farClipPlane = 1000f, fieldOfView = 60f;
+		public float orthographicSize = 5f, nearClipPlane = 0.3f;
 		public bool orthographic = true;
 		// The first enabled camera tagged "MainCamera".
 		public static Camera main
@@ -87,17 +82,15 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f, time;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop, playOnAwake = true;
 		bool playing, paused;
 		public bool isPlaying { get { return playing && !paused && !AudioListener.pause; } }
 		public void Play() { playing = true; paused = false; time = 0f; }
 		public void Play(ulong delay) { Play(); }
 		public void Stop() { playing = false; paused = false; time = 0f; }
 		public void Pause() { paused = true; }
-		public void UnPause() { paused = false; }
 		public int oneShots;
-		public AudioClip lastOneShot;
-		public void PlayOneShot(AudioClip c) { oneShots++; lastOneShot = c; }
+		public void PlayOneShot(AudioClip c) { oneShots++; }
 		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
 	}
 
@@ -112,17 +105,12 @@ namespace UnityEngine
 	{
 		public bool emit = true, enabled = true;
 		public float minSize = 0.1f, maxSize = 0.1f, minEnergy = 1f, maxEnergy = 1f, minEmission = 10f, maxEmission = 10f, emitterVelocityScale = 0.05f;
-		public Vector3 localVelocity, worldVelocity;
-		public int emittedCount;
-		public void Emit() { emittedCount++; }
-		public void Emit(int count) { emittedCount += count; }
-		public void ClearParticles() { }
+		public Vector3 localVelocity;
 	}
 
 	public class ParticleAnimator : Component
 	{
 		public Color[] colorAnimation = new Color[5];
 		public Vector3 force;
-		public bool autodestruct;
 	}
 }

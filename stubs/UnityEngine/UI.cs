@@ -15,7 +15,7 @@ namespace UnityEngine.UI
 	public class Graphic : Behaviour { public Color color = Color.white; }
 	public class Text : Graphic { public string text = ""; public int fontSize = 14; }
 	public class Image : Graphic { public Sprite sprite; }
-	public class Shadow : Behaviour { public Color effectColor = Color.black; }
+	public class Shadow : Behaviour { }
 	public class Outline : Shadow { }
 
 	public class Selectable : Behaviour
@@ -28,5 +28,5 @@ namespace UnityEngine.UI
 
 	public class Button : Selectable { }
 	public class Toggle : Selectable { public bool isOn; }
-	public class Slider : Selectable { public float value, minValue, maxValue = 1f; }
+	public class Slider : Selectable { public float value; }
 }
