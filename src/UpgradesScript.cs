@@ -144,7 +144,8 @@ public class UpgradesScript : MonoBehaviour
 				// its own levels.
 				PlayerPrefs.SetInt("Car"+ ChosenCarIndex.ToString()+"HighSpeedUpgrade", HighSpeedCurrentUpgradeInt+1);
 				HighSpeedCurrentUpgradeInt++;
-				CalculateMoneyNow(HighSpeedUpgradeCurrentPrice); HighSpeedUpgradeCurrentPrice = HighSpeedCurrentUpgradeInt*1200+1200;
+				CalculateMoneyNow(HighSpeedUpgradeCurrentPrice);
+				HighSpeedUpgradeCurrentPrice = HighSpeedCurrentUpgradeInt*1200+1200;
 			}
 			else
 			{
@@ -189,7 +190,8 @@ public class UpgradesScript : MonoBehaviour
 				}
 				PlayerPrefs.SetInt("Car"+ ChosenCarIndex.ToString()+"AccelerationUpgrade", AccelerationCurrentUpgradeInt+1);
 				AccelerationCurrentUpgradeInt++;
-				CalculateMoneyNow(AccelerationUpgradeCurrentPrice); AccelerationUpgradeCurrentPrice = AccelerationCurrentUpgradeInt*1200+1200;
+				CalculateMoneyNow(AccelerationUpgradeCurrentPrice);
+				AccelerationUpgradeCurrentPrice = AccelerationCurrentUpgradeInt*1200+1200;
 			}
 			else
 			{
@@ -233,7 +235,8 @@ public class UpgradesScript : MonoBehaviour
 				}
 				PlayerPrefs.SetInt("Car"+ ChosenCarIndex.ToString()+"HandlingUpgrade", HandlingCurrentUpgradeInt+1);
 				HandlingCurrentUpgradeInt++;
-				CalculateMoneyNow(HandlingUpgradeCurrentPrice); HandlingUpgradeCurrentPrice = HandlingCurrentUpgradeInt*1200+1200;
+				CalculateMoneyNow(HandlingUpgradeCurrentPrice);
+				HandlingUpgradeCurrentPrice = HandlingCurrentUpgradeInt*1200+1200;
 			}
 			else
 			{
@@ -277,7 +280,8 @@ public class UpgradesScript : MonoBehaviour
 				}
 				PlayerPrefs.SetInt("Car"+ ChosenCarIndex.ToString()+"BoostDurationUpgrade", BoostDurationCurrentUpgradeInt+1);
 				BoostDurationCurrentUpgradeInt++;
-				CalculateMoneyNow(BoostDurationUpgradeCurrentPrice); BoostDurationUpgradeCurrentPrice = BoostDurationCurrentUpgradeInt*1200+1200;
+				CalculateMoneyNow(BoostDurationUpgradeCurrentPrice);
+				BoostDurationUpgradeCurrentPrice = BoostDurationCurrentUpgradeInt*1200+1200;
 			}
 			else
 			{
