@@ -1,6 +1,7 @@
 // The screens of the older car game: the pre-select menu, buy a car and upgrades, each with the
-// kept menu music player (JukeboxScript), and its two race control scripts, each on its own. The scenes they load ("SelectLevel", "Options", "Main",
-// "SingleRace", "Career") have no script in src/ and stay unbuilt.
+// kept menu music player (JukeboxScript), and its two race control scripts, each on its own. The
+// scenes they load ("SelectLevel", "Options", "Main", "SingleRace", "Career") have no script in
+// src/ and stay unbuilt.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
