@@ -8,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using Prime31;
 using Object = UnityEngine.Object;
 
 public static partial class Host
@@ -218,4 +219,50 @@ public static partial class Host
 		}
 		return list;
 	}
+
+	// What a player would see and hear: one line per shown object that draws, sounds or moves (the
+	// whole scene, or one object and what lies under it), then one line about the whole game.
+	public static List<string> Screen(string root = null)
+	{
+		var list = new List<string>();
+		IEnumerable<GameObject> tops = Engine.LiveObjects().Where(o => o.transform.parent == null);
+		if (root != null) tops = new[] { Find(root) ?? throw new ArgumentException("no object " + root) };
+		foreach (Transform t in tops.SelectMany(o => o.GetComponentsInChildren<Transform>()))
+		{
+			string[] parts = t.GetComponents(typeof(Component)).Select(Shows).Where(p => p != null).ToArray();
+			if (parts.Length == 0) continue;
+			string path = t.name;
+			for (Transform p = t.parent; p != null; p = p.parent) path = p.name + "/" + path;
+			list.Add(path + ": " + string.Join("; ", parts));
+		}
+		list.Add(string.Format(CultureInfo.InvariantCulture, "game speed {0} | sound paused {1} | banner {2} | interstitials displayed {3} | quit asked {4}",
+			Time.timeScale, AudioListener.pause, AdMobAndroid.bannerCreated && !AdMobAndroid.bannerHidden ? "shown" : "hidden", AdMobAndroid.interstitialsDisplayed, Application.QuitRequested));
+		return list;
+	}
+
+	static string Shows(Component c)
+	{
+		Transform t = c as Transform;
+		if (t != null) return t.Moved ? F("at ({0:0.##}, {1:0.##}) rot {2:0.#}", t.position.x, t.position.y, t.eulerAngles.z) + Turned(t.eulerAngles) : null;
+		SpriteRenderer sr = c as SpriteRenderer;
+		if (sr != null) return sr.enabled ? "sprite " + Named(sr.sprite) + " " + Colour(sr.color) + " order " + sr.sortingOrder : null;
+		Image im = c as Image;
+		if (im != null) return im.enabled ? "image " + Named(im.sprite) + " " + Colour(im.color) : null;
+		GUITexture gt = c as GUITexture;
+		if (gt != null) return gt.enabled ? "texture " + Named(gt.texture) : null;
+		AudioSource a = c as AudioSource;
+		if (a != null) return a.enabled && a.Started ? F("sound {0} volume {1:0.##} {2}", Named(a.clip), a.volume, a.Paused ? "paused" : "playing") : null;
+		ParticleEmitter pe = c as ParticleEmitter;
+		if (pe != null) return pe.enabled && pe.emit ? "emits" : null;
+		EnginePreviewer ep = c as EnginePreviewer;
+		if (ep != null && ep.enabled && ep.events.Count > 0)
+			return string.Join("; ", ep.events.Select(e => F("engine {0} {1} rpm {2:0} load {3:0.##} volume {4:0.##}", e.Key, e.Value.running ? "running" : "stopped", e.Value.rpm, e.Value.load, e.Value.volume)));
+		return null;
+	}
+
+	// A turn out of the screen's plane (about x or y) shows too, as a coin's spin would.
+	static string Turned(Vector3 e) { return e.x != 0 || e.y != 0 ? F(" (x {0:0.#}, y {1:0.#})", e.x, e.y) : ""; }
+	static string F(string format, params object[] args) { return string.Format(CultureInfo.InvariantCulture, format, args); }
+	static string Named(Object o) { return o ? o.name : "none"; }
+	static string Colour(Color c) { return F("colour ({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", c.r, c.g, c.b, c.a); }
 }

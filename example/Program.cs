@@ -13,7 +13,9 @@ public static class Program
   key <name> [frames]                hold a key (q, a, w, space, left, b, ...) for some frames
   touch <GUITexture> [frames]        touch an on-screen button (switches to Android)
   click <GUITexture>                 click an on-screen button with the mouse
-  gui                                list the legacy GUI controls of the last frame
+  screen [object]                    what a player sees and hears: the shown objects that draw,
+                                     sound or move (or one object and what lies under it)
+  gui                                list the legacy GUI controls and textures of the last frame
   guiclick <n> [at]                  click GUI control n (a slider at 0..1 across it)
   platform android|desktop           the platform the game sees
   step [frames]                      run frames (50 a second of game time)
@@ -64,12 +66,14 @@ public static class Program
 			case "click": Host.Click(w[1]); break;
 			case "gui":
 				int n = 0;
-				foreach (GUI.Control c in Host.Controls) Console.WriteLine(n++ + ": " + c.kind + " " + c.label + " (" + c.owner + ")");
+				foreach (GUI.Control c in Host.Controls)
+					Console.WriteLine(n++ + ": " + c.kind + " " + c.label + (c.kind == "texture" ? string.Format(" at ({0:0}, {1:0}, {2:0}, {3:0}) angle {4:0.#}", c.rect.x, c.rect.y, c.rect.width, c.rect.height, c.angle) : "") + " (" + c.owner + ")");
 				return;
 			case "guiclick": Host.GuiClick(int.Parse(w[1]), w.Length > 2 ? float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture) : 0.5f); break;
 			case "platform": Engine.platform = w[1] == "android" ? RuntimePlatform.Android : RuntimePlatform.WindowsPlayer; return;
 			case "step": Host.Frames(Count(w, 1, 1)); break;
 			case "scene": Console.WriteLine("scene: " + Host.Scene); return;
+			case "screen": foreach (string t in Host.Screen(w.Length > 1 ? string.Join(" ", w.Skip(1)) : null)) Console.WriteLine(t); return;
 			case "texts": foreach (string t in Host.Texts()) Console.WriteLine(t); return;
 			case "prefs": foreach (var p in PlayerPrefs.All) Console.WriteLine(p.Key + " = " + p.Value); return;
 			case "errors": foreach (string e in Engine.Errors) Console.WriteLine(e); return;

@@ -169,6 +169,7 @@ namespace UnityEngine
 			object[] a = m.GetParameters().Length == args.Length ? args : m.GetParameters().Select((p, i) => i < args.Length ? args[i] : null).ToArray();
 			string outer = CurrentScript;
 			CurrentScript = target.GetType().Name;
+			if (name == "OnGUI") GUI.angle = 0;
 			try { return m.Invoke(target, a); }
 			catch (TargetInvocationException e) { Error(e.InnerException); return null; }
 			finally { CurrentScript = outer; }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): the legacy immediate GUI. Nothing is drawn; each
-// frame's buttons, sliders and labels are listed so the host can see them, and a click the host
-// places inside a button's or slider's Rect during OnGUI is answered as Unity would (GUI rects
-// have their origin at the top left).
+// frame's buttons, sliders, labels and drawn textures are listed so the host can see them, and a
+// click the host places inside a button's or slider's Rect during OnGUI is answered as Unity
+// would (GUI rects have their origin at the top left).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,10 +16,13 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		// One entry per control drawn in the last OnGUI pass: its kind, label and rect.
-		public struct Control { public string kind, label, owner; public Rect rect; }
+		// One entry per control drawn in the last OnGUI pass: its kind, label and rect, and the
+		// angle RotateAroundPivot had turned the GUI to when it was drawn.
+		public struct Control { public string kind, label, owner; public Rect rect; public float angle; }
 		public static readonly List<Control> controls = new List<Control>();
 		internal static Vector2? click;
+		// The turn RotateAroundPivot gives the GUI matrix, kept for the rest of one OnGUI call.
+		internal static float angle;
 		static int frame = -1;
 		public static int depth;
 		public static Matrix4x4 matrix;
@@ -31,7 +34,7 @@ namespace UnityEngine
 		static void Add(string kind, string label, Rect r)
 		{
 			if (frame != Time.frameCount) { frame = Time.frameCount; controls.Clear(); }
-			controls.Add(new Control { kind = kind, label = label, rect = r, owner = Engine.CurrentScript });
+			controls.Add(new Control { kind = kind, label = label, rect = r, owner = Engine.CurrentScript, angle = angle });
 		}
 		static string Label(Texture t) { return t ? t.name : ""; }
 		static bool Hit(Rect r) { return click.HasValue && r.Contains(click.Value); }
@@ -56,14 +59,14 @@ namespace UnityEngine
 		public static void Box(Rect r, string text, GUIStyle style) { Add("box", text, r); }
 		public static void Box(Rect r, Texture image) { Add("box", Label(image), r); }
 		public static void Box(Rect r, Texture image, GUIStyle style) { Add("box", Label(image), r); }
-		public static void DrawTexture(Rect r, Texture image) { }
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode) { }
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend) { }
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend, float aspect) { }
+		public static void DrawTexture(Rect r, Texture image) { Add("texture", Label(image), r); }
+		public static void DrawTexture(Rect r, Texture image, ScaleMode mode) { DrawTexture(r, image); }
+		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend) { DrawTexture(r, image); }
+		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend, float aspect) { DrawTexture(r, image); }
 	}
 
 	public static class GUIUtility
 	{
-		public static void RotateAroundPivot(float angle, Vector2 pivot) { }
+		public static void RotateAroundPivot(float angle, Vector2 pivot) { GUI.angle += angle; }
 	}
 }

@@ -201,9 +201,15 @@ namespace UnityEngine
 	{
 		internal Transform parentValue;
 		internal readonly List<Transform> children = new List<Transform>();
-		public Vector3 localPosition;
-		public Quaternion localRotation = Quaternion.identity;
+		Vector3 localPositionValue;
+		Quaternion localRotationValue = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
+		public Vector3 localPosition { get { return localPositionValue; } set { if (value != localPositionValue) Move(); localPositionValue = value; } }
+		public Quaternion localRotation { get { return localRotationValue; } set { if (!value.Equals(localRotationValue)) Move(); localRotationValue = value; } }
+		// For the host: true once the game (a script or the physics, not the host building a
+		// scene) has placed or turned this transform, so it moves on the screen.
+		public bool Moved { get; private set; }
+		void Move() { if (Engine.CurrentScript != null || Engine.building == 0 && Engine.buildingTemplates == 0) Moved = true; }
 
 		public Transform parent { get { return parentValue; } set { SetParent(value, true); } }
 		public void SetParent(Transform p) { SetParent(p, true); }

@@ -85,6 +85,9 @@ namespace UnityEngine
 		public bool loop, playOnAwake = true;
 		bool playing, paused;
 		public bool isPlaying { get { return playing && !paused && !AudioListener.pause; } }
+		// For the host: played and not stopped (it may be paused), and paused by Pause.
+		public bool Started { get { return playing; } }
+		public bool Paused { get { return paused; } }
 		public void Play() { playing = true; paused = false; time = 0f; }
 		public void Play(ulong delay) { Play(); }
 		public void Stop() { playing = false; paused = false; time = 0f; }
