@@ -103,12 +103,14 @@ public static partial class Host
 
 	public static T Script<T>() where T : MonoBehaviour { return (T)Script(typeof(T).Name); }
 
-	// Calls a script's handler, as a UI button, toggle or slider would, then ends the frame.
+	// Calls a script's handler, as a UI button, toggle or slider would, then ends the frame. A
+	// control that is greyed out or not shown does nothing, and says so.
 	public static object Press(string script, string method, params string[] args)
 	{
 		Shown();
 		MonoBehaviour target = Script(script);
 		if (target == null) throw new ArgumentException("no script " + script + " in scene " + Scene);
+		if (!Usable(Control(target, method))) return null;
 		MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 			.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
 		if (m == null) throw new ArgumentException("no handler " + script + "." + method + " taking " + args.Length + " argument(s)");
@@ -121,21 +123,44 @@ public static partial class Host
 		return r;
 	}
 
-	// Sets a field of a script: a Toggle's isOn, a Slider's value, or the field itself.
-	public static void Set(string script, string field, string value)
+	// Sets a field of a script: a Toggle's isOn, a Slider's value, or the field itself. False
+	// (nothing changes) for a Toggle or Slider that is greyed out or not shown.
+	public static bool Set(string script, string field, string value)
 	{
 		Shown();
 		MonoBehaviour target = Script(script);
 		FieldInfo f = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 		if (f == null) throw new ArgumentException("no field " + script + "." + field);
 		object v = f.GetValue(target);
+		if (v is Selectable && !Usable((Selectable)v)) return false;
 		if (v is Toggle) ((Toggle)v).isOn = (bool)Parse(value, typeof(bool));
 		else if (v is Slider) ((Slider)v).value = (float)Parse(value, typeof(float));
 		else f.SetValue(target, Parse(value, f.FieldType));
+		return true;
+	}
+
+	// The control that calls a handler, as the scene builder wires it: the script's Button,
+	// Toggle or Slider field named like the handler (BtnPrevPressed: BtnPrev, BtnPassenger:
+	// btnPassenger, ToggleSfx: toggleSfx, MusicOnOff: btnMusicOnOff); null when it has none.
+	static Selectable Control(MonoBehaviour target, string handler)
+	{
+		string[] names = { handler, handler.EndsWith("Pressed") ? handler.Substring(0, handler.Length - 7) : handler, "Btn" + handler };
+		FieldInfo f = target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			.FirstOrDefault(x => typeof(Selectable).IsAssignableFrom(x.FieldType) && names.Any(n => string.Equals(n, x.Name, StringComparison.OrdinalIgnoreCase)));
+		return f != null ? (Selectable)f.GetValue(target) : null;
+	}
+
+	// A player can use a control only while it is shown and not greyed out.
+	static bool Usable(Selectable control)
+	{
+		if (!control) return true;
+		string why = !control.isActiveAndEnabled ? "is not shown" : !control.interactable ? "is not interactable" : null;
+		if (why != null) Engine.Log("nothing happens: " + control.name + " " + why);
+		return why == null;
 	}
 
 	// A player can only press once a newly loaded scene has been shown, after its first frame.
-	static void Shown() { if (Time.frameCount == Engine.LevelLoadFrame) Engine.Step(); }
+	public static void Shown() { if (Time.frameCount == Engine.LevelLoadFrame) Engine.Step(); }
 
 	static object Parse(string s, Type t)
 	{
@@ -147,12 +172,12 @@ public static partial class Host
 
 	public static void Frames(int n) { Engine.Step(n); }
 
-	// Holds keys down for some frames, then lets them go.
-	public static void Key(string key, int frames = 1)
+	// Holds keys down together for some frames ("q+a" holds q and a), then lets them go.
+	public static void Key(string keys, int frames = 1)
 	{
-		Input.SetKey(key, true);
+		foreach (string key in keys.Split('+')) Input.SetKey(key, true);
 		Engine.Step(frames);
-		Input.SetKey(key, false);
+		foreach (string key in keys.Split('+')) Input.SetKey(key, false);
 		Engine.Step();
 	}
 
@@ -169,13 +194,14 @@ public static partial class Host
 		return g.GetScreenRect().center;
 	}
 
-	// A finger on an on-screen button (a GUITexture) for some frames: it begins, stays and ends.
-	public static void Touch(string name, int frames = 1)
+	// A finger on each on-screen button (a GUITexture; "BtnThrottle+BtnBrake" touches two) for
+	// some frames: they begin, stay and end together.
+	public static void Touch(string names, int frames = 1)
 	{
-		Vector2 at = Centre(name);
+		Vector2[] at = names.Split('+').Select(Centre).ToArray();
 		for (int i = 0; i <= frames; i++)
 		{
-			Input.AddTouch(at, i == 0 ? TouchPhase.Began : i == frames ? TouchPhase.Ended : TouchPhase.Stationary);
+			foreach (Vector2 p in at) Input.AddTouch(p, i == 0 ? TouchPhase.Began : i == frames ? TouchPhase.Ended : TouchPhase.Stationary);
 			Engine.Step();
 		}
 	}
@@ -190,14 +216,15 @@ public static partial class Host
 	}
 
 	// The legacy GUI drawn in the last frame, and a click on one of its controls: a button, or a
-	// slider at the point that gives the value (0 to 1 across it).
+	// slider at the point that gives the value (0 to 1 across it). The click takes two frames to
+	// act: OnGUI takes it in the first, Update uses the new value in the second.
 	public static List<GUI.Control> Controls { get { return GUI.controls.ToList(); } }
 
 	public static void GuiClick(int index, float at = 0.5f)
 	{
 		Rect r = GUI.controls[index].rect;
 		GUI.Click(new Vector2(r.x + r.width * at, r.y + r.height / 2));
-		Engine.Step();
+		Engine.Step(2);
 	}
 
 	public static void GuiClick(string label, float at = 0.5f)
@@ -226,7 +253,7 @@ public static partial class Host
 	{
 		var list = new List<string>();
 		IEnumerable<GameObject> tops = Engine.LiveObjects().Where(o => o.transform.parent == null);
-		if (root != null) tops = new[] { Find(root) ?? throw new ArgumentException("no object " + root) };
+		if (root != null) tops = new[] { GameObject.Find(root) ?? Find(root) ?? throw new ArgumentException("no object " + root) };
 		foreach (Transform t in tops.SelectMany(o => o.GetComponentsInChildren<Transform>()))
 		{
 			string[] parts = t.GetComponents(typeof(Component)).Select(Shows).Where(p => p != null).ToArray();

@@ -10,8 +10,9 @@ public static class Program
   press <Script>.<Handler> [arg]     call a handler of a script in the scene (as its button would)
   set <Script>.<field> <value> [<Handler>]
                                      set a Toggle (on/off), a Slider or a field, then call the handler
-  key <name> [frames]                hold a key (q, a, w, space, left, b, ...) for some frames
-  touch <GUITexture> [frames]        touch an on-screen button (switches to Android)
+  key <name>[+<name>] [frames]       hold keys (q, a, w, space, left, b, ...) together for some frames
+  touch <GUITexture>[+<GUITexture>] [frames]
+                                     touch on-screen buttons together (switches to Android)
   click <GUITexture>                 click an on-screen button with the mouse
   screen [object]                    what a player sees and hears: the shown objects that draw,
                                      sound or move (or one object and what lies under it)
@@ -47,6 +48,7 @@ public static class Program
 
 	static void Run(string[] w)
 	{
+		int loaded = Engine.LevelLoadFrame;
 		string before = Host.Scene;
 		switch (w[0])
 		{
@@ -58,7 +60,7 @@ public static class Program
 				break;
 			case "set":
 				string[] sf = w[1].Split('.');
-				Host.Set(sf[0], sf[1], w[2]);
+				if (!Host.Set(sf[0], sf[1], w[2])) break;
 				if (w.Length > 3) Host.Press(sf[0], w[3]); else Host.Frames(1);
 				break;
 			case "key": Host.Key(w[1], Count(w, 2, 1)); break;
@@ -80,12 +82,12 @@ public static class Program
 			case "race": Console.WriteLine(Host.RaceState()); return;
 			case "load":
 				if (!Engine.LoadScene(w[1])) Console.WriteLine("Scene \"" + w[1] + "\" is not in the build yet; staying in \"" + Host.Scene + "\".");
-				Host.Frames(1);
 				break;
 			default: Console.WriteLine("unknown command; type help"); return;
 		}
-		if (Host.Scene == before) return;
-		Host.Frames(1);
+		// A scene loaded (the same one again too, as Try Again does): its first frame runs.
+		if (Engine.LevelLoadFrame == loaded && Host.Scene == before) return;
+		Host.Shown();
 		Console.WriteLine("scene: " + Host.Scene);
 	}
 }

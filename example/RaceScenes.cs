@@ -67,6 +67,12 @@ public static partial class Host
 		Find("StartLine").AddComponent<StartLineScript>();
 		Box<BoxCollider>("FinishLine", null, 3500, GroundTop + 1).isTrigger = true;
 		Find("FinishLine").AddComponent<FinishLineScript>();
+		// A jumper on the ground a little ahead of the start: JumperScript launches it once the
+		// bike passes it.
+		Rigidbody jumper = Box<Rigidbody>("Jumper", null, 8, GroundTop + 0.5f);
+		jumper.gameObject.AddComponent<BoxCollider>();
+		jumper.gameObject.AddComponent<SpriteRenderer>().sprite = Art("Track/Jumper");
+		jumper.gameObject.AddComponent<JumperScript>();
 	}
 
 	static List<GUITexture> Digits(string name, int count, float x)
@@ -79,6 +85,7 @@ public static partial class Host
 		TouchManager2Script tm = Add<TouchManager2Script>("TouchManager2");
 		Transform p = tm.transform;
 		tm.gtBtnThrottle = Gt("BtnThrottle", 0.9f, 0.1f, 60, 60, p);
+		tm.gtBtnThrottle.gameObject.SetActive(false);
 		tm.gtBtnBrake = Gt("BtnBrake", 0.1f, 0.1f, 60, 60, p);
 		tm.gtBtnWheelie = Gt("BtnWheelie", 0.75f, 0.1f, 60, 60, p);
 		tm.gtBtnJump = Gt("BtnJump", 0.6f, 0.1f, 60, 60, p);

@@ -107,6 +107,11 @@ public class RaceTests : RaceTest
 		Assert.Equal(Host.Find("SpriteWheelRearA").transform.position, Host.Find("ShockRearBar").transform.position);
 		Assert.True(Car.wheelDustRear.emit);
 		Assert.True(engine.running && engine.rpm > 2600 && engine.volume == 0.75f);
+		Rigidbody jumper = Host.Find("Jumper").GetComponent<Rigidbody>();
+		Assert.Equal(Host.GroundTop + 0.5f, jumper.position.y, 2);
+		Host.Frames(30);
+		Assert.True(Car.transform.position.x > jumper.position.x && jumper.position.y > Host.GroundTop + 1);
+		Assert.InRange(jumper.velocity.y, 0f, 25f);
 		NoErrors();
 	}
 

@@ -60,7 +60,7 @@ namespace UnityEngine
 		}
 		public bool HitTest(Vector3 screenPosition)
 		{
-			return isActiveAndEnabled && GetScreenRect().Contains(screenPosition);
+			return GetScreenRect().Contains(screenPosition);
 		}
 	}
 
