@@ -39,7 +39,7 @@ public static partial class Host
 			m.imgMusicBtnOn = Art("Menu/MusicOn");
 			m.imgMusicBtnOff = Art("Menu/MusicOff");
 			m.btnMusicOnOff.image.sprite = m.imgMusicBtnOn;
-			m.DialogCookie = Obj("DialogCookie", canvas, false);
+			m.DialogCookie = Add<Image>("DialogCookie", canvas, false).gameObject;
 			Add<InfoMenuSelectTrackScript>("InfoMenuSelectTrack", canvas);
 		};
 

@@ -70,6 +70,7 @@ public class MenuSelectTrack : MonoBehaviour
         dlgCredits.gameObject.SetActive(false);
         dlgMusic.gameObject.SetActive(false);
         dlgOptions.gameObject.SetActive(false);
+        if (showCookieDialog()) DialogCookie.SetActive(true);//show the cookie notice until the player accepts it
 
         //display banner on track select
         InterstitialAndRating.ShowBanner();

@@ -126,16 +126,20 @@ public class BootAndTrackSelectTests : GameTest
 	}
 
 	[Fact]
-	public void PrivacyPolicyOpensUrlAndCookieOkIsRemembered()
+	public void CookieNoticeShowsUntilCookieOkAndPrivacyPolicyOpensUrl()
 	{
+		// The plain device has no SIM or network country, so the time zone decides; this
+		// machine's (UTC) is too short an ID to place, and the notice shows to be safe.
+		Assert.True(Host.Find("DialogCookie").activeSelf);
 		Host.Press("MenuSelectTrack", "BtnPrivacyPolicy");
 		Assert.Contains("privacy", Application.LastOpenedURL);
-		Host.Press("MenuSelectTrack", "CookieDetails");
-		Assert.True(Host.Find("DialogCookie").activeSelf);
 		Host.Press("MenuSelectTrack", "CookieOk");
 		Assert.False(Host.Find("DialogCookie").activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("CookiesAccepted"));
-		Assert.False(Host.Script<MenuSelectTrack>().showCookieDialog());
+		Host.Press("MenuSelectTrack", "CookieDetails");
+		Assert.True(Host.Find("DialogCookie").activeSelf);
+		Open("MenuSelectTrack");
+		Assert.False(Host.Find("DialogCookie").activeSelf);
 	}
 
 	[Fact]
