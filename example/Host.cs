@@ -249,6 +249,7 @@ public static partial class Host
 
 	// What a player would see and hear: one line per shown object that draws, sounds or moves (the
 	// whole scene, or one object and what lies under it), then one line about the whole game.
+	// What moves shows its position, its turn and a scale other than 1.
 	public static List<string> Screen(string root = null)
 	{
 		var list = new List<string>();
@@ -270,7 +271,7 @@ public static partial class Host
 	static string Shows(Component c)
 	{
 		Transform t = c as Transform;
-		if (t != null) return t.Moved ? F("at ({0:0.##}, {1:0.##}) rot {2:0.#}", t.position.x, t.position.y, t.eulerAngles.z) + Turned(t.eulerAngles) : null;
+		if (t != null) return t.Moved ? F("at ({0:0.##}, {1:0.##}) rot {2:0.#}", t.position.x, t.position.y, t.eulerAngles.z) + Turned(t.eulerAngles) + Scaled(t.localScale) : null;
 		SpriteRenderer sr = c as SpriteRenderer;
 		if (sr != null) return sr.enabled ? "sprite " + Named(sr.sprite) + " " + Colour(sr.color) + " order " + sr.sortingOrder : null;
 		Image im = c as Image;
@@ -278,6 +279,7 @@ public static partial class Host
 		GUITexture gt = c as GUITexture;
 		if (gt != null) return gt.enabled ? "texture " + Named(gt.texture) : null;
 		AudioSource a = c as AudioSource;
+		if (a != null && a.enabled && a.oneShots > 0) return F("sound {0} volume {1:0.##} played as a one-shot {2} time(s)", Named(a.clip), a.volume, a.oneShots);
 		if (a != null) return a.enabled && a.Started ? F("sound {0} volume {1:0.##} {2}", Named(a.clip), a.volume, a.Paused ? "paused" : "playing") : null;
 		ParticleEmitter pe = c as ParticleEmitter;
 		if (pe != null) return pe.enabled && pe.emit ? "emits" : null;
@@ -289,6 +291,7 @@ public static partial class Host
 
 	// A turn out of the screen's plane (about x or y) shows too, as a coin's spin would.
 	static string Turned(Vector3 e) { return e.x != 0 || e.y != 0 ? F(" (x {0:0.#}, y {1:0.#})", e.x, e.y) : ""; }
+	static string Scaled(Vector3 s) { return s != Vector3.one ? F(" scale ({0:0.##}, {1:0.##})", s.x, s.y) : ""; }
 	static string F(string format, params object[] args) { return string.Format(CultureInfo.InvariantCulture, format, args); }
 	static string Named(Object o) { return o ? o.name : "none"; }
 	static string Colour(Color c) { return F("colour ({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", c.r, c.g, c.b, c.a); }

@@ -201,13 +201,13 @@ namespace UnityEngine
 	{
 		internal Transform parentValue;
 		internal readonly List<Transform> children = new List<Transform>();
-		Vector3 localPositionValue;
+		Vector3 localPositionValue, localScaleValue = Vector3.one;
 		Quaternion localRotationValue = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
 		public Vector3 localPosition { get { return localPositionValue; } set { if (value != localPositionValue) Move(); localPositionValue = value; } }
 		public Quaternion localRotation { get { return localRotationValue; } set { if (!value.Equals(localRotationValue)) Move(); localRotationValue = value; } }
+		public Vector3 localScale { get { return localScaleValue; } set { if (value != localScaleValue) Move(); localScaleValue = value; } }
 		// For the host: true once the game (a script or the physics, not the host building a
-		// scene) has placed or turned this transform, so it moves on the screen.
+		// scene) has placed, turned or scaled this transform, so it moves on the screen.
 		public bool Moved { get; private set; }
 		void Move() { if (Engine.CurrentScript != null || Engine.building == 0 && Engine.buildingTemplates == 0) Moved = true; }
 
