@@ -5,6 +5,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class Host
 {
@@ -113,7 +114,9 @@ public static partial class Host
 			t.BtnBrake = Btn("BtnBrake", canvas);
 			t.BtnWheelie = Btn("BtnWheelie", canvas);
 			t.GOBtnTryAgain = Btn("BtnTryAgain", canvas).gameObject;
-			t.GOTxtPaused = Obj("TxtPaused", canvas, false);
+			Text paused = Add<Text>("TxtPaused", canvas, false);
+			paused.text = "Paused";
+			t.GOTxtPaused = paused.gameObject;
 		};
 	}
 }

@@ -67,9 +67,10 @@ public static partial class Host
 		Find("StartLine").AddComponent<StartLineScript>();
 		Box<BoxCollider>("FinishLine", null, 3500, GroundTop + 1).isTrigger = true;
 		Find("FinishLine").AddComponent<FinishLineScript>();
-		// A jumper on the ground a little ahead of the start: JumperScript launches it once the
-		// bike passes it.
+		// A jumper on the ground a little ahead of the start, behind the riding line: JumperScript
+		// launches it once the bike passes it.
 		Rigidbody jumper = Box<Rigidbody>("Jumper", null, 8, GroundTop + 0.5f);
+		jumper.transform.localPosition += Vector3.forward * 4;
 		jumper.gameObject.AddComponent<BoxCollider>();
 		jumper.gameObject.AddComponent<SpriteRenderer>().sprite = Art("Track/Jumper");
 		jumper.gameObject.AddComponent<JumperScript>();

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Prime31;
 using UnityEngine;
@@ -128,8 +129,14 @@ public class BootAndTrackSelectTests : GameTest
 	[Fact]
 	public void CookieNoticeShowsUntilCookieOkAndPrivacyPolicyOpensUrl()
 	{
-		// The plain device has no SIM or network country, so the time zone decides; this
-		// machine's (UTC) is too short an ID to place, and the notice shows to be safe.
+		// The plain device has no SIM or network country, so the time zone decides: a European
+		// one shows the notice.
+		string zone = Environment.GetEnvironmentVariable("TZ");
+		Environment.SetEnvironmentVariable("TZ", "Europe/Paris");
+		TimeZoneInfo.ClearCachedData();
+		Open("MenuSelectTrack");
+		Environment.SetEnvironmentVariable("TZ", zone);
+		TimeZoneInfo.ClearCachedData();
 		Assert.True(Host.Find("DialogCookie").activeSelf);
 		Host.Press("MenuSelectTrack", "BtnPrivacyPolicy");
 		Assert.Contains("privacy", Application.LastOpenedURL);

@@ -108,6 +108,7 @@ namespace UnityEngine
 			RunInvokes();
 			RunCoroutines();
 			Send("LateUpdate");
+			GUI.controls.Clear();
 			Send("OnGUI");
 			GUI.click = null;
 			Input.EndFrame();

@@ -23,7 +23,6 @@ namespace UnityEngine
 		internal static Vector2? click;
 		// The turn RotateAroundPivot gives the GUI matrix, kept for the rest of one OnGUI call.
 		internal static float angle;
-		static int frame = -1;
 		public static int depth;
 		public static Matrix4x4 matrix;
 		public static Color color = Color.white;
@@ -33,7 +32,6 @@ namespace UnityEngine
 
 		static void Add(string kind, string label, Rect r)
 		{
-			if (frame != Time.frameCount) { frame = Time.frameCount; controls.Clear(); }
 			controls.Add(new Control { kind = kind, label = label, rect = r, owner = Engine.CurrentScript, angle = angle });
 		}
 		static string Label(Texture t) { return t ? t.name : ""; }
@@ -48,8 +46,9 @@ namespace UnityEngine
 		public static float HorizontalSlider(Rect r, float value, float left, float right, GUIStyle slider, GUIStyle thumb)
 		{
 			Add("slider", value.ToString("0.###"), r);
-			if (!Hit(r)) return value;
-			return left + (click.Value.x - r.x) / r.width * (right - left);
+			// The right end's edge takes a click too, and gives the maximum.
+			if (!Hit(new Rect(r.x, r.y, r.width + 1, r.height))) return value;
+			return left + Mathf.Min(click.Value.x - r.x, r.width) / r.width * (right - left);
 		}
 
 		public static void Label(Rect r, string text) { Add("label", text, r); }

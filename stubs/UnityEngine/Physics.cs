@@ -265,8 +265,8 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { return Raycast(origin, direction, out hit, maxDistance, null); }
 
-		// Against the solid colliders that are not part of the caster's own body, as a 2D side view:
-		// each collider is its bounding box in x and y.
+		// Against the solid colliders that are not part of the caster's own body: each collider is
+		// its bounding box.
 		internal static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, Collider caster)
 		{
 			hit = new RaycastHit();
@@ -295,7 +295,7 @@ namespace UnityEngine
 			normal = Vector3.up;
 			if (o.x > b.min.x && o.x < b.max.x && o.y > b.min.y && o.y < b.max.y) { dist = 0; return false; }
 			Vector3 n = Vector3.zero;
-			for (int i = 0; i < 2; i++)
+			for (int i = 0; i < 3; i++)
 			{
 				float lo = b.min[i], hi = b.max[i];
 				if (Math.Abs(dir[i]) < 1e-6f) { if (o[i] < lo || o[i] > hi) { dist = 0; return false; } continue; }
