@@ -354,10 +354,11 @@ namespace UnityEngine
 		// A body's collider that sinks into the top of a static collider lifts the body out; at
 		// each such contact an upward impulse stops the contact point's fall and turns the body
 		// about its centre of mass (inertia taken as its mass), so a body resting on one end tips.
+		// On contacts at both ends the impulses are shared out over solverIterationCount passes.
 		static void Rest(Rigidbody body, IEnumerable<Collider> own, List<Collider> statics)
 		{
-			float lift = 0f;
 			var contacts = new List<Vector3>();
+			var sunk = new List<float>();
 			foreach (Collider c in own)
 			{
 				Bounds b = c.bounds;
@@ -366,12 +367,26 @@ namespace UnityEngine
 					if (GetIgnoreLayerCollision(c.gameObject.layer, s.gameObject.layer)) continue;
 					Bounds g = s.bounds;
 					if (b.max.x < g.min.x || b.min.x > g.max.x || b.min.y >= g.max.y || b.max.y < g.min.y) continue;
-					lift = Math.Max(lift, g.max.y - b.min.y);
+					sunk.Add(g.max.y - b.min.y);
 					contacts.Add(new Vector3(b.center.x, g.max.y, b.center.z));
 				}
 			}
-			if (lift <= 0f) return;
-			body.transform.position += new Vector3(0, lift, 0);
+			if (contacts.Count == 0) return;
+			// Lifted out by its rear-most contact's sinking, the body turns about that contact so
+			// that its front-most one rises by its own: a body resting on both ends is not tipped.
+			float rear = contacts.Min(p => p.x), front = contacts.Max(p => p.x);
+			float rearLift = contacts.Select((p, i) => p.x == rear ? sunk[i] : 0f).Max();
+			float frontLift = contacts.Select((p, i) => p.x == front ? sunk[i] : 0f).Max();
+			bool bothEnds = front - rear > 0.1f;
+			body.transform.position += new Vector3(0, rearLift, 0);
+			if (bothEnds)
+			{
+				Vector3 pivot = contacts.First(p => p.x == rear);
+				Quaternion turn = Quaternion.AngleAxis(Mathf.Atan2(frontLift - rearLift, front - rear) * Mathf.Rad2Deg, Vector3.forward);
+				body.transform.rotation = turn * body.transform.rotation;
+				body.transform.position = pivot + turn * (body.transform.position - pivot);
+			}
+			for (int k = 0; k < (bothEnds ? body.solverIterationCount : 1); k++)
 			foreach (Vector3 p in contacts)
 			{
 				Vector3 r = p - body.worldCenterOfMass;
