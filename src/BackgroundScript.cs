@@ -163,7 +163,7 @@ public class BackgroundScript : FirstScript
                 first = prevSecond;
                 second = prevFirst;
 
-            } else if(biker.position.x >= dist * counter - totalInc) {      
+            } else if(biker.position.x >= dist * (counter - 1) - totalInc) {      
                 counter -= 1;
                 prevFirst = first;
                 prevSecond = second;
