@@ -916,12 +916,11 @@ public class CarScript : FirstScript
 			SlowDown();
 		}
 		
-		// The angular velocity limit is rebuilt from the preset every step, so changes made
-		// elsewhere, such as pose tweaks or the track 7 boost, last for one step at most.
-		if(!wheelie && !wheelColliderFront.isGrounded) maxAngularVelocity = carSettings[chosenCarInd][1] * 0.9f;
-		else maxAngularVelocity = carSettings[chosenCarInd][1];
-		
-		rigidbody.maxAngularVelocity = maxAngularVelocity;
+		// The body's angular velocity limit is set from maxAngularVelocity every step, which keeps
+		// the pose tweaks and the track 7 boost, and is 10% lower while the front wheel is in the
+		// air outside a wheelie.
+		if(!wheelie && !wheelColliderFront.isGrounded) rigidbody.maxAngularVelocity = maxAngularVelocity * 0.9f;
+		else rigidbody.maxAngularVelocity = maxAngularVelocity;
 		
 		// An airborne front wheel gets a small brake of 5 on all front colliders, so it does not
 		// keep spinning freely.
@@ -1114,8 +1113,7 @@ public class CarScript : FirstScript
 	
 	public virtual void DoBrakingSound()
 	{
-		if(brake)
-		if(FrontWheelIsGrounded() || RearWheelIsGrounded())
+		if(brake && (FrontWheelIsGrounded() || RearWheelIsGrounded()))
 		{
 			if(brakingAS != null) 
 			{
@@ -1769,6 +1767,8 @@ public class CarScript : FirstScript
 				
 				rigidbody.AddForce(transform.up * 25, ForceMode.Acceleration);
 			}
+			
+			rigidbody.centerOfMass = new Vector3(centerOfMassX, centerOfMassY, centerOfMassZ);
 		}
 		else if(howManyHeads == 2)
 		{
