@@ -19,9 +19,6 @@ public class Jukebox : MonoBehaviour
 	public static List<float> staticListMusicVolumes;
 	public virtual void Awake()
 	{
-		// Runs before the duplicate check, so each new scene's Jukebox rebinds the static source,
-		// even a copy that is about to be destroyed.
-		AudioSourceMenuBackgroundMusic = (AudioSource)GameObject.Find("Jukebox").GetComponent(typeof(AudioSource));
 		if (((bool)Instance))
 		{
 			UnityEngine.Object.Destroy(this.gameObject);
@@ -29,6 +26,7 @@ public class Jukebox : MonoBehaviour
 		else
 		{
 			Instance = this;
+			AudioSourceMenuBackgroundMusic = (AudioSource)GetComponent(typeof(AudioSource));
 			UnityEngine.Object.DontDestroyOnLoad(this);
 			MaxBackgroundMusicVolume = 0.3f;
 		}
