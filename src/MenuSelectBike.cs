@@ -143,10 +143,11 @@ public class MenuSelectBike : MonoBehaviour
 			heads = 2;
 			gtBtnHeads.texture = textureTwoHead;
 				
-			// Hidden at once because Destroy only takes effect at the end of the frame, and the
-			// new bike is added as a second child until then.
+			// Hidden and taken off activeCar at once because Destroy only takes effect at the end
+			// of the frame, so the new bike becomes child 0.
 			activeCar.transform.GetChild(0).gameObject.SetActive(false);	
 			Destroy(activeCar.transform.GetChild(0).gameObject);
+			activeCar.transform.GetChild(0).parent = null;
 			// Child 1 of every bike prefab is taken to be the passenger, shown only in two-rider
 			// mode.
 			tmpCarGO = InstantiateCar(chosenCarInd);
@@ -161,6 +162,7 @@ public class MenuSelectBike : MonoBehaviour
 			
 			activeCar.transform.GetChild(0).gameObject.SetActive(false);	
 			Destroy(activeCar.transform.GetChild(0).gameObject);
+			activeCar.transform.GetChild(0).parent = null;
 			tmpCarGO = InstantiateCar(chosenCarInd);
 			tmpCarGO.transform.GetChild(1).gameObject.SetActive(false);
 			
@@ -178,6 +180,7 @@ public class MenuSelectBike : MonoBehaviour
 	{ 	
 		activeCar.transform.GetChild(0).gameObject.SetActive(false);
 		Destroy(activeCar.transform.GetChild(0).gameObject);
+		activeCar.transform.GetChild(0).parent = null;
 		
 		// Wraps to the first bike after the last, so the index always stays in 0..totalNroBikes-1.
 		if(chosenCarInd < totalNroBikes-1) chosenCarInd++;
@@ -203,6 +206,7 @@ public class MenuSelectBike : MonoBehaviour
 	{ 
 		activeCar.transform.GetChild(0).gameObject.SetActive(false);
 		Destroy(activeCar.transform.GetChild(0).gameObject);
+		activeCar.transform.GetChild(0).parent = null;
 
 		// Wraps from the first bike to the last; with an empty list this would give -1.
 		if(chosenCarInd == 0) chosenCarInd = totalNroBikes-1;
