@@ -59,7 +59,7 @@ private float sh;
 			if (PlayerPrefs.GetInt("SfxOn", 1) != 0){
 				if (ClickSoundAudioSource.isPlaying == false) ClickSoundAudioSource.Play();
 			}
-			Application.LoadLevel("Main");
+			LoadingScreenOn = true;Application.LoadLevel("Main");
 		}
 		width = 0.14f;
 		height = 0.16f;
@@ -118,7 +118,7 @@ private float sh;
 			}
 			// Only an owned car may continue to level selection.
 			if (ArrayOfInfoAboutCarLocked[ChosenCarIndex] == 1) InfoTextureIndex = 2;
-			else Application.LoadLevel("SelectLevel");
+			else {LoadingScreenOn = true;Application.LoadLevel("SelectLevel");}
 		}
 		if (LoadingScreenOn == true) {
 			GUI.depth = -10;

@@ -324,9 +324,11 @@ public class UpgradesScript : MonoBehaviour
 			// Returns to whichever race mode was saved, defaulting to single race; any other saved
 			// value leaves the player here.
 			if(PlayerPrefs.GetString("RaceType","SingleRace")=="SingleRace"){
+				LoadingScreenOn = true;
 				Application.LoadLevel("SingleRace");
 			}
 			else if (PlayerPrefs.GetString("RaceType","SingleRace")=="Career"){
+				LoadingScreenOn = true;
 				Application.LoadLevel("Career");
 			}
 		}
