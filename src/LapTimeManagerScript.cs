@@ -177,7 +177,10 @@ public class LapTimeManagerScript : FirstScript
 		//Android back button saves the record.
 		if (Application.platform == RuntimePlatform.Android)
 			if (Input.GetKeyDown(KeyCode.Escape))
+			{
 				OnDisable();
+				OnEnable();
+			}
 	}	
 
 	public virtual void OnApplicationPause(bool pauseStatus)
@@ -187,6 +190,7 @@ public class LapTimeManagerScript : FirstScript
 			OnDisable();
 		else if (!pauseStatus)
 		{
+			OnEnable();
 		}
 	}
 
@@ -224,13 +228,13 @@ public class LapTimeManagerScript : FirstScript
 	
 	/// <summary>
 	/// RandomizeBuiltinIntArray and RandomizeBuiltinFloatArray both swap each slot with a random
-	/// earlier one; Random.Range with ints leaves out the top value, so r never equals i.
+	/// slot up to and including itself; Random.Range with ints leaves out the top value, hence i + 1.
 	/// </summary>
 	public virtual void RandomizeBuiltinIntArray(int[] arr)
 	{
 		for (var i = arr.Length - 1; i > 0; i--)
 		{
-        	var r = UnityEngine.Random.Range(0, i);
+        	var r = UnityEngine.Random.Range(0, i + 1);
         	var tmp = arr[i];
         	arr[i] = arr[r];
 			arr[r] = tmp;
@@ -241,7 +245,7 @@ public class LapTimeManagerScript : FirstScript
 	{
 		for (var i = arr.Length - 1; i > 0; i--)
 		{
-        	var r = UnityEngine.Random.Range(0, i);
+        	var r = UnityEngine.Random.Range(0, i + 1);
         	var tmp = arr[i];
         	arr[i] = arr[r];
 			arr[r] = tmp;

@@ -461,10 +461,10 @@ public virtual void ShowGaugeSpeed()
 			Back();
 		
 		
-		 if( Input.GetKeyDown( "n" ) )
+		 if( Input.GetKeyDown( "n" ) && gtBtnModeNormal.gameObject.activeInHierarchy )
 			Normal();
 			
-		if( Input.GetKeyDown( "f" ) )
+		if( Input.GetKeyDown( "f" ) && gtBtnModeFree.gameObject.activeInHierarchy )
 			Free();
 			
 		if( Input.GetKeyDown( "s" ) )
@@ -489,7 +489,7 @@ public virtual void ShowGaugeSpeed()
 
 		foreach (Touch myTouch in Input.touches) 
 		{
-			if(btnThrottleTouched == false)
+			if(btnThrottleTouched == false && gtBtnThrottle.gameObject.activeInHierarchy)
 				btnThrottleTouched = gtBtnThrottle.HitTest( myTouch.position );
             if(btnBrakeTouched == false)
 				btnBrakeTouched = gtBtnBrake.HitTest( myTouch.position );
