@@ -743,6 +743,8 @@ public class BikerColorMenuScript : MonoBehaviour {
 				_hj1.anchor = new Vector3 (0.18f, 0.32f, 0f);
 				_hj1.connectedAnchor = new Vector3 (0.18f, 0.32f, 0f);
 			}
+			// Another body may have held the arm still; it swings again for this one.
+			listGroupsOfBodyRends[0][3].gameObject.rigidbody.isKinematic = false;
 			//Add shadow to biker girl in customization menu
 			if (Application.loadedLevelName == "MenuPaintDriver") {
 				if (ShadowBikerGirl == null) {
@@ -775,6 +777,10 @@ public class BikerColorMenuScript : MonoBehaviour {
 			// Other bodies do not use the girl shadow, so it is removed.
 			if (ShadowBikerGirl != null) {
 				Destroy(ShadowBikerGirl);
+			}
+			// Nor the swinging arm: its renderer is reused by the other bodies, so it is held still.
+			if (listRendBody[1].gameObject.rigidbody) {
+				listRendBody[1].gameObject.rigidbody.isKinematic = true;
 			}
 		}
 	}

@@ -909,6 +909,8 @@ public class PassengerColorMenuScript : MonoBehaviour
                 hj.anchor = new Vector3(0.18f, 0.32f, 0.0f);
                 hj.connectedAnchor = new Vector3(0.18f, 0.32f, 0.0f);
             }
+            // Another body may have held the piece still; it swings again for this one.
+            listGroupsOfBodyRends[0][3].gameObject.rigidbody.isKinematic = false;
 
             // In this scene the shadow object is created only while none exists, so the sorting
             // order drops by one only once.
@@ -942,6 +944,9 @@ public class PassengerColorMenuScript : MonoBehaviour
             // frame.
             if (ShadowPassengerGirl != null)
                 Destroy(ShadowPassengerGirl);
+            // The swinging piece's renderer is reused by the other bodies, so it is held still.
+            if (this.listRendBody[1].gameObject.rigidbody)
+                this.listRendBody[1].gameObject.rigidbody.isKinematic = true;
         }
     }
 

@@ -110,7 +110,8 @@ public class PaintRiderTests : GameTest
 	public void Body4GivesRiderAndPassengerTheSwingingArmAndShadow()
 	{
 		Open("MenuPaintDriver", ("Heads", 2), ("ChosenBody", 4), ("ChosenPassengerBody", 4));
-		foreach (var arm in new[] { Rider.listGroupsOfBodyRends[0][3], Passenger.listGroupsOfBodyRends[0][3] })
+		SpriteRenderer[] arms = { Rider.listGroupsOfBodyRends[0][3], Passenger.listGroupsOfBodyRends[0][3] };
+		foreach (var arm in arms)
 		{
 			Assert.NotNull(arm.GetComponent<HingeJoint>());
 			Assert.NotNull(arm.GetComponent<Rigidbody>());
@@ -120,6 +121,11 @@ public class PaintRiderTests : GameTest
 		Assert.Equal("Bodies/Body4/Extras/ShadowGirl", Rider.ShadowBikerGirl.GetComponent<SpriteRenderer>().sprite.name);
 		Press("BtnBody"); Press("BtnBody");
 		Assert.False(Rider.ShadowBikerGirl);
+		// The arm's renderer is reused by the other bodies, where it must not swing.
+		Press("BtnPassenger"); Press("BtnBody");
+		Assert.True(arms.All(a => !a.GetComponent<Rigidbody>() || a.GetComponent<Rigidbody>().isKinematic));
+		Press("BtnBody"); Press("BtnBody"); Press("BtnBody"); Press("BtnBody");
+		Assert.False(arms[1].GetComponent<Rigidbody>().isKinematic);
 		NoErrors();
 	}
 }
