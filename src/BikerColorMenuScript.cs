@@ -755,10 +755,10 @@ public class BikerColorMenuScript : MonoBehaviour {
 					SpriteRenderer _spriteRenderer = (SpriteRenderer) 
 						ShadowBikerGirl.AddComponent(typeof(SpriteRenderer));
 					_spriteRenderer.sprite = Resources.Load <Sprite> ("Bodies/Body" + _chosenBodyInd + "/Extras/" + "ShadowGirl");
-					// The arm is lowered by one sorting order. The shadow's own SpriteRenderer
-					// keeps the default order.
-					listGroupsOfBodyRends[0][3].sortingOrder = listGroupsOfBodyRends[0][3].sortingOrder - 1;
 				}
+				// The arm, whose order was just reset, is lowered by one sorting order on every
+				// call. The shadow's own SpriteRenderer keeps the default order.
+				listGroupsOfBodyRends[0][3].sortingOrder = listGroupsOfBodyRends[0][3].sortingOrder - 1;
 			}
 			//Add shadow to biker girl in selection of bike menu
 			else if (Application.loadedLevelName == "MenuSelectBike") {

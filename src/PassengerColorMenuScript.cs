@@ -912,8 +912,8 @@ public class PassengerColorMenuScript : MonoBehaviour
             // Another body may have held the piece still; it swings again for this one.
             listGroupsOfBodyRends[0][3].gameObject.rigidbody.isKinematic = false;
 
-            // In this scene the shadow object is created only while none exists, so the sorting
-            // order drops by one only once.
+            // In this scene the shadow object is created only while none exists, but the sorting
+            // order, just reset, drops by one on every call.
             if (Application.loadedLevelName == "MenuPaintDriver") // in the driver's paint screen apply the halo Sprite only once
             {
                 if (ShadowPassengerGirl == null)
@@ -924,8 +924,8 @@ public class PassengerColorMenuScript : MonoBehaviour
                     ShadowPassengerGirl.transform.localRotation = Quaternion.identity;
                     UnityEngine.SpriteRenderer girlshadow_SR = (UnityEngine.SpriteRenderer)ShadowPassengerGirl.AddComponent(typeof(UnityEngine.SpriteRenderer));
                     girlshadow_SR.sprite = Resources.Load<Sprite>("Bodies/Body" + _chosenBodyInd + "/Extras/" + "ShadowGirl");
-                    listGroupsOfBodyRends[0][3].sortingOrder = listGroupsOfBodyRends[0][3].sortingOrder - 1;
                 }
+                listGroupsOfBodyRends[0][3].sortingOrder = listGroupsOfBodyRends[0][3].sortingOrder - 1;
             }
             else if (Application.loadedLevelName == "MenuSelectBike" || Application.loadedLevelName == "MenuPaintBike") // always apply halo Sprite in Biker's Bike menus, change for each different biker, CamCustomizeBike
             {
