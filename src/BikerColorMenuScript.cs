@@ -1054,11 +1054,19 @@ public class BikerColorMenuScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// This only jumps the part to scale 1.5 and raises its sorting order. Update then calls
+	/// This jumps the part to scale 1.5 and raises its sorting order. Update then calls
 	/// ScaleToNormal every frame until it is back. At 0.1 per frame, 1.5 to 1.0 takes 5 frames, and
 	/// a sixth frame restores the sorting orders.
 	/// </summary>
 	public virtual void ScaleToBig (int _mainPartInd, int _currentHeadPartInd, int _currentBodyPartInd) {
+		// A part still enlarged by the last call is put back first, so that it does not stay big
+		// and its raised orders are not saved as its own: one step of the whole size takes it to
+		// scale 1, and the next restores its orders.
+		if (scaledToBig) {
+			speed = scale;
+			ScaleToNormal (currentMainPartInd, currentHeadPartInd, currentBodyPartInd);
+			ScaleToNormal (currentMainPartInd, currentHeadPartInd, currentBodyPartInd);
+		}
 		scale = 1.5f;
 		speed = 0.1f;
 		if (_mainPartInd == _HEAD) {

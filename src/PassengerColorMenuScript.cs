@@ -1197,6 +1197,15 @@ public class PassengerColorMenuScript : MonoBehaviour
     // IN-GAME BIG DISPLAY
     public virtual void ScaleToBig(int _mainPartInd, int _currentHeadPartInd, int _currentBodyPartInd)
     {
+        // A part still enlarged by the last call is put back first, so that it does not stay big
+        // and its raised orders are not saved as its own: one step of the whole size takes it to
+        // scale 1, and the next restores its orders.
+        if (this.scaledToBig)
+        {
+            this.speed = this.scale;
+            ScaleToNormal(this.currentMainPartInd, this.currentHeadPartInd, this.currentBodyPartInd);
+            ScaleToNormal(this.currentMainPartInd, this.currentHeadPartInd, this.currentBodyPartInd);
+        }
         this.scale = 1.5f;
         this.speed = 0.1f;
 
