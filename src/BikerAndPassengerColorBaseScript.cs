@@ -205,7 +205,7 @@ public class BikerAndPassengerColorBaseScript : MonoBehaviour
 		listOfListDftColorValueArraysBodyGroups = new List<List<float[]>>();
 		listOfListEx1ColorValueArraysBodyGroups = new List<List<float[]>>();
 		
-		for(int i=0; i<maxVariationsHead; i++)
+		for(int i=0; i<maxVariationsBody; i++)
 		{
 			listDftColorValueArraysBodyGroups = new List<float[]>();
 			listEx1ColorValueArraysBodyGroups = new List<float[]>();
