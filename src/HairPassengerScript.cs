@@ -1,6 +1,6 @@
 using UnityEngine;
 /// <summary>
-/// Passenger copy of the driver hair logic. It reads the driver's chosenHeadInd for its offset.
+/// Passenger copy of the driver hair logic, with the offset for the passenger's own head.
 /// </summary>
 public class HairPassengerScript : MonoBehaviour
 {
@@ -36,15 +36,15 @@ public class HairPassengerScript : MonoBehaviour
 	}
 	public virtual Vector3 GetHelmetPosition()
 	{
-		if (((int)lapTimeManager.carScript.chosenHeadInd) == 0)
+		if (((int)lapTimeManager.carScript.chosenPassengerHeadInd) == 0)
 			return new Vector3((float)(-0.19), (float)(-0.28));
-		else if (((int)lapTimeManager.carScript.chosenHeadInd) == 1)
+		else if (((int)lapTimeManager.carScript.chosenPassengerHeadInd) == 1)
 			return new Vector3((float)(-0.19), (float)(-0.29));
-		else if (((int)lapTimeManager.carScript.chosenHeadInd) == 2)
+		else if (((int)lapTimeManager.carScript.chosenPassengerHeadInd) == 2)
 			return new Vector3((float)(-0.16), (float)(-0.35));
-		else if (((int)lapTimeManager.carScript.chosenHeadInd) == 3)
+		else if (((int)lapTimeManager.carScript.chosenPassengerHeadInd) == 3)
 			return new Vector3((float)(-0.16), (float)(-0.3));
-		else if (((int)lapTimeManager.carScript.chosenHeadInd) == 4)
+		else if (((int)lapTimeManager.carScript.chosenPassengerHeadInd) == 4)
 			return new Vector3((float)(-0.215), (float)(-0.3));
 		else
 			return new Vector3((float)(-0.5), (float)(-0.2));
