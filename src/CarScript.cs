@@ -1358,14 +1358,14 @@ public class CarScript : FirstScript
 			bikerPosGOCurr = GameObject.Find("BikerPos0");
 			// Child 1 of every pose object must carry the body Rigidbody. Children 0 and 1 hold
 			// its two capsule colliders.
-			bikerBodyRbCurr =  (Rigidbody)((Transform)bikerPosGOCurr.transform.GetChild(1)).GetComponent(typeof(Rigidbody));
+			bikerBodyRbCurr =  (Rigidbody)bikerPosGOCurr.transform.GetChild(1).GetComponent(typeof(Rigidbody));
 			
 			bikerRagdoll = GameObject.Find("BikerRagdoll");
 			bikerRagdollBody = GameObject.Find("BikerRagdoll/Body");
 			bikerRagdoll.SetActive(false);
 			
 			passengerPosGOCurr = GameObject.Find("PassengerPos0");
-			passengerBodyRbCurr =  (Rigidbody)((Transform)passengerPosGOCurr.transform.GetChild(1)).GetComponent(typeof(Rigidbody));
+			passengerBodyRbCurr =  (Rigidbody)passengerPosGOCurr.transform.GetChild(1).GetComponent(typeof(Rigidbody));
 
 			passengerRagdoll = GameObject.Find("PassengerRagdoll");
 			passengerRagdollBody = GameObject.Find("PassengerRagdoll/Body");
@@ -1375,8 +1375,8 @@ public class CarScript : FirstScript
 			// unused passenger does not collide.
 			if(howManyHeads == 1)
 			{
-				((CapsuleCollider)((Transform)passengerPosGOCurr.transform.GetChild(0)).GetComponent(typeof(CapsuleCollider))).enabled = false;
-				((CapsuleCollider)((Transform)passengerPosGOCurr.transform.GetChild(1)).GetComponent(typeof(CapsuleCollider))).enabled = false;
+				((CapsuleCollider)passengerPosGOCurr.transform.GetChild(0).GetComponent(typeof(CapsuleCollider))).enabled = false;
+				((CapsuleCollider)passengerPosGOCurr.transform.GetChild(1).GetComponent(typeof(CapsuleCollider))).enabled = false;
 			}
 			
 			// The bicycle has no poses, so both trick buttons are hidden.
@@ -1429,7 +1429,7 @@ public class CarScript : FirstScript
 			{
 				for(int i = 0; i < counter1; i++)
 				{
-					l.Add((CapsuleCollider)((Transform)bikerPosGOs[counter0].transform.GetChild(i)).GetComponent(typeof(CapsuleCollider)));
+					l.Add((CapsuleCollider)bikerPosGOs[counter0].transform.GetChild(i).GetComponent(typeof(CapsuleCollider)));
 				}
 				
 				counter0++;
@@ -1438,16 +1438,16 @@ public class CarScript : FirstScript
 			BikerPos4Shoe2Colls = new List<CapsuleCollider>();
 			// Pose 4 and pose 6 have extra shoe colliders deeper in their hierarchy. They are
 			// enabled only while that pose is chosen.
-			BikerPos4Shoe2Colls.Add((CapsuleCollider)((Transform)bikerPosGOs[4].transform.GetChild(9).GetChild(7)).GetComponent(typeof(CapsuleCollider)));
-			BikerPos4Shoe2Colls.Add((CapsuleCollider)((Transform)bikerPosGOs[4].transform.GetChild(9).GetChild(8)).GetComponent(typeof(CapsuleCollider)));
-			BikerPos4Shoe2Colls.Add((CapsuleCollider)((Transform)bikerPosGOs[4].transform.GetChild(9).GetChild(9)).GetComponent(typeof(CapsuleCollider)));
+			BikerPos4Shoe2Colls.Add((CapsuleCollider)bikerPosGOs[4].transform.GetChild(9).GetChild(7).GetComponent(typeof(CapsuleCollider)));
+			BikerPos4Shoe2Colls.Add((CapsuleCollider)bikerPosGOs[4].transform.GetChild(9).GetChild(8).GetComponent(typeof(CapsuleCollider)));
+			BikerPos4Shoe2Colls.Add((CapsuleCollider)bikerPosGOs[4].transform.GetChild(9).GetChild(9).GetComponent(typeof(CapsuleCollider)));
 			
 			BikerPos6ShoesColls = new List<CapsuleCollider>();
-			BikerPos6ShoesColls.Add((CapsuleCollider)((Transform)bikerPosGOs[6].transform.GetChild(8).GetChild(7)).GetComponent(typeof(CapsuleCollider)));
-			BikerPos6ShoesColls.Add((CapsuleCollider)((Transform)bikerPosGOs[6].transform.GetChild(8).GetChild(8)).GetComponent(typeof(CapsuleCollider)));
-			BikerPos6ShoesColls.Add((CapsuleCollider)((Transform)bikerPosGOs[6].transform.GetChild(8).GetChild(9)).GetComponent(typeof(CapsuleCollider)));
-			BikerPos6ShoesColls.Add((CapsuleCollider)((Transform)bikerPosGOs[6].transform.GetChild(9).GetChild(7)).GetComponent(typeof(CapsuleCollider)));
-			BikerPos6ShoesColls.Add((CapsuleCollider)((Transform)bikerPosGOs[6].transform.GetChild(9).GetChild(8)).GetComponent(typeof(CapsuleCollider)));
+			BikerPos6ShoesColls.Add((CapsuleCollider)bikerPosGOs[6].transform.GetChild(8).GetChild(7).GetComponent(typeof(CapsuleCollider)));
+			BikerPos6ShoesColls.Add((CapsuleCollider)bikerPosGOs[6].transform.GetChild(8).GetChild(8).GetComponent(typeof(CapsuleCollider)));
+			BikerPos6ShoesColls.Add((CapsuleCollider)bikerPosGOs[6].transform.GetChild(8).GetChild(9).GetComponent(typeof(CapsuleCollider)));
+			BikerPos6ShoesColls.Add((CapsuleCollider)bikerPosGOs[6].transform.GetChild(9).GetChild(7).GetComponent(typeof(CapsuleCollider)));
+			BikerPos6ShoesColls.Add((CapsuleCollider)bikerPosGOs[6].transform.GetChild(9).GetChild(8).GetComponent(typeof(CapsuleCollider)));
 			
 			// This is 7 for BikerPos0 to BikerPos6. UpdateBikerPosition splits these into two
 			// cycles.
@@ -1455,7 +1455,7 @@ public class CarScript : FirstScript
 			chosenBikerPosInd = 0;
 			bikerPosGOCurr = bikerPosGOs[0];
 			
-			bikerBodyRbCurr =  (Rigidbody)((Transform)bikerPosGOCurr.transform.GetChild(1)).GetComponent(typeof(Rigidbody));
+			bikerBodyRbCurr =  (Rigidbody)bikerPosGOCurr.transform.GetChild(1).GetComponent(typeof(Rigidbody));
 			
 			bikerRagdoll = GameObject.Find("BikerRagdoll");
 			bikerRagdollBody = GameObject.Find("BikerRagdoll/Body");
@@ -1481,21 +1481,21 @@ public class CarScript : FirstScript
 			{
 				for(int i2 = 0; i2 < counter3; i2++)
 				{
-					l2.Add((CapsuleCollider)((Transform)passengerPosGOs[counter2].transform.GetChild(i2)).GetComponent(typeof(CapsuleCollider)));
+					l2.Add((CapsuleCollider)passengerPosGOs[counter2].transform.GetChild(i2).GetComponent(typeof(CapsuleCollider)));
 				}
 				
 				counter2++;
 			}
 			
 			PassengerPos1ShoesColls = new List<CapsuleCollider>();
-			PassengerPos1ShoesColls.Add((CapsuleCollider)((Transform)passengerPosGOs[1].transform.GetChild(8).GetChild(7)).GetComponent(typeof(CapsuleCollider)));
-			PassengerPos1ShoesColls.Add((CapsuleCollider)((Transform)passengerPosGOs[1].transform.GetChild(9).GetChild(7)).GetComponent(typeof(CapsuleCollider)));
+			PassengerPos1ShoesColls.Add((CapsuleCollider)passengerPosGOs[1].transform.GetChild(8).GetChild(7).GetComponent(typeof(CapsuleCollider)));
+			PassengerPos1ShoesColls.Add((CapsuleCollider)passengerPosGOs[1].transform.GetChild(9).GetChild(7).GetComponent(typeof(CapsuleCollider)));
 			
 			maxPassengerPosInd = passengerPosGOs.Count;
 			chosenPassengerPosInd = 0;
 			passengerPosGOCurr = passengerPosGOs[0];
 			
-			passengerBodyRbCurr =  (Rigidbody)((Transform)passengerPosGOCurr.transform.GetChild(1)).GetComponent(typeof(Rigidbody));
+			passengerBodyRbCurr =  (Rigidbody)passengerPosGOCurr.transform.GetChild(1).GetComponent(typeof(Rigidbody));
 			
 			passengerRagdoll = GameObject.Find("PassengerRagdoll");
 			passengerRagdollBody = GameObject.Find("PassengerRagdoll/Body");
@@ -1653,7 +1653,7 @@ public class CarScript : FirstScript
 			
 			bikerPosGOCurr = bikerPosGOs[chosenBikerPosInd];
 
-			bikerBodyRbCurr =  (Rigidbody)((Transform)bikerPosGOCurr.transform.GetChild(1)).GetComponent(typeof(Rigidbody));
+			bikerBodyRbCurr =  (Rigidbody)bikerPosGOCurr.transform.GetChild(1).GetComponent(typeof(Rigidbody));
 
 			lapTimeManager.bikerColorTrackScript.EnableBikerPosRend(chosenBikerPosInd);
 			
@@ -1785,7 +1785,7 @@ public class CarScript : FirstScript
 
 			passengerPosGOCurr = passengerPosGOs[chosenPassengerPosInd];
 			
-			passengerBodyRbCurr =  (Rigidbody)((Transform)passengerPosGOCurr.transform.GetChild(1)).GetComponent(typeof(Rigidbody));
+			passengerBodyRbCurr =  (Rigidbody)passengerPosGOCurr.transform.GetChild(1).GetComponent(typeof(Rigidbody));
 			
 			lapTimeManager.passengerColorTrackScript.EnablePassengerPosRend(chosenPassengerPosInd);
 
