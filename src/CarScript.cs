@@ -995,9 +995,9 @@ public class CarScript : FirstScript
 					// Position, rotation and body velocity are read before the pose object is
 					// deactivated. The ragdoll then starts exactly where the posed rider was and
 					// moves as fast.
-					object bikerPosGOCurrPos = bikerPosGOCurr.transform.position;
-					object bikerPosGOCurrRot = bikerPosGOCurr.transform.rotation;
-					object bikerBodyRbCurrVel = bikerBodyRbCurr.rigidbody.velocity;
+					Vector3 bikerPosGOCurrPos = bikerPosGOCurr.transform.position;
+					Quaternion bikerPosGOCurrRot = bikerPosGOCurr.transform.rotation;
+					Vector3 bikerBodyRbCurrVel = bikerBodyRbCurr.rigidbody.velocity;
 					
 					// The posed rider is hidden before the ragdoll is shown, so both never appear
 					// at once.
@@ -1008,17 +1008,17 @@ public class CarScript : FirstScript
 					// vehicle's transform.
 					bikerRagdoll.transform.parent = null;
 					
-					bikerRagdoll.transform.position = (Vector3)bikerPosGOCurrPos;
+					bikerRagdoll.transform.position = bikerPosGOCurrPos;
 					
 					// The ragdoll is raised by 0.3 so it does not start inside the seat or the
 					// ground.
-					float tInt = bikerRagdoll.transform.position.y + 0.3f;
+					float raisedY = bikerRagdoll.transform.position.y + 0.3f;
 					Vector3 brPos = bikerRagdoll.transform.position;
-					brPos.y = tInt;
+					brPos.y = raisedY;
 					bikerRagdoll.transform.position = brPos;
-					bikerRagdoll.transform.rotation = (Quaternion)bikerPosGOCurrRot;
+					bikerRagdoll.transform.rotation = bikerPosGOCurrRot;
 					
-					bikerRagdollBody.rigidbody.velocity = (Vector3)bikerBodyRbCurrVel;
+					bikerRagdollBody.rigidbody.velocity = bikerBodyRbCurrVel;
 					
 					// An extra velocity of 8 to 12 on both x and y, plus the vehicle's right axis,
 					// throws the body up and forward. Random.Range with ints excludes the upper
@@ -1044,47 +1044,47 @@ public class CarScript : FirstScript
 				}
 				else if(howManyHeads == 2)
 				{
-					object bikerPosGOCurrPos = bikerPosGOCurr.transform.position;
-					object bikerPosGOCurrRot = bikerPosGOCurr.transform.rotation;
-					object bikerBodyRbCurrVel = bikerBodyRbCurr.rigidbody.velocity;
+					Vector3 bikerPosGOCurrPos = bikerPosGOCurr.transform.position;
+					Quaternion bikerPosGOCurrRot = bikerPosGOCurr.transform.rotation;
+					Vector3 bikerBodyRbCurrVel = bikerBodyRbCurr.rigidbody.velocity;
 					
 					bikerPosGOCurr.SetActive(false);
 					
 					bikerRagdoll.SetActive(true);
 					bikerRagdoll.transform.parent = null;
 					
-					bikerRagdoll.transform.position = (Vector3)bikerPosGOCurrPos;
+					bikerRagdoll.transform.position = bikerPosGOCurrPos;
 					
-					float tInt = bikerRagdoll.transform.position.y + 0.3f;
+					float raisedY = bikerRagdoll.transform.position.y + 0.3f;
 					Vector3 brPos = bikerRagdoll.transform.position;
-					brPos.y = tInt;
+					brPos.y = raisedY;
 					bikerRagdoll.transform.position = brPos;
-					bikerRagdoll.transform.rotation = (Quaternion)bikerPosGOCurrRot;
+					bikerRagdoll.transform.rotation = bikerPosGOCurrRot;
 					
-					bikerRagdollBody.rigidbody.velocity = (Vector3)bikerBodyRbCurrVel;
+					bikerRagdollBody.rigidbody.velocity = bikerBodyRbCurrVel;
 					
 					bikerRagdollBody.rigidbody.AddForce(bikerPosGOCurr.transform.right + 
 					                                    new Vector3(Random.Range(8, 12), Random.Range(8, 12), 0),
 					                                    ForceMode.VelocityChange);
 					
-					object passengerPosGOCurrPos = passengerPosGOCurr.transform.position;
-					object passengerPosGOCurrRot = passengerPosGOCurr.transform.rotation;
-					object passengerBodyRbCurrVel = passengerBodyRbCurr.rigidbody.velocity;
+					Vector3 passengerPosGOCurrPos = passengerPosGOCurr.transform.position;
+					Quaternion passengerPosGOCurrRot = passengerPosGOCurr.transform.rotation;
+					Vector3 passengerBodyRbCurrVel = passengerBodyRbCurr.rigidbody.velocity;
 					
 					passengerPosGOCurr.SetActive(false);
 					
 					passengerRagdoll.SetActive(true);
 					passengerRagdoll.transform.parent = null;
 					
-					passengerRagdoll.transform.position = (Vector3)passengerPosGOCurrPos;
+					passengerRagdoll.transform.position = passengerPosGOCurrPos;
 					
-					float tInt2 = passengerRagdoll.transform.position.y + 0.3f;
+					float passengerRaisedY = passengerRagdoll.transform.position.y + 0.3f;
 					Vector3 prPos = passengerRagdoll.transform.position;
-					prPos.y = tInt2;
+					prPos.y = passengerRaisedY;
 					passengerRagdoll.transform.position = prPos;
-					passengerRagdoll.transform.rotation = (Quaternion)passengerPosGOCurrRot;
+					passengerRagdoll.transform.rotation = passengerPosGOCurrRot;
 					
-					passengerRagdollBody.rigidbody.velocity = (Vector3)passengerBodyRbCurrVel;
+					passengerRagdollBody.rigidbody.velocity = passengerBodyRbCurrVel;
 					
 					passengerRagdollBody.rigidbody.AddForce(passengerPosGOCurr.transform.right + 
 					                                    new Vector3(Random.Range(8, 12), Random.Range(8, 12), 0),
