@@ -2330,7 +2330,7 @@ public class CarScript : FirstScript
 	
 	public virtual void doRearWheelParticlesDust()
 	{
-		float wheelColliderRearHelper1RpmF = 1;
+		float minSpeedForDust = 1;
 		
 		if(!wheelColliderRearHelper1.isGrounded)
 		{
@@ -2339,25 +2339,25 @@ public class CarScript : FirstScript
 		else
 		{
 			// The threshold is 1, so dust shows above 1 m/s with the helper 1 collider grounded.
-			int tInt = (int)wheelColliderRearHelper1RpmF;
+			int minSpeed = (int)minSpeedForDust;
 
-			float wheelColliderRearHelper1FloatF = 2;
+			float dustVelocityFactor = 2;
 
 			if(wheelColliderRearHelper1.isGrounded || wheelie || throttle) {
 				
-				if(velocityMagnitude > tInt) 
+				if(velocityMagnitude > minSpeed) 
 				{
 					wheelDustRear.emit = true;
 				}
-				else if(velocityMagnitude >= 0 && velocityMagnitude <= tInt)
+				else if(velocityMagnitude >= 0 && velocityMagnitude <= minSpeed)
 				{
 					wheelDustRear.emit = false;
 				}
-				else if(velocityMagnitude <= 0 && velocityMagnitude >= -tInt)
+				else if(velocityMagnitude <= 0 && velocityMagnitude >= -minSpeed)
 				{
 					wheelDustRear.emit = false;
 				}
-				else if(velocityMagnitude < -tInt)
+				else if(velocityMagnitude < -minSpeed)
 				{
 					wheelDustRear.emit = true;
 				}
@@ -2368,19 +2368,18 @@ public class CarScript : FirstScript
 					
 					// The dust's z speed follows the rear rpm and shrinks toward top speed. Size
 					// is fixed at 0.5 during a burnout.
-					float tempWFRF = wheelColliderRearHelper1FloatF * (-wheelColliderRear.rpm/200) * (1-(velocityMagnitude/topSpeed));
+					float dustVelocityZ = dustVelocityFactor * (-wheelColliderRear.rpm/200) * (1-(velocityMagnitude/topSpeed));
 					
 					Vector3 tempLV = wheelDustRear.localVelocity;
-					tempLV.z = tempWFRF;
+					tempLV.z = dustVelocityZ;
 					wheelDustRear.localVelocity = tempLV;
 
 					wheelDustRear.minSize =0.5f;
 					wheelDustRear.maxSize =0.5f;
 				}
 				else {
-					int tempW1V = 0;
 					Vector3 tempLV = wheelDustRear.localVelocity;
-					tempLV.z = tempW1V;
+					tempLV.z = 0;
 					wheelDustRear.localVelocity = tempLV;
 
 					// Otherwise, size grows with speed between 0.25 and 0.6. Life is 0.4 to 0.7 s,
@@ -2401,7 +2400,7 @@ public class CarScript : FirstScript
 	
 	public virtual void doRearWheelParticlesDirt()
 	{
-		float wheelColliderRearHelper1RpmF = 0.4f;
+		float minSpeedForDirt = 0.4f;
 		
 		WheelHit currentWheelHit;
 		
@@ -2412,25 +2411,25 @@ public class CarScript : FirstScript
 		else
 		if (currentWheelHit.collider.gameObject.layer == lapTimeManager.layerGroundDirt1)
 		{
-			int tInt = (int)wheelColliderRearHelper1RpmF;
+			int minSpeed = (int)minSpeedForDirt;
 			// Dirt is thrown only on the dirt layer, below half top speed. The lower threshold
 			// becomes 0 after the int cast.
-			int tInt2 = (int)(topSpeed * 0.5f);
+			int maxSpeed = (int)(topSpeed * 0.5f);
 			
-			float wheelColliderRearHelper1FloatF = 0.55f;
+			float dirtVelocityFactor = 0.55f;
 
 			if(wheelie || throttle) { 
 				
-				if(velocityMagnitude >= tInt2) particleWheelRearDirt.emit = false;
-				else if(velocityMagnitude >= tInt && velocityMagnitude < tInt2) particleWheelRearDirt.emit = true;
-				else if(velocityMagnitude >= 0 && velocityMagnitude <= tInt) particleWheelRearDirt.emit = false;
-				else if(velocityMagnitude <= 0 && velocityMagnitude >= -tInt) particleWheelRearDirt.emit = false;
-				else if(velocityMagnitude < -tInt) particleWheelRearDirt.emit = false;
+				if(velocityMagnitude >= maxSpeed) particleWheelRearDirt.emit = false;
+				else if(velocityMagnitude >= minSpeed && velocityMagnitude < maxSpeed) particleWheelRearDirt.emit = true;
+				else if(velocityMagnitude >= 0 && velocityMagnitude <= minSpeed) particleWheelRearDirt.emit = false;
+				else if(velocityMagnitude <= 0 && velocityMagnitude >= -minSpeed) particleWheelRearDirt.emit = false;
+				else if(velocityMagnitude < -minSpeed) particleWheelRearDirt.emit = false;
 				
 				if(vehicleType == VehicleType.Bicycle) {
 					// The dirt's backward speed is largest at standstill and zero at top speed.
 					// Bicycle particles are 35% as fast and half the size.
-					float localLocVel = -wheelColliderRearHelper1FloatF * (-velocityMagnitude + topSpeed)* 0.35f;
+					float localLocVel = -dirtVelocityFactor * (-velocityMagnitude + topSpeed)* 0.35f;
 					
 					Vector3 tempLV = particleWheelRearDirt.localVelocity;
 					tempLV.x = localLocVel;
@@ -2439,7 +2438,7 @@ public class CarScript : FirstScript
 					particleWheelRearDirt.minSize = Mathf.Clamp(0.3f + (0.1f - velocityMagnitude/topSpeed * 0.1f), 0.3f, 0.4f) * 0.5f;
 					particleWheelRearDirt.maxSize = Mathf.Clamp(0.3f + (0.1f - velocityMagnitude/topSpeed * 0.1f), 0.3f, 0.4f) * 0.5f;
 				}else if(vehicleType == VehicleType.Motorbike) {
-					float localLocVel = -wheelColliderRearHelper1FloatF * (-velocityMagnitude + topSpeed);
+					float localLocVel = -dirtVelocityFactor * (-velocityMagnitude + topSpeed);
 										
 					Vector3 tempLV = particleWheelRearDirt.localVelocity;
 					tempLV.x = localLocVel;
