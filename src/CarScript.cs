@@ -2009,16 +2009,16 @@ public class CarScript : FirstScript
 			
 			// Front grip drops with speed but rises with tilt, clamped between 0.05 and 1. The
 			// motorbike weights tilt three times as much as the bicycle.
-			float tempFFFSF = Mathf.Clamp(frontStartStiffness * (1-(velocityMagnitude/topSpeed)) * Mathf.Clamp(1+Mathf.Abs(transform.rotation.z) *1, 0, 20),0.05f, 1);
+			float frontStiffness = Mathf.Clamp(frontStartStiffness * (1-(velocityMagnitude/topSpeed)) * Mathf.Clamp(1+Mathf.Abs(transform.rotation.z) *1, 0, 20),0.05f, 1);
 			WheelFrictionCurve frontFriction = wheelColliderFront.forwardFriction;
-			frontFriction.stiffness = tempFFFSF;
+			frontFriction.stiffness = frontStiffness;
 			wheelColliderFront.forwardFriction = frontFriction;
 			
 		} else if(vehicleType == VehicleType.Motorbike) {
 			
-			float tempFFFSF = Mathf.Clamp(frontStartStiffness * (1-(velocityMagnitude/topSpeed)) * Mathf.Clamp(1+Mathf.Abs(transform.rotation.z) *3, 0, 20),0.05f, 1);
+			float frontStiffness = Mathf.Clamp(frontStartStiffness * (1-(velocityMagnitude/topSpeed)) * Mathf.Clamp(1+Mathf.Abs(transform.rotation.z) *3, 0, 20),0.05f, 1);
 			WheelFrictionCurve frontFriction = wheelColliderFront.forwardFriction;
-			frontFriction.stiffness = tempFFFSF;
+			frontFriction.stiffness = frontStiffness;
 			wheelColliderFront.forwardFriction = frontFriction;
 			
 		}
@@ -2026,15 +2026,15 @@ public class CarScript : FirstScript
 		if(vehicleType == VehicleType.Bicycle) {
 			// Rear grip starts from 0.2, falls with speed, and is multiplied by a tilt factor of
 			// up to 20. The floor is 0.005.
-			float tempRFFF = Mathf.Clamp(0.2f * (1-(velocityMagnitude/topSpeed)) * Mathf.Clamp(1+Mathf.Abs(transform.rotation.z) *20, 0, 20),0.005f, 1);
+			float rearStiffness = Mathf.Clamp(0.2f * (1-(velocityMagnitude/topSpeed)) * Mathf.Clamp(1+Mathf.Abs(transform.rotation.z) *20, 0, 20),0.005f, 1);
 			WheelFrictionCurve rearFriction = wheelColliderRear.forwardFriction;
-			rearFriction.stiffness = tempRFFF;
+			rearFriction.stiffness = rearStiffness;
 			wheelColliderRear.forwardFriction = rearFriction;
 			
 		} else if(vehicleType == VehicleType.Motorbike) {
-			float tempRFFF = Mathf.Clamp(0.2f * (1-(velocityMagnitude/topSpeed)) * Mathf.Clamp(1+Mathf.Abs(transform.rotation.z) *10, 0, 20),0.005f, 1);
+			float rearStiffness = Mathf.Clamp(0.2f * (1-(velocityMagnitude/topSpeed)) * Mathf.Clamp(1+Mathf.Abs(transform.rotation.z) *10, 0, 20),0.005f, 1);
 			WheelFrictionCurve rearFriction = wheelColliderRear.forwardFriction;
-			rearFriction.stiffness = tempRFFF;
+			rearFriction.stiffness = rearStiffness;
 			wheelColliderRear.forwardFriction = rearFriction;
 			
 		}
@@ -2047,11 +2047,11 @@ public class CarScript : FirstScript
 		{
 			// While grounded, helper 5 grip creeps up by 0.0005 per step, capped at helper 4 grip
 			// + 0.03.
-			float tempFFFSFF = Mathf.Clamp(wheelColliderRearHelper5.forwardFriction.stiffness + 0.0005f, 
+			float helper5Stiffness = Mathf.Clamp(wheelColliderRearHelper5.forwardFriction.stiffness + 0.0005f, 
 			                               wheelColliderRearHelper5.forwardFriction.stiffness, 
 			                               wheelColliderRearHelper4.forwardFriction.stiffness + 0.03f);
 			WheelFrictionCurve rearHelper5Friction = wheelColliderRearHelper5.forwardFriction;
-			rearHelper5Friction.stiffness = tempFFFSFF;
+			rearHelper5Friction.stiffness = helper5Stiffness;
 			wheelColliderRearHelper5.forwardFriction = rearHelper5Friction;
 		}
 	}
@@ -2099,14 +2099,12 @@ public class CarScript : FirstScript
 		
 		if(wheelColliderFront.isGrounded && wheelColliderRear.isGrounded)
 		{
-			float tempFFSI = endGameStiffnessMax;
 			WheelFrictionCurve frontFriction = wheelColliderFront.forwardFriction;
-			frontFriction.stiffness = tempFFSI;
+			frontFriction.stiffness = endGameStiffnessMax;
 			wheelColliderFront.forwardFriction = frontFriction;
 			
-			float tempRFSI = endGameStiffnessMax;
 			WheelFrictionCurve rearFriction = wheelColliderRear.forwardFriction;
-			rearFriction.stiffness = tempRFSI;
+			rearFriction.stiffness = endGameStiffnessMax;
 			wheelColliderRear.forwardFriction = rearFriction;
 			
 			endGameBrakeTorqueMax = 100;
@@ -2157,14 +2155,14 @@ public class CarScript : FirstScript
 	{
 		// The divisor factor ranges from 1 to 1.75 with speed. For 700 at standstill the rear gets
 		// 933, helper 1 gets 350, helper 2 gets 140, and helpers 3 to 5 get 35.
-		float tempD1 = 1 + Mathf.Clamp(velocityMagnitude/topSpeed, 0.0f, 0.75f);
+		float torqueDivisor = 1 + Mathf.Clamp(velocityMagnitude/topSpeed, 0.0f, 0.75f);
 		
-		wheelColliderRear.motorTorque = motorTorque / (0.75f * tempD1);
-		wheelColliderRearHelper1.motorTorque = motorTorque / (2.0f * tempD1); 
-		wheelColliderRearHelper2.motorTorque = motorTorque / (5.0f * tempD1);
-		wheelColliderRearHelper3.motorTorque = motorTorque / (20.0f * tempD1);
-		wheelColliderRearHelper4.motorTorque = motorTorque / (20.0f * tempD1);
-		wheelColliderRearHelper5.motorTorque = motorTorque / (20.0f * tempD1);
+		wheelColliderRear.motorTorque = motorTorque / (0.75f * torqueDivisor);
+		wheelColliderRearHelper1.motorTorque = motorTorque / (2.0f * torqueDivisor); 
+		wheelColliderRearHelper2.motorTorque = motorTorque / (5.0f * torqueDivisor);
+		wheelColliderRearHelper3.motorTorque = motorTorque / (20.0f * torqueDivisor);
+		wheelColliderRearHelper4.motorTorque = motorTorque / (20.0f * torqueDivisor);
+		wheelColliderRearHelper5.motorTorque = motorTorque / (20.0f * torqueDivisor);
 	}
 	
 	public virtual void AddHelperRotationWhenThrottle()
@@ -2283,11 +2281,11 @@ public class CarScript : FirstScript
 						startTimeBurning = Time.time;
 					}
 					
-					float localRpmTime = 0;
-					localRpmTime = Time.time - startTimeBurning;
+					float burningTime = 0;
+					burningTime = Time.time - startTimeBurning;
 					
 					// Smoke starts only after 1.5 s of continuous burning.
-					if(localRpmTime > 1.5f)
+					if(burningTime > 1.5f)
 					{
 						wheelSmokeRear1.emit = true; 
 						wheelSmokeRear2.emit = true; 
@@ -2297,7 +2295,7 @@ public class CarScript : FirstScript
 					modifiedWheelSmokeColors = wheelSmokeRearParticleAnimator1.colorAnimation;
 					// Grey level falls by 24 per second from 240 and stops at 50, reached after
 					// about 7.9 s. Only the alpha differs across the five colour keys.
-					float brightnessHelper = Mathf.Clamp(240 - localRpmTime * 24, 50, 240);
+					float brightnessHelper = Mathf.Clamp(240 - burningTime * 24, 50, 240);
 					modifiedWheelSmokeColors[0]= new Color32((byte)brightnessHelper, (byte)brightnessHelper, (byte)brightnessHelper, 30);
 					modifiedWheelSmokeColors[1]= new Color32((byte)brightnessHelper, (byte)brightnessHelper, (byte)brightnessHelper, 77);
 					modifiedWheelSmokeColors[2]= new Color32((byte)brightnessHelper, (byte)brightnessHelper, (byte)brightnessHelper, 136);
@@ -2461,13 +2459,13 @@ public class CarScript : FirstScript
 			
 			// The emission rate is 30 × min(v²/50, 1). For example, 5 m/s gives 15, and about 7.07
 			// m/s or more gives 30.
-			float tempF = 30 * Mathf.Clamp((rigidbody.velocity.sqrMagnitude / 50), 0, 1);
+			float sparkEmission = 30 * Mathf.Clamp((rigidbody.velocity.sqrMagnitude / 50), 0, 1);
 			
-			takaLokariKipina1.particleEmitter.minEmission = tempF;
-			takaLokariKipina1.particleEmitter.maxEmission = tempF;
+			takaLokariKipina1.particleEmitter.minEmission = sparkEmission;
+			takaLokariKipina1.particleEmitter.maxEmission = sparkEmission;
 			
-			takaLokariKipina2.particleEmitter.minEmission = tempF;
-			takaLokariKipina2.particleEmitter.maxEmission = tempF;
+			takaLokariKipina2.particleEmitter.minEmission = sparkEmission;
+			takaLokariKipina2.particleEmitter.maxEmission = sparkEmission;
 		}
 		else
 		{
