@@ -499,11 +499,9 @@ public class CarScript : FirstScript
 
 		// Rear forward stiffness goes back to its default at the start of every step. A burnout's
 		// 1% stiffness only holds while the burnout branch reapplies it each step.
-		float ctest = wheelRearFwFrictionDft;
-		
-		WheelFrictionCurve tRearI = wheelColliderRear.forwardFriction;
-		tRearI.stiffness = ctest;
-		wheelColliderRear.forwardFriction = tRearI;
+		WheelFrictionCurve defaultRearFriction = wheelColliderRear.forwardFriction;
+		defaultRearFriction.stiffness = wheelRearFwFrictionDft;
+		wheelColliderRear.forwardFriction = defaultRearFriction;
 		
 		if(inputEnabled)
 		{
@@ -535,9 +533,8 @@ public class CarScript : FirstScript
 				// the same force.
 				if(wheelie || throttle)
 				{
-					int forz = 10000;
 					JointMotor motorr2 = keskio.motor;
-					motorr2.force = forz; 
+					motorr2.force = 10000; 
 					keskio.motor = motorr2;
 				
 					float targetVel = -40 * velocity.x;
@@ -547,14 +544,12 @@ public class CarScript : FirstScript
 				}
 				else 
 				{
-					int forz = 10000;
 					JointMotor motorr2 = keskio.motor;
-					motorr2.force = forz; 
+					motorr2.force = 10000; 
 					keskio.motor = motorr2;
 					
-					int targetVel = 0;
 					JointMotor motorr3 = keskio.motor;
-					motorr3.targetVelocity = targetVel; 
+					motorr3.targetVelocity = 0; 
 					keskio.motor = motorr3;
 				}
 			}
