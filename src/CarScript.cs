@@ -1415,19 +1415,19 @@ public class CarScript : FirstScript
 			bikerBodyAndHead6Colls = new List<CapsuleCollider>();
 			bikerBodyAndHeadAllColls.Add(bikerBodyAndHead6Colls);
 
-			int counter0 = 0;
+			int poseInd = 0;
 			// Each pose contributes exactly its first two children's colliders, which are body and
 			// head.
-			int counter1 = 2;
+			int collidersPerPose = 2;
 			
-			foreach(List<CapsuleCollider> l in bikerBodyAndHeadAllColls)
+			foreach(List<CapsuleCollider> poseColls in bikerBodyAndHeadAllColls)
 			{
-				for(int i = 0; i < counter1; i++)
+				for(int i = 0; i < collidersPerPose; i++)
 				{
-					l.Add((CapsuleCollider)bikerPosGOs[counter0].transform.GetChild(i).GetComponent(typeof(CapsuleCollider)));
+					poseColls.Add((CapsuleCollider)bikerPosGOs[poseInd].transform.GetChild(i).GetComponent(typeof(CapsuleCollider)));
 				}
 				
-				counter0++;
+				poseInd++;
 			}
 			
 			BikerPos4Shoe2Colls = new List<CapsuleCollider>();
@@ -1469,17 +1469,17 @@ public class CarScript : FirstScript
 			passengerBodyAndHead1Colls = new List<CapsuleCollider>();
 			passengerBodyAndHeadAllColls.Add(passengerBodyAndHead1Colls);
 			
-			int counter2 = 0;
-			int counter3 = 2;
+			int passengerPoseInd = 0;
+			int passengerCollidersPerPose = 2;
 			
-			foreach(List<CapsuleCollider> l2 in passengerBodyAndHeadAllColls)
+			foreach(List<CapsuleCollider> passengerPoseColls in passengerBodyAndHeadAllColls)
 			{
-				for(int i2 = 0; i2 < counter3; i2++)
+				for(int i2 = 0; i2 < passengerCollidersPerPose; i2++)
 				{
-					l2.Add((CapsuleCollider)passengerPosGOs[counter2].transform.GetChild(i2).GetComponent(typeof(CapsuleCollider)));
+					passengerPoseColls.Add((CapsuleCollider)passengerPosGOs[passengerPoseInd].transform.GetChild(i2).GetComponent(typeof(CapsuleCollider)));
 				}
 				
-				counter2++;
+				passengerPoseInd++;
 			}
 			
 			PassengerPos1ShoesColls = new List<CapsuleCollider>();
@@ -1632,7 +1632,7 @@ public class CarScript : FirstScript
 			// The back button cycles poses 0 to 3. The front button jumps to 4 and then steps
 			// through 4 to 6 (limit 4 + 3 - 1 = 6) before wrapping to 0.
 			int maxBikerPosIndLocal1 = 4;
-			int minBPI = maxBikerPosInd - maxBikerPosIndLocal1;
+			int frontPoseCount = maxBikerPosInd - maxBikerPosIndLocal1;
 			
 			if(_ind == 1) //back
 			{
@@ -1642,7 +1642,7 @@ public class CarScript : FirstScript
 			else if(_ind == 2) //front
 			{
 				if(chosenBikerPosInd < maxBikerPosIndLocal1) chosenBikerPosInd = maxBikerPosIndLocal1;
-				else if(chosenBikerPosInd < maxBikerPosIndLocal1 + minBPI - 1) chosenBikerPosInd++;
+				else if(chosenBikerPosInd < maxBikerPosIndLocal1 + frontPoseCount - 1) chosenBikerPosInd++;
 				else chosenBikerPosInd = 0;
 			}
 			
