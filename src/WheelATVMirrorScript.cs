@@ -17,19 +17,15 @@ public class WheelATVMirrorScript : MonoBehaviour
 	public WheelATVMirrorScript(){}
 	public virtual void FixedUpdate()
 	{
-		var temp = MirroredWheel.transform.position.x - deltaX;
+		var positionWithX = transform.position;
+		positionWithX.x = MirroredWheel.transform.position.x - deltaX;
 		
-		var tempVec3 = transform.position;
-		tempVec3.x = temp;
+		transform.position = positionWithX;
 		
-		transform.position = tempVec3;
+		var positionWithY = transform.position;
+		positionWithY.y = MirroredWheel.transform.position.y + deltaY;
 		
-		var temp2 = MirroredWheel.transform.position.y + deltaY;
-		
-		var tempVec3_2 = transform.position;
-		tempVec3_2.y = temp2;
-		
-		transform.position = tempVec3_2;
+		transform.position = positionWithY;
 		
 		transform.rotation = MirroredWheel.transform.rotation;
 	
