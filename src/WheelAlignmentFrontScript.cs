@@ -34,7 +34,7 @@ public class WheelAlignmentFrontScript : MonoBehaviour
 	public virtual void Awake()
 	{
 		
-		lapTimeManager = GameObject.Find("LapTimeManager") as GameObject;
+		lapTimeManager = GameObject.Find("LapTimeManager");
 
 		wheelColliderFront = GameObject.Find("WheelColliderFront").GetComponent(typeof(WheelCollider)) as WheelCollider;
 		
@@ -118,10 +118,9 @@ public class WheelAlignmentFrontScript : MonoBehaviour
 				
 				// currentRotation is never wrapped, so it keeps growing or shrinking with distance
 				// travelled.
-				var tempRot = currentRotation;
-				var tempRotVec3 = transform.eulerAngles;
-				tempRotVec3.z = tempRot;
-				transform.eulerAngles = tempRotVec3;
+				var eulerAngles = transform.eulerAngles;
+				eulerAngles.z = currentRotation;
+				transform.eulerAngles = eulerAngles;
 			}
 
 
