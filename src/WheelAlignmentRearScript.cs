@@ -73,15 +73,15 @@ public class WheelAlignmentRearScript : MonoBehaviour
 		if(carScript!=null)
 		{
 			//Set wheel to turn according to the rotation of the first grounded wheel
-			WheelCollider cWheel=null;
+			WheelCollider drivingCollider=null;
 			
-			if(carScript.wheelColliderRear.isGrounded)cWheel=carScript.wheelColliderRear;
-			else if(carScript.wheelColliderRearHelper1.isGrounded)cWheel=carScript.wheelColliderRearHelper1;
-			else if(carScript.wheelColliderRearHelper2.isGrounded)cWheel=carScript.wheelColliderRearHelper2;
-			else if(carScript.wheelColliderRearHelper3.isGrounded)cWheel=carScript.wheelColliderRearHelper3;
-			else if(carScript.wheelColliderRearHelper4.isGrounded)cWheel=carScript.wheelColliderRearHelper4;
-			else if(carScript.wheelColliderRearHelper5.isGrounded)cWheel=carScript.wheelColliderRearHelper5;
-			else cWheel=carScript.wheelColliderRear;
+			if(carScript.wheelColliderRear.isGrounded)drivingCollider=carScript.wheelColliderRear;
+			else if(carScript.wheelColliderRearHelper1.isGrounded)drivingCollider=carScript.wheelColliderRearHelper1;
+			else if(carScript.wheelColliderRearHelper2.isGrounded)drivingCollider=carScript.wheelColliderRearHelper2;
+			else if(carScript.wheelColliderRearHelper3.isGrounded)drivingCollider=carScript.wheelColliderRearHelper3;
+			else if(carScript.wheelColliderRearHelper4.isGrounded)drivingCollider=carScript.wheelColliderRearHelper4;
+			else if(carScript.wheelColliderRearHelper5.isGrounded)drivingCollider=carScript.wheelColliderRearHelper5;
+			else drivingCollider=carScript.wheelColliderRear;
 			
 			// Above a velocity magnitude of 10, the spin follows wheel speed or a fixed rate,
 			// whatever the controls are doing.
@@ -91,7 +91,7 @@ public class WheelAlignmentRearScript : MonoBehaviour
 				{
 					// On a bicycle, Z drops by 4 degrees per rpm per second. For example, 100 rpm
 					// over a 0.02 s step gives 8 degrees.
-					float newValue=transform.eulerAngles.z-(cWheel.rpm*4)*Time.deltaTime;
+					float newValue=transform.eulerAngles.z-(drivingCollider.rpm*4)*Time.deltaTime;
 					Vector3 adjustment=transform.eulerAngles;
 					adjustment.z=newValue;
 					transform.eulerAngles=adjustment;
@@ -149,14 +149,14 @@ public class WheelAlignmentRearScript : MonoBehaviour
 					// second, half its coasting rate.
 					if(carScript.wheelie==true || carScript.throttle==true) 
 					{
-						float newValue=transform.eulerAngles.z-((cWheel.rpm*3)*Time.deltaTime);
+						float newValue=transform.eulerAngles.z-((drivingCollider.rpm*3)*Time.deltaTime);
 						Vector3 adjustment=transform.eulerAngles;
 						adjustment.z=newValue;
 						transform.eulerAngles=adjustment;
 					}
 					else
 					{
-						float newValue=transform.eulerAngles.z-((cWheel.rpm*6)*Time.deltaTime);
+						float newValue=transform.eulerAngles.z-((drivingCollider.rpm*6)*Time.deltaTime);
 						Vector3 adjustment=transform.eulerAngles;
 						adjustment.z=newValue;
 						transform.eulerAngles=adjustment;
@@ -166,7 +166,7 @@ public class WheelAlignmentRearScript : MonoBehaviour
 				else if(carScript.vehicleType==VehicleType.Motorbike)
 				{
 					// A motorbike always uses 6 degrees per rpm per second in this slower state.
-					float newValue=transform.eulerAngles.z-((cWheel.rpm*6)*Time.deltaTime);
+					float newValue=transform.eulerAngles.z-((drivingCollider.rpm*6)*Time.deltaTime);
 					Vector3 adjustment=transform.eulerAngles;
 					adjustment.z=newValue;
 					transform.eulerAngles=adjustment;
