@@ -1,9 +1,7 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class BikerColorTrackScript : FirstScript
@@ -163,20 +161,9 @@ public class BikerColorTrackScript : FirstScript
 			// EnableBikerPosRend shows them.
 			for (int j = 1; j < num; j++)
 			{
-				SpriteRenderer spriteRenderer;
-				IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listOfListRendHead[j]);
-				while (enumerator.MoveNext())
+				foreach (SpriteRenderer spriteRenderer in listOfListRendHead[j])
 				{
-					object obj = enumerator.Current;
-					if (!(obj is SpriteRenderer))
-					{
-						// Items are coerced to SpriteRenderer and written back through Update,
-						// following the Boo/UnityScript runtime enumeration pattern.
-						obj = RuntimeServices.Coerce(obj, typeof(SpriteRenderer));
-					}
-					spriteRenderer = (SpriteRenderer) obj;
 					spriteRenderer.gameObject.SetActive(false);
-					UnityRuntimeServices.Update(enumerator, spriteRenderer);
 				}
 			}
 		}
@@ -353,28 +340,11 @@ public class BikerColorTrackScript : FirstScript
 			}
 			for (int j = 1; j < num; j++)
 			{
-				List<SpriteRenderer> list;
-				IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listOfListOfListRendBodyAllBikerPos[j]);
-				while (enumerator.MoveNext())
+				foreach (List<SpriteRenderer> list in listOfListOfListRendBodyAllBikerPos[j])
 				{
-					object obj = enumerator.Current;
-					if (!(obj is List<SpriteRenderer>))
+					foreach (SpriteRenderer spriteRenderer in list)
 					{
-						obj = RuntimeServices.Coerce(obj, typeof(List<SpriteRenderer>));
-					}
-					list = (List<SpriteRenderer>) obj;
-					IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(list);
-					UnityRuntimeServices.Update(enumerator, list);
-					while (enumerator2.MoveNext())
-					{
-						object obj2 = enumerator2.Current;
-						if (!(obj2 is SpriteRenderer))
-						{
-							obj2 = RuntimeServices.Coerce(obj2, typeof(SpriteRenderer));
-						}
-						SpriteRenderer spriteRenderer = (SpriteRenderer) obj2;
 						spriteRenderer.gameObject.SetActive(false);
-						UnityRuntimeServices.Update(enumerator2, spriteRenderer);
 					}
 				}
 			}
@@ -475,29 +445,11 @@ public class BikerColorTrackScript : FirstScript
 			list = new List<int>(new int[]{ 29, 29, 29, 29, 29, 25, 30, 37, 37, 37, 37, 37, 25, 38, 4, 4, 4, 4, 4, 0, 5, 35, 35, 35, 35, 35, 25, 36, 2, 2, 2, 2, 2, 0, 3, 27, 27, 27, 27, 27, 25, 28, 6, 6, 6, 6, 6, 0, 7, 33, 33, 33, 33, 33, 25, 34, 8, 8, 8, 8, 8, 0, 9 });
 		}
 		int num = 0;
-		List<SpriteRenderer> list2;
-		SpriteRenderer spriteRenderer;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listOfListRendBody);
-		while (enumerator.MoveNext())
+		foreach (List<SpriteRenderer> list2 in listOfListRendBody)
 		{
-			object obj = enumerator.Current;
-			if (!(obj is List<SpriteRenderer>))
+			foreach (SpriteRenderer spriteRenderer in list2)
 			{
-				obj = RuntimeServices.Coerce(obj, typeof(List<SpriteRenderer>));
-			}
-			list2 = (List<SpriteRenderer>) obj;
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(list2);
-			UnityRuntimeServices.Update(enumerator, list2);
-			while (enumerator2.MoveNext())
-			{
-				object obj2 = enumerator2.Current;
-				if (!(obj2 is SpriteRenderer))
-				{
-					obj2 = RuntimeServices.Coerce(obj2, typeof(SpriteRenderer));
-				}
-				spriteRenderer = (SpriteRenderer) obj2;
 				spriteRenderer.sortingOrder = list[num];
-				UnityRuntimeServices.Update(enumerator2, spriteRenderer);
 				num++;
 			}
 		}
@@ -514,22 +466,13 @@ public class BikerColorTrackScript : FirstScript
 		List<int> list = new List<int>(new int[]{ 1, 2, 2, 2, 2 });
 		int num = 0;
 		int num2 = 0;
-		List<SpriteRenderer> list2;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listOfListRendBody);
-		while (enumerator.MoveNext())
+		foreach (List<SpriteRenderer> list2 in listOfListRendBody)
 		{
-			object obj = enumerator.Current;
-			if (!(obj is List<SpriteRenderer>))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(List<SpriteRenderer>));
-			}
-			list2 = (List<SpriteRenderer>) obj;
 			// A value of 1 advances the sprite index after one list. A value of 2 advances it only
 			// after the second list of a pair, using num2 as the pair counter.
 			if (list[num] == 1)
 			{
 				list2[6].sprite = Resources.Load<Sprite>(text + num);
-				UnityRuntimeServices.Update(enumerator, list2);
 				num++;
 			}
 			else if (list[num] == 2)
@@ -537,13 +480,11 @@ public class BikerColorTrackScript : FirstScript
 				if (num2 == 0)
 				{
 					list2[6].sprite = Resources.Load<Sprite>(text + num);
-					UnityRuntimeServices.Update(enumerator, list2);
 					num2++;
 				}
 				else if (num2 == 1)
 				{
 					list2[6].sprite = Resources.Load<Sprite>(text + num);
-					UnityRuntimeServices.Update(enumerator, list2);
 					num++;
 					num2 = 0;
 				}
@@ -578,20 +519,11 @@ public class BikerColorTrackScript : FirstScript
 		List<int> list = new List<int>(new int[]{ 1, 2, 2, 2, 2 });
 		int num = 0;
 		int num2 = 0;
-		List<SpriteRenderer> list2;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listOfListRendBody);
-		while (enumerator.MoveNext())
+		foreach (List<SpriteRenderer> list2 in listOfListRendBody)
 		{
-			object obj = enumerator.Current;
-			if (!(obj is List<SpriteRenderer>))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(List<SpriteRenderer>));
-			}
-			list2 = (List<SpriteRenderer>) obj;
 			if (list[num] == 1)
 			{
 				list2[5].sprite = Resources.Load<Sprite>(text + num);
-				UnityRuntimeServices.Update(enumerator, list2);
 				num++;
 			}
 			else if (list[num] == 2)
@@ -599,13 +531,11 @@ public class BikerColorTrackScript : FirstScript
 				if (num2 == 0)
 				{
 					list2[5].sprite = Resources.Load<Sprite>(text + num);
-					UnityRuntimeServices.Update(enumerator, list2);
 					num2++;
 				}
 				else if (num2 == 1)
 				{
 					list2[5].sprite = Resources.Load<Sprite>(text + num);
-					UnityRuntimeServices.Update(enumerator, list2);
 					num++;
 					num2 = 0;
 				}
@@ -620,28 +550,11 @@ public class BikerColorTrackScript : FirstScript
 	public virtual void ApplyColorValuesForGroupsOfBodyRends()
 	{
 		int num = 0;
-		List<SpriteRenderer> list;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listGroupsOfBodyRends);
-		while (enumerator.MoveNext())
+		foreach (List<SpriteRenderer> list in listGroupsOfBodyRends)
 		{
-			object obj = enumerator.Current;
-			if (!(obj is List<SpriteRenderer>))
+			foreach (SpriteRenderer spriteRenderer in list)
 			{
-				obj = RuntimeServices.Coerce(obj, typeof(List<SpriteRenderer>));
-			}
-			list = (List<SpriteRenderer>) obj;
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(list);
-			UnityRuntimeServices.Update(enumerator, list);
-			while (enumerator2.MoveNext())
-			{
-				object obj2 = enumerator2.Current;
-				if (!(obj2 is SpriteRenderer))
-				{
-					obj2 = RuntimeServices.Coerce(obj2, typeof(SpriteRenderer));
-				}
-				SpriteRenderer spriteRenderer = (SpriteRenderer) obj2;
 				spriteRenderer.color = new Color(listCurrentColorValueArraysBodyGroups[num][0], listCurrentColorValueArraysBodyGroups[num][1], listCurrentColorValueArraysBodyGroups[num][2], 1f);
-				UnityRuntimeServices.Update(enumerator2, spriteRenderer);
 			}
 			num++;
 		}
@@ -655,23 +568,14 @@ public class BikerColorTrackScript : FirstScript
 	public virtual void LoadSpritesToGroupsOfBodyRends(int chosenBodyInd)
 	{
 		int num = 0;
-		List<SpriteRenderer> list;
 		UnityEngine.Object[] objects;
 		List<Sprite> list2;
 		UnityEngine.Object x;
 		List<int> list3;
 		int i;
 		int num2;
-		SpriteRenderer spriteRenderer;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listGroupsOfBodyRends);
-		while (enumerator.MoveNext())
+		foreach (List<SpriteRenderer> list in listGroupsOfBodyRends)
 		{
-			object obj = enumerator.Current;
-			if (!(obj is List<SpriteRenderer>))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(List<SpriteRenderer>));
-			}
-			list = (List<SpriteRenderer>) obj;
 			objects = Resources.LoadAll("Bodies/Body" + chosenBodyInd + "/Group" + num, typeof(Sprite));
 			list2 = new List<Sprite>();
 			UnityEngine.Object[] array = objects;
@@ -683,21 +587,13 @@ public class BikerColorTrackScript : FirstScript
 			list3 = listCurrentBodyRendCounters[num];
 			i = 0;
 			num2 = 0;
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(listGroupsOfBodyRends[num]);
-			while (enumerator2.MoveNext())
+			foreach (SpriteRenderer spriteRenderer in listGroupsOfBodyRends[num])
 			{
-				object obj2 = enumerator2.Current;
-				if (!(obj2 is SpriteRenderer))
-				{
-					obj2 = RuntimeServices.Coerce(obj2, typeof(SpriteRenderer));
-				}
-				spriteRenderer = (SpriteRenderer) obj2;
 				// The counter list must cover every renderer in the group, and the folder needs at
 				// least as many sprites as there are counter entries.
 				if (list3[i] == 1)
 				{
 					spriteRenderer.sprite = list2[i];
-					UnityRuntimeServices.Update(enumerator2, spriteRenderer);
 					i++;
 				}
 				else if (list3[i] == 2)
@@ -705,13 +601,11 @@ public class BikerColorTrackScript : FirstScript
 					if (num2 == 0)
 					{
 						spriteRenderer.sprite = list2[i];
-						UnityRuntimeServices.Update(enumerator2, spriteRenderer);
 						num2++;
 					}
 					else if (num2 == 1)
 					{
 						spriteRenderer.sprite = list2[i];
-						UnityRuntimeServices.Update(enumerator2, spriteRenderer);
 						i++;
 						num2 = 0;
 					}
@@ -995,42 +889,15 @@ public class BikerColorTrackScript : FirstScript
 	/// </summary>
 	public virtual void DisableBikerPosRend(int bikePosInd)
 	{
-		SpriteRenderer spriteRenderer;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listOfListRendHead[bikePosInd]);
-		while (enumerator.MoveNext())
+		foreach (SpriteRenderer spriteRenderer in listOfListRendHead[bikePosInd])
 		{
-			object obj = enumerator.Current;
-			if (!(obj is SpriteRenderer))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(SpriteRenderer));
-			}
-			spriteRenderer = (SpriteRenderer) obj;
 			spriteRenderer.gameObject.SetActive(false);
-			UnityRuntimeServices.Update(enumerator, spriteRenderer);
 		}
-		List<SpriteRenderer> list;
-		SpriteRenderer spriteRenderer2;
-		IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(listOfListOfListRendBodyAllBikerPos[bikePosInd]);
-		while (enumerator2.MoveNext())
+		foreach (List<SpriteRenderer> list in listOfListOfListRendBodyAllBikerPos[bikePosInd])
 		{
-			object obj2 = enumerator2.Current;
-			if (!(obj2 is List<SpriteRenderer>))
+			foreach (SpriteRenderer spriteRenderer2 in list)
 			{
-				obj2 = RuntimeServices.Coerce(obj2, typeof(List<SpriteRenderer>));
-			}
-			list = (List<SpriteRenderer>) obj2;
-			IEnumerator enumerator3 = UnityRuntimeServices.GetEnumerator(list);
-			UnityRuntimeServices.Update(enumerator2, list);
-			while (enumerator3.MoveNext())
-			{
-				object obj3 = enumerator3.Current;
-				if (!(obj3 is SpriteRenderer))
-				{
-					obj3 = RuntimeServices.Coerce(obj3, typeof(SpriteRenderer));
-				}
-				spriteRenderer2 = (SpriteRenderer) obj3;
 				spriteRenderer2.gameObject.SetActive(false);
-				UnityRuntimeServices.Update(enumerator3, spriteRenderer2);
 			}
 		}
 	}
@@ -1041,42 +908,15 @@ public class BikerColorTrackScript : FirstScript
 	/// </summary>
 	public virtual void EnableBikerPosRend(int bikePosInd)
 	{
-		SpriteRenderer spriteRenderer;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listOfListRendHead[bikePosInd]);
-		while (enumerator.MoveNext())
+		foreach (SpriteRenderer spriteRenderer in listOfListRendHead[bikePosInd])
 		{
-			object obj = enumerator.Current;
-			if (!(obj is SpriteRenderer))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(SpriteRenderer));
-			}
-			spriteRenderer = (SpriteRenderer) obj;
 			spriteRenderer.gameObject.SetActive(true);
-			UnityRuntimeServices.Update(enumerator, spriteRenderer);
 		}
-		List<SpriteRenderer> list;
-		SpriteRenderer spriteRenderer2;
-		IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(listOfListOfListRendBodyAllBikerPos[bikePosInd]);
-		while (enumerator2.MoveNext())
+		foreach (List<SpriteRenderer> list in listOfListOfListRendBodyAllBikerPos[bikePosInd])
 		{
-			object obj2 = enumerator2.Current;
-			if (!(obj2 is List<SpriteRenderer>))
+			foreach (SpriteRenderer spriteRenderer2 in list)
 			{
-				obj2 = RuntimeServices.Coerce(obj2, typeof(List<SpriteRenderer>));
-			}
-			list = (List<SpriteRenderer>) obj2;
-			IEnumerator enumerator3 = UnityRuntimeServices.GetEnumerator(list);
-			UnityRuntimeServices.Update(enumerator2, list);
-			while (enumerator3.MoveNext())
-			{
-				object obj3 = enumerator3.Current;
-				if (!(obj3 is SpriteRenderer))
-				{
-					obj3 = RuntimeServices.Coerce(obj3, typeof(SpriteRenderer));
-				}
-				spriteRenderer2 = (SpriteRenderer) obj3;
 				spriteRenderer2.gameObject.SetActive(true);
-				UnityRuntimeServices.Update(enumerator3, spriteRenderer2);
 			}
 		}
 	}
