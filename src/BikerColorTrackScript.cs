@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -183,7 +182,7 @@ public class BikerColorTrackScript : FirstScript
 	/// Returns a new list on each call. The previous seats' lists stay intact in listOfListRendHead
 	/// even though listRendHead is reassigned.
 	/// </summary>
-	public virtual List<SpriteRenderer> InitHeadColors(int _chosenHeadInd, object _chosenBodyInd, int posInd)
+	public virtual List<SpriteRenderer> InitHeadColors(int _chosenHeadInd, int _chosenBodyInd, int posInd)
 	{
 		listRendHead = new List<SpriteRenderer>();
 		// Must run first. It sets nroEnabledRendHead, the default colours and the sorting orders
@@ -193,7 +192,7 @@ public class BikerColorTrackScript : FirstScript
 		listCurrentColorValueArraysHead = new List<float[]>();
 		string text = null;
 		// Head 3 has a separate sprite folder when it is worn with body 4.
-		if (_chosenHeadInd == 3 && RuntimeServices.EqualityOperator(_chosenBodyInd, 4))
+		if (_chosenHeadInd == 3 && _chosenBodyInd == 4)
 		{
 			text = "Heads/Head" + _chosenHeadInd + "/Girl" + "/Head" + _chosenHeadInd + "-";
 		}
