@@ -150,15 +150,14 @@ public class BikerColorTrackScript : FirstScript
 		}
 		else
 		{
-			int num = _maxBikerPos;
 			listOfListRendHead = new List<List<SpriteRenderer>>();
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < _maxBikerPos; i++)
 			{
 				listOfListRendHead.Add(InitHeadColors(_chosenHeadInd, _chosenBodyInd, i));
 			}
 			// Starts at 1, so that seats other than the first are built but hidden until
 			// EnableBikerPosRend shows them.
-			for (int j = 1; j < num; j++)
+			for (int j = 1; j < _maxBikerPos; j++)
 			{
 				foreach (SpriteRenderer spriteRenderer in listOfListRendHead[j])
 				{
@@ -206,12 +205,11 @@ public class BikerColorTrackScript : FirstScript
 		transform = GameObject.Find("BikerPos" + posInd).transform;
 		SpriteRenderer spriteRenderer;
 		int num;
-		int num2 = 1000;
 		// SoftJointLimit is a struct. It must be read, changed and assigned back, otherwise the
 		// new spring value is lost.
 		ConfigurableJoint configurableJoint = (ConfigurableJoint) transform.GetChild(0).GetComponent(typeof(ConfigurableJoint));
 		SoftJointLimit angularZLimit = configurableJoint.angularZLimit;
-		angularZLimit.spring = num2;
+		angularZLimit.spring = 1000;
 		configurableJoint.angularZLimit = angularZLimit;
 		spriteRenderer = null;
 		for (num = 0; num < maxRendHead; num++)
@@ -263,8 +261,7 @@ public class BikerColorTrackScript : FirstScript
 	{
 		listDftColorValueArraysHead = new List<float[]>();
 		listSortingOrdersForRendHead = new List<int>();
-		int num = chosenHeadInd;
-		switch (num)
+		switch (chosenHeadInd)
 		{
 		case 0:
 		{
@@ -332,12 +329,11 @@ public class BikerColorTrackScript : FirstScript
 		}
 		else
 		{
-			int num = _maxBikerPos;
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < _maxBikerPos; i++)
 			{
 				listOfListOfListRendBodyAllBikerPos.Add(InitBodyColors(_chosenHeadInd, _chosenBodyInd, i));
 			}
-			for (int j = 1; j < num; j++)
+			for (int j = 1; j < _maxBikerPos; j++)
 			{
 				foreach (List<SpriteRenderer> list in listOfListOfListRendBodyAllBikerPos[j])
 				{
@@ -668,8 +664,7 @@ public class BikerColorTrackScript : FirstScript
 	public virtual void InitGroupsOfBodyRends(int chosenBodyInd)
 	{
 		listGroupsOfBodyRends = new List<List<SpriteRenderer>>();
-		int num = chosenBodyInd;
-		switch (num)
+		switch (chosenBodyInd)
 		{
 		case 0:
 		{
@@ -790,8 +785,7 @@ public class BikerColorTrackScript : FirstScript
 	public virtual void UpdateListDftColorValuesBody(int chosenBodyInd)
 	{
 		listDftColorValueArraysBodyGroups = new List<float[]>();
-		int num = chosenBodyInd;
-		switch (num)
+		switch (chosenBodyInd)
 		{
 		case 0:
 		{
