@@ -65,7 +65,7 @@ public class BikerColorTrackScript : FirstScript
 	{
 		// One sorting order for each of the seven head renderers, used in place of the seat's own
 		// head orders.
-		List<int> list = new List<int>(new int[]{ 31, 31, 31, 31, 31, 20, 32 });
+		List<int> headSortingOrders = new List<int>(new int[]{ 31, 31, 31, 31, 31, 20, 32 });
 		SpriteRenderer spriteRenderer = null;
 		// The head is copied from seat 0 only. Seat 0 always exists, because both the bicycle path
 		// and the multi-seat path fill it first.
@@ -74,19 +74,19 @@ public class BikerColorTrackScript : FirstScript
 			spriteRenderer = (SpriteRenderer) ragdoll.transform.GetChild(0).transform.GetChild(i).GetComponent(typeof(SpriteRenderer));
 			spriteRenderer.sprite = this.listOfListRendHead[0][i].sprite;
 			spriteRenderer.color = this.listOfListRendHead[0][i].color;
-			spriteRenderer.sortingOrder = list[i];
+			spriteRenderer.sortingOrder = headSortingOrders[i];
 		}
-		List<int> list2 = null;
+		List<int> bodySortingOrders = null;
 		if (_chosenBodyInd == 3)
 		{
 			// Holds 63 entries, one per body renderer: nine part lists times seven renderers each.
 			// This table matches the one in SetAllSortingOrdersForBodyRends and must be kept in
 			// step with it.
-			list2 = new List<int>(new int[]{ 29, 29, 29, 29, 29, 25, 30, 37, 37, 37, 37, 37, 25, 31, 4, 4, 4, 4, 4, 0, 5, 35, 35, 35, 35, 35, 25, 36, 2, 2, 2, 2, 2, 0, 3, 27, 27, 27, 27, 27, 25, 28, 6, 6, 6, 6, 6, 0, 7, 33, 33, 33, 33, 33, 25, 34, 8, 8, 8, 8, 8, 0, 9 });
+			bodySortingOrders = new List<int>(new int[]{ 29, 29, 29, 29, 29, 25, 30, 37, 37, 37, 37, 37, 25, 31, 4, 4, 4, 4, 4, 0, 5, 35, 35, 35, 35, 35, 25, 36, 2, 2, 2, 2, 2, 0, 3, 27, 27, 27, 27, 27, 25, 28, 6, 6, 6, 6, 6, 0, 7, 33, 33, 33, 33, 33, 25, 34, 8, 8, 8, 8, 8, 0, 9 });
 		}
 		else
 		{
-			list2 = new List<int>(new int[]{ 29, 29, 29, 29, 29, 25, 30, 37, 37, 37, 37, 37, 25, 38, 4, 4, 4, 4, 4, 0, 5, 35, 35, 35, 35, 35, 25, 36, 2, 2, 2, 2, 2, 0, 3, 27, 27, 27, 27, 27, 25, 28, 6, 6, 6, 6, 6, 0, 7, 33, 33, 33, 33, 33, 25, 34, 8, 8, 8, 8, 8, 0, 9 });
+			bodySortingOrders = new List<int>(new int[]{ 29, 29, 29, 29, 29, 25, 30, 37, 37, 37, 37, 37, 25, 38, 4, 4, 4, 4, 4, 0, 5, 35, 35, 35, 35, 35, 25, 36, 2, 2, 2, 2, 2, 0, 3, 27, 27, 27, 27, 27, 25, 28, 6, 6, 6, 6, 6, 0, 7, 33, 33, 33, 33, 33, 25, 34, 8, 8, 8, 8, 8, 0, 9 });
 		}
 		// listOfListRendBody belongs to the last seat that InitBodyColors handled, not necessarily
 		// seat 0. On a bicycle, only seat 0 is ever handled.
@@ -99,7 +99,7 @@ public class BikerColorTrackScript : FirstScript
 				spriteRenderer.color = this.listOfListRendBody[j][k].color;
 				// Flattened index: part list j, renderer k. For example, j = 2 and k = 3 gives 2 *
 				// 7 + 3 = 17.
-				spriteRenderer.sortingOrder = list2[j * maxRendBody + k];
+				spriteRenderer.sortingOrder = bodySortingOrders[j * maxRendBody + k];
 			}
 		}
 		// This branch adds a Rigidbody without first checking for one. Calling it twice on the
@@ -109,9 +109,9 @@ public class BikerColorTrackScript : FirstScript
 			// Child 1 of body list 0 matches the renderer that ExtraSettingsForGirl treats as
 			// listGroupsOfBodyRends[0][3] for body 4, because group 0 gets arm1, arm2, body[0] and
 			// then body[1].
-			Transform transform = ragdoll.transform.GetChild(1).transform.GetChild(1);
-			Rigidbody rigidbody = (Rigidbody) transform.gameObject.AddComponent(typeof(Rigidbody));
-			Rigidbody connectedBody = (Rigidbody) transform.gameObject.transform.parent.gameObject.GetComponent(typeof(Rigidbody));
+			Transform girlPieceTransform = ragdoll.transform.GetChild(1).transform.GetChild(1);
+			Rigidbody rigidbody = (Rigidbody) girlPieceTransform.gameObject.AddComponent(typeof(Rigidbody));
+			Rigidbody connectedBody = (Rigidbody) girlPieceTransform.gameObject.transform.parent.gameObject.GetComponent(typeof(Rigidbody));
 			HingeJoint hingeJoint = (HingeJoint) rigidbody.gameObject.AddComponent(typeof(HingeJoint));
 			rigidbody.mass = girlExtraMass;
 			rigidbody.drag = 0;
@@ -124,18 +124,16 @@ public class BikerColorTrackScript : FirstScript
 			// at one shared point.
 			hingeJoint.anchor = new Vector3(0.18f, 0.32f, 0);
 			hingeJoint.connectedAnchor = new Vector3(0.18f, 0.32f, 0);
-			GameObject gameObject = null;
-			gameObject = new GameObject("ShadowPassengerRagdollGirl");
-			gameObject.transform.SetParent(transform.transform);
-			gameObject.transform.localPosition = new Vector3(0, 0, 0);
-			gameObject.transform.localRotation = Quaternion.identity;
-			SpriteRenderer spriteRenderer2 = (SpriteRenderer) gameObject.AddComponent(typeof(SpriteRenderer));
-			spriteRenderer2.sprite = Resources.Load<Sprite>("Bodies/Body" + _chosenBodyInd + "/Extras/" + "ShadowGirl");
-			// This reassigns the variable to the parent renderer, so the order change below
-			// applies to the parent, not to the new shadow. Entry 0 of the table minus one puts it
-			// just below the first body renderer.
-			spriteRenderer2 = (SpriteRenderer) transform.GetComponent(typeof(SpriteRenderer));
-			spriteRenderer2.sortingOrder = list2[0] - 1;
+			GameObject shadow = new GameObject("ShadowPassengerRagdollGirl");
+			shadow.transform.SetParent(girlPieceTransform.transform);
+			shadow.transform.localPosition = new Vector3(0, 0, 0);
+			shadow.transform.localRotation = Quaternion.identity;
+			SpriteRenderer shadowRenderer = (SpriteRenderer) shadow.AddComponent(typeof(SpriteRenderer));
+			shadowRenderer.sprite = Resources.Load<Sprite>("Bodies/Body" + _chosenBodyInd + "/Extras/" + "ShadowGirl");
+			// The order change below applies to the piece, the shadow's parent, not to the new
+			// shadow. Entry 0 of the table minus one puts it just below the first body renderer.
+			SpriteRenderer pieceRenderer = (SpriteRenderer) girlPieceTransform.GetComponent(typeof(SpriteRenderer));
+			pieceRenderer.sortingOrder = bodySortingOrders[0] - 1;
 		}
 	}
 
@@ -189,35 +187,33 @@ public class BikerColorTrackScript : FirstScript
 		// count, which makes the colour loop fail.
 		UpdateListDftColorValuesHead(_chosenHeadInd);
 		listCurrentColorValueArraysHead = new List<float[]>();
-		string text = null;
+		string headSpritePrefix = null;
 		// Head 3 has a separate sprite folder when it is worn with body 4.
 		if (_chosenHeadInd == 3 && _chosenBodyInd == 4)
 		{
-			text = "Heads/Head" + _chosenHeadInd + "/Girl" + "/Head" + _chosenHeadInd + "-";
+			headSpritePrefix = "Heads/Head" + _chosenHeadInd + "/Girl" + "/Head" + _chosenHeadInd + "-";
 		}
 		else
 		{
-			text = "Heads/Head" + _chosenHeadInd + "/Head" + _chosenHeadInd + "-";
+			headSpritePrefix = "Heads/Head" + _chosenHeadInd + "/Head" + _chosenHeadInd + "-";
 		}
-		Transform transform;
 		// GameObject.Find returns null when no "BikerPos" object has this index, so the next
 		// access would throw.
-		transform = GameObject.Find("BikerPos" + posInd).transform;
+		Transform bikerPos = GameObject.Find("BikerPos" + posInd).transform;
 		SpriteRenderer spriteRenderer;
-		int num;
 		// SoftJointLimit is a struct. It must be read, changed and assigned back, otherwise the
 		// new spring value is lost.
-		ConfigurableJoint configurableJoint = (ConfigurableJoint) transform.GetChild(0).GetComponent(typeof(ConfigurableJoint));
+		ConfigurableJoint configurableJoint = (ConfigurableJoint) bikerPos.GetChild(0).GetComponent(typeof(ConfigurableJoint));
 		SoftJointLimit angularZLimit = configurableJoint.angularZLimit;
 		angularZLimit.spring = 1000;
 		configurableJoint.angularZLimit = angularZLimit;
 		spriteRenderer = null;
-		for (num = 0; num < maxRendHead; num++)
+		for (int rendInd = 0; rendInd < maxRendHead; rendInd++)
 		{
-			spriteRenderer = (SpriteRenderer) transform.GetChild(0).transform.GetChild(num).GetComponent(typeof(SpriteRenderer));
+			spriteRenderer = (SpriteRenderer) bikerPos.GetChild(0).transform.GetChild(rendInd).GetComponent(typeof(SpriteRenderer));
 			// Sprites are named with the prefix plus the renderer index. For example, head 2
 			// renderer 5 loads "Heads/Head2/Head2-5".
-			spriteRenderer.sprite = Resources.Load<Sprite>(text + num);
+			spriteRenderer.sprite = Resources.Load<Sprite>(headSpritePrefix + rendInd);
 			listRendHead.Add(spriteRenderer);
 		}
 		// Only the first nroEnabledRendHead parts can be coloured. Saved values are read per head
@@ -335,9 +331,9 @@ public class BikerColorTrackScript : FirstScript
 			}
 			for (int j = 1; j < _maxBikerPos; j++)
 			{
-				foreach (List<SpriteRenderer> list in listOfListOfListRendBodyAllBikerPos[j])
+				foreach (List<SpriteRenderer> partRends in listOfListOfListRendBodyAllBikerPos[j])
 				{
-					foreach (SpriteRenderer spriteRenderer in list)
+					foreach (SpriteRenderer spriteRenderer in partRends)
 					{
 						spriteRenderer.gameObject.SetActive(false);
 					}
@@ -430,22 +426,22 @@ public class BikerColorTrackScript : FirstScript
 	/// </summary>
 	public virtual void SetAllSortingOrdersForBodyRends(int chosenCarInd, int chosenBodyInd)
 	{
-		List<int> list = null;
+		List<int> sortingOrders = null;
 		if (chosenBodyInd == 3)
 		{
-			list = new List<int>(new int[]{ 29, 29, 29, 29, 29, 25, 30, 37, 37, 37, 37, 37, 25, 31, 4, 4, 4, 4, 4, 0, 5, 35, 35, 35, 35, 35, 25, 36, 2, 2, 2, 2, 2, 0, 3, 27, 27, 27, 27, 27, 25, 28, 6, 6, 6, 6, 6, 0, 7, 33, 33, 33, 33, 33, 25, 34, 8, 8, 8, 8, 8, 0, 9 });
+			sortingOrders = new List<int>(new int[]{ 29, 29, 29, 29, 29, 25, 30, 37, 37, 37, 37, 37, 25, 31, 4, 4, 4, 4, 4, 0, 5, 35, 35, 35, 35, 35, 25, 36, 2, 2, 2, 2, 2, 0, 3, 27, 27, 27, 27, 27, 25, 28, 6, 6, 6, 6, 6, 0, 7, 33, 33, 33, 33, 33, 25, 34, 8, 8, 8, 8, 8, 0, 9 });
 		}
 		else
 		{
-			list = new List<int>(new int[]{ 29, 29, 29, 29, 29, 25, 30, 37, 37, 37, 37, 37, 25, 38, 4, 4, 4, 4, 4, 0, 5, 35, 35, 35, 35, 35, 25, 36, 2, 2, 2, 2, 2, 0, 3, 27, 27, 27, 27, 27, 25, 28, 6, 6, 6, 6, 6, 0, 7, 33, 33, 33, 33, 33, 25, 34, 8, 8, 8, 8, 8, 0, 9 });
+			sortingOrders = new List<int>(new int[]{ 29, 29, 29, 29, 29, 25, 30, 37, 37, 37, 37, 37, 25, 38, 4, 4, 4, 4, 4, 0, 5, 35, 35, 35, 35, 35, 25, 36, 2, 2, 2, 2, 2, 0, 3, 27, 27, 27, 27, 27, 25, 28, 6, 6, 6, 6, 6, 0, 7, 33, 33, 33, 33, 33, 25, 34, 8, 8, 8, 8, 8, 0, 9 });
 		}
-		int num = 0;
-		foreach (List<SpriteRenderer> list2 in listOfListRendBody)
+		int orderInd = 0;
+		foreach (List<SpriteRenderer> partRends in listOfListRendBody)
 		{
-			foreach (SpriteRenderer spriteRenderer in list2)
+			foreach (SpriteRenderer spriteRenderer in partRends)
 			{
-				spriteRenderer.sortingOrder = list[num];
-				num++;
+				spriteRenderer.sortingOrder = sortingOrders[orderInd];
+				orderInd++;
 			}
 		}
 	}
@@ -457,31 +453,31 @@ public class BikerColorTrackScript : FirstScript
 	/// </summary>
 	public virtual void LoadStaticSpritesForBodyRends(int chosenBodyInd)
 	{
-		string text = "Bodies/Body" + chosenBodyInd + "/" + "Static-";
-		List<int> list = new List<int>(new int[]{ 1, 2, 2, 2, 2 });
-		int num = 0;
-		int num2 = 0;
-		foreach (List<SpriteRenderer> list2 in listOfListRendBody)
+		string staticSpritePrefix = "Bodies/Body" + chosenBodyInd + "/" + "Static-";
+		List<int> listsPerSprite = new List<int>(new int[]{ 1, 2, 2, 2, 2 });
+		int spriteInd = 0;
+		int pairCounter = 0;
+		foreach (List<SpriteRenderer> partRends in listOfListRendBody)
 		{
 			// A value of 1 advances the sprite index after one list. A value of 2 advances it only
-			// after the second list of a pair, using num2 as the pair counter.
-			if (list[num] == 1)
+			// after the second list of a pair, using pairCounter to count within the pair.
+			if (listsPerSprite[spriteInd] == 1)
 			{
-				list2[6].sprite = Resources.Load<Sprite>(text + num);
-				num++;
+				partRends[6].sprite = Resources.Load<Sprite>(staticSpritePrefix + spriteInd);
+				spriteInd++;
 			}
-			else if (list[num] == 2)
+			else if (listsPerSprite[spriteInd] == 2)
 			{
-				if (num2 == 0)
+				if (pairCounter == 0)
 				{
-					list2[6].sprite = Resources.Load<Sprite>(text + num);
-					num2++;
+					partRends[6].sprite = Resources.Load<Sprite>(staticSpritePrefix + spriteInd);
+					pairCounter++;
 				}
-				else if (num2 == 1)
+				else if (pairCounter == 1)
 				{
-					list2[6].sprite = Resources.Load<Sprite>(text + num);
-					num++;
-					num2 = 0;
+					partRends[6].sprite = Resources.Load<Sprite>(staticSpritePrefix + spriteInd);
+					spriteInd++;
+					pairCounter = 0;
 				}
 			}
 		}
@@ -489,8 +485,7 @@ public class BikerColorTrackScript : FirstScript
 
 	public virtual void ListAllBodyRends(int _posInd)
 	{
-		Transform transform;
-		transform = GameObject.Find("BikerPos" + _posInd).transform;
+		Transform bikerPos = GameObject.Find("BikerPos" + _posInd).transform;
 		SpriteRenderer spriteRenderer = null;
 		for (int i = 0; i < listOfListRendBody.Count; i++)
 		{
@@ -498,7 +493,7 @@ public class BikerColorTrackScript : FirstScript
 			// values must agree.
 			for (int j = 0; j < 7; j++)
 			{
-				spriteRenderer = (SpriteRenderer) transform.GetChild(1 + i).transform.GetChild(j).GetComponent(typeof(SpriteRenderer));
+				spriteRenderer = (SpriteRenderer) bikerPos.GetChild(1 + i).transform.GetChild(j).GetComponent(typeof(SpriteRenderer));
 				listOfListRendBody[i].Add(spriteRenderer);
 			}
 		}
@@ -510,29 +505,29 @@ public class BikerColorTrackScript : FirstScript
 	/// </summary>
 	public virtual void LoadShadowSpritesForBodyRends(int chosenBodyInd)
 	{
-		string text = "Bodies/Body" + chosenBodyInd + "/" + "Shadow-";
-		List<int> list = new List<int>(new int[]{ 1, 2, 2, 2, 2 });
-		int num = 0;
-		int num2 = 0;
-		foreach (List<SpriteRenderer> list2 in listOfListRendBody)
+		string shadowSpritePrefix = "Bodies/Body" + chosenBodyInd + "/" + "Shadow-";
+		List<int> listsPerSprite = new List<int>(new int[]{ 1, 2, 2, 2, 2 });
+		int spriteInd = 0;
+		int pairCounter = 0;
+		foreach (List<SpriteRenderer> partRends in listOfListRendBody)
 		{
-			if (list[num] == 1)
+			if (listsPerSprite[spriteInd] == 1)
 			{
-				list2[5].sprite = Resources.Load<Sprite>(text + num);
-				num++;
+				partRends[5].sprite = Resources.Load<Sprite>(shadowSpritePrefix + spriteInd);
+				spriteInd++;
 			}
-			else if (list[num] == 2)
+			else if (listsPerSprite[spriteInd] == 2)
 			{
-				if (num2 == 0)
+				if (pairCounter == 0)
 				{
-					list2[5].sprite = Resources.Load<Sprite>(text + num);
-					num2++;
+					partRends[5].sprite = Resources.Load<Sprite>(shadowSpritePrefix + spriteInd);
+					pairCounter++;
 				}
-				else if (num2 == 1)
+				else if (pairCounter == 1)
 				{
-					list2[5].sprite = Resources.Load<Sprite>(text + num);
-					num++;
-					num2 = 0;
+					partRends[5].sprite = Resources.Load<Sprite>(shadowSpritePrefix + spriteInd);
+					spriteInd++;
+					pairCounter = 0;
 				}
 			}
 		}
@@ -544,14 +539,14 @@ public class BikerColorTrackScript : FirstScript
 	/// </summary>
 	public virtual void ApplyColorValuesForGroupsOfBodyRends()
 	{
-		int num = 0;
-		foreach (List<SpriteRenderer> list in listGroupsOfBodyRends)
+		int groupInd = 0;
+		foreach (List<SpriteRenderer> groupRends in listGroupsOfBodyRends)
 		{
-			foreach (SpriteRenderer spriteRenderer in list)
+			foreach (SpriteRenderer spriteRenderer in groupRends)
 			{
-				spriteRenderer.color = new Color(listCurrentColorValueArraysBodyGroups[num][0], listCurrentColorValueArraysBodyGroups[num][1], listCurrentColorValueArraysBodyGroups[num][2], 1f);
+				spriteRenderer.color = new Color(listCurrentColorValueArraysBodyGroups[groupInd][0], listCurrentColorValueArraysBodyGroups[groupInd][1], listCurrentColorValueArraysBodyGroups[groupInd][2], 1f);
 			}
-			num++;
+			groupInd++;
 		}
 	}
 
@@ -562,51 +557,50 @@ public class BikerColorTrackScript : FirstScript
 	/// </summary>
 	public virtual void LoadSpritesToGroupsOfBodyRends(int chosenBodyInd)
 	{
-		int num = 0;
-		UnityEngine.Object[] objects;
-		List<Sprite> list2;
-		UnityEngine.Object x;
-		List<int> list3;
+		int groupInd = 0;
+		UnityEngine.Object[] loadedSprites;
+		List<Sprite> groupSprites;
+		UnityEngine.Object loadedSprite;
+		List<int> rendCounters;
 		int i;
-		int num2;
-		foreach (List<SpriteRenderer> list in listGroupsOfBodyRends)
+		int pairCounter;
+		foreach (List<SpriteRenderer> groupRends in listGroupsOfBodyRends)
 		{
-			objects = Resources.LoadAll("Bodies/Body" + chosenBodyInd + "/Group" + num, typeof(Sprite));
-			list2 = new List<Sprite>();
-			UnityEngine.Object[] array = objects;
-			for (int j = 0; j < ((System.Array) array).Length; j++)
+			loadedSprites = Resources.LoadAll("Bodies/Body" + chosenBodyInd + "/Group" + groupInd, typeof(Sprite));
+			groupSprites = new List<Sprite>();
+			for (int j = 0; j < loadedSprites.Length; j++)
 			{
-				x = array[j];
-				list2.Add((Sprite) x);
+				loadedSprite = loadedSprites[j];
+				groupSprites.Add((Sprite) loadedSprite);
 			}
-			list3 = listCurrentBodyRendCounters[num];
+			rendCounters = listCurrentBodyRendCounters[groupInd];
 			i = 0;
-			num2 = 0;
-			foreach (SpriteRenderer spriteRenderer in listGroupsOfBodyRends[num])
+			pairCounter = 0;
+			foreach (SpriteRenderer spriteRenderer in listGroupsOfBodyRends[groupInd])
 			{
 				// The counter list must cover every renderer in the group, and the folder needs at
 				// least as many sprites as there are counter entries.
-				if (list3[i] == 1)
+				if (rendCounters[i] == 1)
 				{
-					spriteRenderer.sprite = list2[i];
+					spriteRenderer.sprite = groupSprites[i];
 					i++;
 				}
-				else if (list3[i] == 2)
+				else if (rendCounters[i] == 2)
 				{
-					if (num2 == 0)
+					if (pairCounter == 0)
 					{
-						spriteRenderer.sprite = list2[i];
-						num2++;
+						spriteRenderer.sprite = groupSprites[i];
+						pairCounter++;
 					}
-					else if (num2 == 1)
+					else if (pairCounter == 1)
 					{
-						spriteRenderer.sprite = list2[i];
+						spriteRenderer.sprite = groupSprites[i];
 						i++;
-						num2 = 0;
+						pairCounter = 0;
 					}
 				}
 			}
-			num++;
+			groupInd++;
 		}
 		// Car-specific sprite variants replace entries after the general load. Each body has its
 		// own targets, and it returns once it has matched.
@@ -863,12 +857,11 @@ public class BikerColorTrackScript : FirstScript
 			}
 			// A new shadow child is created on every call, even when the Rigidbody already exists,
 			// so repeated calls add more shadows.
-			GameObject gameObject = null;
-			gameObject = new GameObject("ShadowBikerGirl");
-			gameObject.transform.SetParent(listGroupsOfBodyRends[0][3].transform);
-			gameObject.transform.localPosition = new Vector3(0, 0, 0);
-			gameObject.transform.localRotation = Quaternion.identity;
-			SpriteRenderer spriteRenderer = (SpriteRenderer) gameObject.AddComponent(typeof(SpriteRenderer));
+			GameObject shadow = new GameObject("ShadowBikerGirl");
+			shadow.transform.SetParent(listGroupsOfBodyRends[0][3].transform);
+			shadow.transform.localPosition = new Vector3(0, 0, 0);
+			shadow.transform.localRotation = Quaternion.identity;
+			SpriteRenderer spriteRenderer = (SpriteRenderer) shadow.AddComponent(typeof(SpriteRenderer));
 			spriteRenderer.sprite = Resources.Load<Sprite>("Bodies/Body" + _chosenBodyInd + "/Extras/" + "ShadowGirl");
 			// Lowers the renderer by one relative to the value from
 			// SetAllSortingOrdersForBodyRends.
@@ -886,11 +879,11 @@ public class BikerColorTrackScript : FirstScript
 		{
 			spriteRenderer.gameObject.SetActive(false);
 		}
-		foreach (List<SpriteRenderer> list in listOfListOfListRendBodyAllBikerPos[bikePosInd])
+		foreach (List<SpriteRenderer> partRends in listOfListOfListRendBodyAllBikerPos[bikePosInd])
 		{
-			foreach (SpriteRenderer spriteRenderer2 in list)
+			foreach (SpriteRenderer spriteRenderer in partRends)
 			{
-				spriteRenderer2.gameObject.SetActive(false);
+				spriteRenderer.gameObject.SetActive(false);
 			}
 		}
 	}
@@ -905,11 +898,11 @@ public class BikerColorTrackScript : FirstScript
 		{
 			spriteRenderer.gameObject.SetActive(true);
 		}
-		foreach (List<SpriteRenderer> list in listOfListOfListRendBodyAllBikerPos[bikePosInd])
+		foreach (List<SpriteRenderer> partRends in listOfListOfListRendBodyAllBikerPos[bikePosInd])
 		{
-			foreach (SpriteRenderer spriteRenderer2 in list)
+			foreach (SpriteRenderer spriteRenderer in partRends)
 			{
-				spriteRenderer2.gameObject.SetActive(true);
+				spriteRenderer.gameObject.SetActive(true);
 			}
 		}
 	}
