@@ -463,17 +463,13 @@ public class PassengerColorTrackScript : FirstScript
         // SoftJointLimit is a struct. Changing a copy has no effect until the copy is assigned
         // back to angularZLimit. That is why spring and damper are each written back separately.
         SoftJointLimit jointLimit = headJoint.angularZLimit;
-        float JointLimit_spring;
-        jointLimit.spring = (JointLimit_spring = jointSpring);
+        jointLimit.spring = jointSpring;
 
-        SoftJointLimit JointLimit_damper;
-        headJoint.angularZLimit = (JointLimit_damper = jointLimit);
+        headJoint.angularZLimit = jointLimit;
         int jointDamper = 2;
         jointLimit = headJoint.angularZLimit;
-        float JointLimit_damper1;
-        jointLimit.damper = (JointLimit_damper1 = jointDamper);
-        SoftJointLimit JointLimit_damper2;
-        headJoint.angularZLimit = (JointLimit_damper2 = jointLimit);
+        jointLimit.damper = jointDamper;
+        headJoint.angularZLimit = jointLimit;
 
         SpriteRenderer rendX = null;
 
