@@ -857,7 +857,7 @@ public class PassengerColorTrackScript : FirstScript
         UpdateListDftColorValuesBody(_chosenBodyInd);
         ListAllBodyRends(posInd);
 
-        string rendBodyString =
+        string shadowSpritePrefix =
             "Bodies/Body" + _chosenBodyInd + "/"
             + "Shadow-";
 
@@ -879,7 +879,7 @@ public class PassengerColorTrackScript : FirstScript
             if (skinnedRendsCountArray[listCounter] == 1)
             {
                 rendX.sprite = Resources.Load<Sprite>(
-                    rendBodyString + listCounter
+                    shadowSpritePrefix + listCounter
                 );
                 listCounter++;
             }
@@ -888,14 +888,14 @@ public class PassengerColorTrackScript : FirstScript
                 if (skinnedRendsCounter == 0)
                 {
                     rendX.sprite = Resources.Load<Sprite>(
-                        rendBodyString + listCounter
+                        shadowSpritePrefix + listCounter
                     );
                     skinnedRendsCounter++;
                 }
                 else if (skinnedRendsCounter == 1)
                 {
                     rendX.sprite = Resources.Load<Sprite>(
-                        rendBodyString + listCounter
+                        shadowSpritePrefix + listCounter
                     );
                     listCounter++;
                     skinnedRendsCounter = 0;
@@ -904,7 +904,7 @@ public class PassengerColorTrackScript : FirstScript
         }
 
 
-        string rendShoeString =
+        string staticSpritePrefix =
             "Bodies/Body" + _chosenBodyInd + "/"
             + "Static-";
 
@@ -920,7 +920,7 @@ public class PassengerColorTrackScript : FirstScript
             if (skinnedRendsCountArray[listCounter] == 1)
             {
                 rendX.sprite = Resources.Load<Sprite>(
-                    rendShoeString + listCounter
+                    staticSpritePrefix + listCounter
                 );
                 listCounter++;
             }
@@ -929,14 +929,14 @@ public class PassengerColorTrackScript : FirstScript
                 if (skinnedRendsCounter == 0)
                 {
                     rendX.sprite = Resources.Load<Sprite>(
-                        rendShoeString + listCounter
+                        staticSpritePrefix + listCounter
                     );
                     skinnedRendsCounter++;
                 }
                 else if (skinnedRendsCounter == 1)
                 {
                     rendX.sprite = Resources.Load<Sprite>(
-                        rendShoeString + listCounter
+                        staticSpritePrefix + listCounter
                     );
                     listCounter++;
                     skinnedRendsCounter = 0;
