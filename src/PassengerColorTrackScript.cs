@@ -347,12 +347,12 @@ public class PassengerColorTrackScript : FirstScript
                 + "ShadowGirl"
             );
 
-            shadowSR = (SpriteRenderer)extremityFemalePieceTransform.GetComponent(
+            SpriteRenderer pieceSR = (SpriteRenderer)extremityFemalePieceTransform.GetComponent(
                 typeof(SpriteRenderer)
             );
             // Draws the piece one step below the body's first renderer, 37 - 1 = 36, so it sits
             // behind the torso.
-            shadowSR.sortingOrder = listSortingOrdersRendBody[0] - 1;
+            pieceSR.sortingOrder = listSortingOrdersRendBody[0] - 1;
         }
     }
 
@@ -1163,16 +1163,16 @@ public class PassengerColorTrackScript : FirstScript
                     }
                 );
 
-        int i1 = 0;
+        int orderInd = 0;
 
-        // i1 runs over all 9 * 7 = 63 renderers in part order, so the table must have at least
+        // orderInd runs over all 9 * 7 = 63 renderers in part order, so the table needs at least
         // that many entries.
         foreach (List<SpriteRenderer> elem in listOfListRendBody)
         {
             foreach (SpriteRenderer rendX in elem)
             {
-                rendX.sortingOrder = listSortingOrders[i1];
-                ++i1;
+                rendX.sortingOrder = listSortingOrders[orderInd];
+                ++orderInd;
             }
         }
     }
@@ -1207,10 +1207,8 @@ public class PassengerColorTrackScript : FirstScript
             int listCounter = 0;
             int skinnedRendsCounterX = 0;
 
-            foreach (SpriteRenderer elem2 in listGroupsOfBodyRends[groupCounter])
+            foreach (SpriteRenderer rendX in listGroupsOfBodyRends[groupCounter])
             {
-                SpriteRenderer rendX = elem2;
-
                 // Once listCounter passes the last counter, the next renderer throws. The renderer
                 // count must equal the sum of the counters.
                 if (skinnedRendsCountArray[listCounter] == 1)
