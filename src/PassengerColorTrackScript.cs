@@ -310,7 +310,7 @@ public class PassengerColorTrackScript : FirstScript
 
             // The hinge connects to the parent part's Rigidbody, so the parent must already have
             // one.
-            Rigidbody rb2 = (Rigidbody)
+            Rigidbody connectedBody = (Rigidbody)
                 extremityFemalePieceTransform.gameObject.transform.parent.gameObject.GetComponent(
                     typeof(Rigidbody)
                 );
@@ -328,7 +328,7 @@ public class PassengerColorTrackScript : FirstScript
                 | RigidbodyConstraints.FreezeRotationY
                 | RigidbodyConstraints.FreezePositionZ;
 
-            spine.connectedBody = rb2;
+            spine.connectedBody = connectedBody;
             spine.anchor = new Vector3(0.18f, 0.32f, 0);
             spine.connectedAnchor = new Vector3(0.18f, 0.32f, 0);
 
@@ -1904,7 +1904,7 @@ public class PassengerColorTrackScript : FirstScript
                 Rigidbody rb = (Rigidbody)listGroupsOfBodyRends[0][3]
                     .gameObject.AddComponent(typeof(Rigidbody));
 
-                Rigidbody rb2 = (Rigidbody)listGroupsOfBodyRends[0][3]
+                Rigidbody connectedBody = (Rigidbody)listGroupsOfBodyRends[0][3]
                     .gameObject.transform.parent.gameObject.GetComponent(
                         typeof(Rigidbody)
                     );
@@ -1922,7 +1922,7 @@ public class PassengerColorTrackScript : FirstScript
                     | RigidbodyConstraints.FreezeRotationY
                     | RigidbodyConstraints.FreezePositionZ;
 
-                spine.connectedBody = rb2;
+                spine.connectedBody = connectedBody;
                 // Anchor and connected anchor use the same local point, so the hinge pivots where
                 // the piece meets its parent.
                 spine.anchor = new Vector3(0.18f, 0.32f, 0);
