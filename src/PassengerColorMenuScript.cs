@@ -490,33 +490,33 @@ public class PassengerColorMenuScript : MonoBehaviour
             foreach (UnityEngine.Object o in spritearray)
                 spritelist.Add((UnityEngine.Sprite)o);
 
-            List<int> tempList = listCurrentBodyRendCounters[i];
+            List<int> groupCounters = listCurrentBodyRendCounters[i];
 
             int k = 0;
-            int f = 0;
+            int pairHalf = 0;
 
-            // k is the sprite and counter index. f tracks whether the first renderer of a pair has
+            // k is the sprite and counter index. pairHalf tracks whether the first renderer of a pair has
             // already been given the sprite, so the pair's second renderer reuses the same sprite
             // and then k advances.
             foreach (UnityEngine.SpriteRenderer rend in listGroupsOfBodyRends[i])
             {
-                if (tempList[k] == 1)
+                if (groupCounters[k] == 1)
                 {
                     rend.sprite = spritelist[k];
                     k++;
                 }
-                else if (tempList[k] == 2)
+                else if (groupCounters[k] == 2)
                 {
-                    if (f == 0)
+                    if (pairHalf == 0)
                     {
                         rend.sprite = spritelist[k];
-                        f++;
+                        pairHalf++;
                     }
-                    else if (f == 1)
+                    else if (pairHalf == 1)
                     {
                         rend.sprite = spritelist[k];
                         k++;
-                        f = 0;
+                        pairHalf = 0;
                     }
                 }
             }
