@@ -973,7 +973,7 @@ public class PassengerColorMenuScript : MonoBehaviour
         List<int> counters = new List<int>() { 1, 2, 2, 2, 2 };
 
         int i = 0;
-        int w = 0;
+        int pairHalf = 0;
 
         foreach (List<UnityEngine.SpriteRenderer> rendlist in this.listOfListRendBody)
         {
@@ -984,16 +984,16 @@ public class PassengerColorMenuScript : MonoBehaviour
             }
             else if (counters[i] == 2)
             {
-                if (w == 0)
+                if (pairHalf == 0)
                 {
                     rendlist[5].sprite = Resources.Load<Sprite>(path + i);
-                    w++;
+                    pairHalf++;
                 }
-                else if (w == 1)
+                else if (pairHalf == 1)
                 {
                     rendlist[5].sprite = Resources.Load<Sprite>(path + i);
                     i++;
-                    w = 0;
+                    pairHalf = 0;
                 }
             }
         }
@@ -1009,7 +1009,7 @@ public class PassengerColorMenuScript : MonoBehaviour
         List<int> counters = new List<int>() { 1, 2, 2, 2, 2 };
 
         int i = 0;
-        int w = 0;
+        int pairHalf = 0;
 
         foreach (List<UnityEngine.SpriteRenderer> rendlist in this.listOfListRendBody)
         {
@@ -1020,16 +1020,16 @@ public class PassengerColorMenuScript : MonoBehaviour
             }
             else if (counters[i] == 2)
             {
-                if (w == 0)
+                if (pairHalf == 0)
                 {
                     rendlist[6].sprite = Resources.Load<Sprite>(path + i);
-                    w++;
+                    pairHalf++;
                 }
-                else if (w == 1)
+                else if (pairHalf == 1)
                 {
                     rendlist[6].sprite = Resources.Load<Sprite>(path + i);
                     i++;
-                    w = 0;
+                    pairHalf = 0;
                 }
             }
         }
