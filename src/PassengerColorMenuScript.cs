@@ -896,13 +896,13 @@ public class PassengerColorMenuScript : MonoBehaviour
             if (!listGroupsOfBodyRends[0][3].gameObject.rigidbody)
             {
                 Rigidbody rb = (Rigidbody)listGroupsOfBodyRends[0][3].gameObject.AddComponent(typeof(Rigidbody)); // add rb to hand-like forearm
-                Rigidbody rownGirl = (Rigidbody)listGroupsOfBodyRends[0][3].gameObject.transform.parent.gameObject.GetComponent(typeof(Rigidbody)); // connect to back-arm-forearm rigidbody
+                Rigidbody parentRb = (Rigidbody)listGroupsOfBodyRends[0][3].gameObject.transform.parent.gameObject.GetComponent(typeof(Rigidbody)); // connect to back-arm-forearm rigidbody
                 HingeJoint hj = (HingeJoint)rb.gameObject.AddComponent(typeof(HingeJoint));
                 rb.mass = 9.0f;
                 rb.drag = 0.0f;
                 rb.angularDrag = 0.0f;
                 rb.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
-                hj.connectedBody = rownGirl;
+                hj.connectedBody = parentRb;
                 // The same local point is used on both bodies, which pins the piece to its
                 // parent's Rigidbody at that spot. Position Z and rotation about X and Y are
                 // frozen, so it can only swing in the sprite plane.
@@ -1098,8 +1098,8 @@ public class PassengerColorMenuScript : MonoBehaviour
                 prev = this.listGroupsOfBodyRends[currentXPartInd][0].color;
                 next = new UnityEngine.Color(compValueRed, compValueGreen, compValueBlue, 1);
 
-                foreach (UnityEngine.SpriteRenderer rendfeat in this.listGroupsOfBodyRends[currentXPartInd])
-                    rendfeat.color = next;
+                foreach (UnityEngine.SpriteRenderer rend in this.listGroupsOfBodyRends[currentXPartInd])
+                    rend.color = next;
             }
         }
         else
