@@ -840,18 +840,18 @@ public class BikerColorMenuScript : MonoBehaviour {
 	public virtual void LoadShadowSpritesForBodyRends (int _chosenBodyInd) {
 		//For all body machines 
 		string _shadowSpriteFileName = "Bodies/Body" + _chosenBodyInd + "/" + "Shadow-";
-		List<int> listUsedOrNotUsed = new List<int> (new int[] {1, 2, 2, 2, 2});
+		List<int> listPartsPerSprite = new List<int> (new int[] {1, 2, 2, 2, 2});
 		int _counter1 = 0;
 		int _counter2 = 0;
 		foreach (List<SpriteRenderer> _rends in listOfListRendBody) {
 			//If we find ortho-1D machine which wasn't used before
-			if (listUsedOrNotUsed[_counter1] == 1) {
+			if (listPartsPerSprite[_counter1] == 1) {
 				_rends[5].sprite = Resources.Load <Sprite> (
 					_shadowSpriteFileName + _counter1);
 				_counter1++;
 			}
 			//If we find 2D symmetric machine which wasn't used before
-			else if (listUsedOrNotUsed[_counter1] == 2) {
+			else if (listPartsPerSprite[_counter1] == 2) {
 				if (_counter2 == 0) {
 					_rends[5].sprite = Resources.Load <Sprite> ( 
 						_shadowSpriteFileName + _counter1);
@@ -874,18 +874,18 @@ public class BikerColorMenuScript : MonoBehaviour {
 	public virtual void LoadStaticSpritesForBodyRends (int _chosenBodyInd) {
 		//For all body machines 
 		string _staticSpriteFileName = "Bodies/Body" + _chosenBodyInd + "/" + "Static-";
-		List<int> listUsedOrNotUsed = new List<int> (new int[] {1, 2, 2, 2, 2});
+		List<int> listPartsPerSprite = new List<int> (new int[] {1, 2, 2, 2, 2});
 		int _counter1 = 0;
 		int _counter2 = 0;
 		foreach (List<SpriteRenderer> _rends in listOfListRendBody) {
 			//If we find ortho-1D machine which wasn't used before
-			if (listUsedOrNotUsed[_counter1] == 1) {
+			if (listPartsPerSprite[_counter1] == 1) {
 				_rends[6].sprite = Resources.Load <Sprite> (
 					_staticSpriteFileName + _counter1);
 				_counter1++;
 			}
 			//If we find 2D symmetric machine which wasn't used before
-			else if (listUsedOrNotUsed[_counter1] == 2) {
+			else if (listPartsPerSprite[_counter1] == 2) {
 				if (_counter2 == 0) {
 					_rends[6].sprite = Resources.Load <Sprite> ( 
 						_staticSpriteFileName + _counter1);
