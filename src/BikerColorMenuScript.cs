@@ -382,24 +382,24 @@ public class BikerColorMenuScript : MonoBehaviour {
 			// Leg1[0] and Leg2[0] get sprite 1, and Shoe1[0] and Shoe2[0] get sprite 2.
 			List<int> _currentBodyRendCounters = listCurrentBodyRendCounters[_counter];
 			int _machineCounter1 = 0;
-			int _machineCounter2 = 0;
+			int _pairHalf = 0;
 			foreach (SpriteRenderer _rend in listGroupsOfBodyRends[_counter]) {
 				// _machineCounter1 is both the counters index and the sprite index.
-				// _machineCounter2 tracks whether the first or the second renderer of a pair is
+				// _pairHalf tracks whether the first or the second renderer of a pair is
 				// being filled.
 				if (_currentBodyRendCounters[_machineCounter1] == 1) {
 					_rend.sprite = _loadedSprites[_machineCounter1];
 					_machineCounter1++;
 				}
 				else if (_currentBodyRendCounters[_machineCounter1] == 2) {
-					if (_machineCounter2 == 0) {
+					if (_pairHalf == 0) {
 						_rend.sprite = _loadedSprites[_machineCounter1];
-						_machineCounter2++;
+						_pairHalf++;
 					}
-					else if (_machineCounter2 == 1) {
+					else if (_pairHalf == 1) {
 						_rend.sprite = _loadedSprites[_machineCounter1];
 						_machineCounter1++;
-						_machineCounter2 = 0;
+						_pairHalf = 0;
 					}
 				}
 			}
@@ -842,7 +842,7 @@ public class BikerColorMenuScript : MonoBehaviour {
 		string _shadowSpriteFileName = "Bodies/Body" + _chosenBodyInd + "/" + "Shadow-";
 		List<int> listPartsPerSprite = new List<int> (new int[] {1, 2, 2, 2, 2});
 		int _counter1 = 0;
-		int _counter2 = 0;
+		int _pairHalf = 0;
 		foreach (List<SpriteRenderer> _rends in listOfListRendBody) {
 			//If we find ortho-1D machine which wasn't used before
 			if (listPartsPerSprite[_counter1] == 1) {
@@ -852,16 +852,16 @@ public class BikerColorMenuScript : MonoBehaviour {
 			}
 			//If we find 2D symmetric machine which wasn't used before
 			else if (listPartsPerSprite[_counter1] == 2) {
-				if (_counter2 == 0) {
+				if (_pairHalf == 0) {
 					_rends[5].sprite = Resources.Load <Sprite> ( 
 						_shadowSpriteFileName + _counter1);
-					_counter2++;
+					_pairHalf++;
 				}
-				else if (_counter2 == 1) {
+				else if (_pairHalf == 1) {
 					_rends[5].sprite = Resources.Load <Sprite> ( 
 						_shadowSpriteFileName + _counter1);
 					_counter1++;
-					_counter2 = 0;
+					_pairHalf = 0;
 				}
 			}
 		}
@@ -876,7 +876,7 @@ public class BikerColorMenuScript : MonoBehaviour {
 		string _staticSpriteFileName = "Bodies/Body" + _chosenBodyInd + "/" + "Static-";
 		List<int> listPartsPerSprite = new List<int> (new int[] {1, 2, 2, 2, 2});
 		int _counter1 = 0;
-		int _counter2 = 0;
+		int _pairHalf = 0;
 		foreach (List<SpriteRenderer> _rends in listOfListRendBody) {
 			//If we find ortho-1D machine which wasn't used before
 			if (listPartsPerSprite[_counter1] == 1) {
@@ -886,16 +886,16 @@ public class BikerColorMenuScript : MonoBehaviour {
 			}
 			//If we find 2D symmetric machine which wasn't used before
 			else if (listPartsPerSprite[_counter1] == 2) {
-				if (_counter2 == 0) {
+				if (_pairHalf == 0) {
 					_rends[6].sprite = Resources.Load <Sprite> ( 
 						_staticSpriteFileName + _counter1);
-					_counter2++;
+					_pairHalf++;
 				}
-				else if (_counter2 == 1) {
+				else if (_pairHalf == 1) {
 					_rends[6].sprite = Resources.Load <Sprite> ( 
 						_staticSpriteFileName + _counter1);
 					_counter1++;
-					_counter2 = 0;
+					_pairHalf = 0;
 				}
 			}
 		}
