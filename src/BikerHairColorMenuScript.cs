@@ -1,9 +1,6 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Recolours the rider's hair sprites in the menu and briefly enlarges them for emphasis, shrinking
@@ -73,9 +70,9 @@ public class BikerHairColorMenuScript : MonoBehaviour
         // other methods would fail on them.
         if (_chosenBodyInd != 4)
             return;
-        GameObject obj = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("PrefabDriverHairMenu", typeof(GameObject)));
-        ((HairDriverMenuScript)obj.GetComponent(typeof(HairDriverMenuScript))).SetPosition(_goHead, _chosenHeadInd);
-        listRendHair = ((HairDriverMenuScript)obj.GetComponent(typeof(HairDriverMenuScript))).GetRends();
+        GameObject goHair = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("PrefabDriverHairMenu", typeof(GameObject)));
+        ((HairDriverMenuScript)goHair.GetComponent(typeof(HairDriverMenuScript))).SetPosition(_goHead, _chosenHeadInd);
+        listRendHair = ((HairDriverMenuScript)goHair.GetComponent(typeof(HairDriverMenuScript))).GetRends();
         listCurrentColorValueArraysHair = new List<float[]>();
         // Presets must be loaded before reading saved colours, because they serve as the
         // PlayerPrefs fallback when no colour has been saved.
@@ -174,15 +171,9 @@ public class BikerHairColorMenuScript : MonoBehaviour
 
     public virtual void NullifyAllHairRends()
     {
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listRendHair);
-        while (enumerator.MoveNext())
+        foreach (SpriteRenderer spriteRenderer in listRendHair)
         {
-            object current = enumerator.Current;
-            if (!(current is SpriteRenderer))
-                current = RuntimeServices.Coerce(current, typeof(SpriteRenderer));
-            SpriteRenderer spriteRenderer = (SpriteRenderer)current;
-            spriteRenderer.sprite = (Sprite)null;
-            UnityRuntimeServices.Update(enumerator, spriteRenderer);
+            spriteRenderer.sprite = null;
         }
     }
 
@@ -197,17 +188,10 @@ public class BikerHairColorMenuScript : MonoBehaviour
             prevCompValueRed = compValueRed;
             prevCompValueGreen = compValueGreen;
             prevCompValueBlue = compValueBlue;
-            Color color2 = new Color(compValueRed, compValueGreen, compValueBlue, 1f);
-            IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listRendHair);
-            while (enumerator.MoveNext())
+            Color color = new Color(compValueRed, compValueGreen, compValueBlue, 1f);
+            foreach (SpriteRenderer spriteRenderer in listRendHair)
             {
-                object current = enumerator.Current;
-                if (!(current is SpriteRenderer))
-                    current = RuntimeServices.Coerce(current, typeof(SpriteRenderer));
-                SpriteRenderer spriteRenderer = (SpriteRenderer)current;
-                Color color3 = color2;
-                spriteRenderer.color = color3;
-                UnityRuntimeServices.Update(enumerator, spriteRenderer);
+                spriteRenderer.color = color;
             }
         }
     }
@@ -246,31 +230,15 @@ public class BikerHairColorMenuScript : MonoBehaviour
     public virtual void ScaleToBig()
     {
         scaledToBig = true;
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listRendHair);
-        while (enumerator.MoveNext())
+        foreach (SpriteRenderer spriteRenderer in listRendHair)
         {
-            object current = enumerator.Current;
-            if (!(current is SpriteRenderer))
-                current = RuntimeServices.Coerce(current, typeof(SpriteRenderer));
-            SpriteRenderer spriteRenderer = (SpriteRenderer)current;
             spriteRenderer.sortingOrder = 100;
-            UnityRuntimeServices.Update(enumerator, spriteRenderer);
-            Transform transform1 = spriteRenderer.transform;
-            Vector3 localScale1 = transform1.localScale;
-            float num1 = scale;
-            float num2 = num1;
-            localScale1.x = num2;
-            Vector3 vector3_1 = localScale1;
-            transform1.localScale = vector3_1;
-            UnityRuntimeServices.Update(enumerator, spriteRenderer);
-            Transform transform2 = spriteRenderer.transform;
-            Vector3 localScale2 = transform2.localScale;
-            float num3 = scale;
-            float num4 = num3;
-            localScale2.y = num4;
-            Vector3 vector3_2 = localScale2;
-            transform2.localScale = vector3_2;
-            UnityRuntimeServices.Update(enumerator, spriteRenderer);
+            Vector3 localScale = spriteRenderer.transform.localScale;
+            localScale.x = scale;
+            spriteRenderer.transform.localScale = localScale;
+            localScale = spriteRenderer.transform.localScale;
+            localScale.y = scale;
+            spriteRenderer.transform.localScale = localScale;
         }
     }
 
@@ -282,42 +250,30 @@ public class BikerHairColorMenuScript : MonoBehaviour
         {
             // Clamping to between 1 and `scale` makes the last step land exactly on 1: at 1.5 with
             // speed 0.1 it takes five frames.
-            float num1 = Mathf.Clamp(listRendHair[0].transform.localScale.x - speed, 1f, scale);
-            Vector3 localScale1 = listRendHair[0].transform.localScale;
-            float num2 = num1;
-            localScale1.x = num2;
-            Vector3 vector3_1 = localScale1;
-            listRendHair[0].transform.localScale = vector3_1;
-            float num3 = Mathf.Clamp(listRendHair[0].transform.localScale.y - speed, 1f, scale);
-            Vector3 localScale2 = listRendHair[0].transform.localScale;
-            float num4 = num3;
-            localScale2.y = num4;
-            Vector3 vector3_2 = localScale2;
-            listRendHair[0].transform.localScale = vector3_2;
-            float num5 = Mathf.Clamp(listRendHair[1].transform.localScale.x - speed, 1f, scale);
-            Vector3 localScale3 = listRendHair[1].transform.localScale;
-            float num6 = num5;
-            localScale3.x = num6;
-            Vector3 vector3_3 = localScale3;
-            listRendHair[1].transform.localScale = vector3_3;
-            float num7 = Mathf.Clamp(listRendHair[1].transform.localScale.y - speed, 1f, scale);
-            Vector3 localScale4 = listRendHair[1].transform.localScale;
-            float num8 = num7;
-            localScale4.y = num8;
-            Vector3 vector3_4 = localScale4;
-            listRendHair[1].transform.localScale = vector3_4;
-            float num9 = Mathf.Clamp(listRendHair[2].transform.localScale.x - speed, 1f, scale);
-            Vector3 localScale5 = listRendHair[2].transform.localScale;
-            float num10 = num9;
-            localScale5.x = num10;
-            Vector3 vector3_5 = localScale5;
-            listRendHair[2].transform.localScale = vector3_5;
-            float num11 = Mathf.Clamp(listRendHair[2].transform.localScale.y - speed, 1f, scale);
-            Vector3 localScale6 = listRendHair[2].transform.localScale;
-            float num12 = num11;
-            localScale6.y = num12;
-            Vector3 vector3_6 = localScale6;
-            listRendHair[2].transform.localScale = vector3_6;
+            float newX = Mathf.Clamp(listRendHair[0].transform.localScale.x - speed, 1f, scale);
+            Vector3 localScale = listRendHair[0].transform.localScale;
+            localScale.x = newX;
+            listRendHair[0].transform.localScale = localScale;
+            float newY = Mathf.Clamp(listRendHair[0].transform.localScale.y - speed, 1f, scale);
+            localScale = listRendHair[0].transform.localScale;
+            localScale.y = newY;
+            listRendHair[0].transform.localScale = localScale;
+            newX = Mathf.Clamp(listRendHair[1].transform.localScale.x - speed, 1f, scale);
+            localScale = listRendHair[1].transform.localScale;
+            localScale.x = newX;
+            listRendHair[1].transform.localScale = localScale;
+            newY = Mathf.Clamp(listRendHair[1].transform.localScale.y - speed, 1f, scale);
+            localScale = listRendHair[1].transform.localScale;
+            localScale.y = newY;
+            listRendHair[1].transform.localScale = localScale;
+            newX = Mathf.Clamp(listRendHair[2].transform.localScale.x - speed, 1f, scale);
+            localScale = listRendHair[2].transform.localScale;
+            localScale.x = newX;
+            listRendHair[2].transform.localScale = localScale;
+            newY = Mathf.Clamp(listRendHair[2].transform.localScale.y - speed, 1f, scale);
+            localScale = listRendHair[2].transform.localScale;
+            localScale.y = newY;
+            listRendHair[2].transform.localScale = localScale;
         }
         else
         {
@@ -326,15 +282,9 @@ public class BikerHairColorMenuScript : MonoBehaviour
             if (listRendHair[0].sortingOrder == listInitialSortingOrders[0])
                 return;
             int index = 0;
-            IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(listRendHair);
-            while (enumerator.MoveNext())
+            foreach (SpriteRenderer spriteRenderer in listRendHair)
             {
-                object current = enumerator.Current;
-                if (!(current is SpriteRenderer))
-                    current = RuntimeServices.Coerce(current, typeof(SpriteRenderer));
-                SpriteRenderer spriteRenderer = (SpriteRenderer)current;
                 spriteRenderer.sortingOrder = listInitialSortingOrders[index];
-                UnityRuntimeServices.Update(enumerator, spriteRenderer);
                 ++index;
             }
             scaledToBig = false;
