@@ -40,18 +40,18 @@ public class HairDriverMenuScript : MonoBehaviour
 	{
 		// Offsets match heads 0 to 4; any other index falls back to (-0.5, -0.2). Keep in step
 		// with the in-race hair scripts.
-		if (((int)_chosenHeadInd) == 0)
-			return new Vector3((float)(-0.19), (float)(-0.28));
-		else if (((int)_chosenHeadInd) == 1)
-			return new Vector3((float)(-0.19), (float)(-0.29));
-		else if (((int)_chosenHeadInd) == 2)
-			return new Vector3((float)(-0.16), (float)(-0.35));
-		else if (((int)_chosenHeadInd) == 3)
-			return new Vector3((float)(-0.16), (float)(-0.3));
-		else if (((int)_chosenHeadInd) == 4)
-			return new Vector3((float)(-0.215), (float)(-0.3));
+		if (_chosenHeadInd == 0)
+			return new Vector3(-0.19f, -0.28f);
+		else if (_chosenHeadInd == 1)
+			return new Vector3(-0.19f, -0.29f);
+		else if (_chosenHeadInd == 2)
+			return new Vector3(-0.16f, -0.35f);
+		else if (_chosenHeadInd == 3)
+			return new Vector3(-0.16f, -0.3f);
+		else if (_chosenHeadInd == 4)
+			return new Vector3(-0.215f, -0.3f);
 		else
-			return new Vector3((float)(-0.5), (float)(-0.2));
+			return new Vector3(-0.5f, -0.2f);
 	}
 	public virtual List<SpriteRenderer> GetRends()
 	{
