@@ -62,20 +62,20 @@ public class MenuPaintBike : UnityEngine.MonoBehaviour
         // Slider range is 0 to 1, matching UnityEngine.Color channels, so the values can go into a
         // colour unchanged. The position is in 800x480 design units times the scale ratio. The
         // size comes from the style, which Start has already scaled.
-        hSliderValueRed = UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect(((float)430 * scaleRatioX), ((float)192 * scaleRatioY), GUIStyleSlider.fixedWidth, GUIStyleSlider.fixedHeight), hSliderValueRed, ((float)0), (float)1, GUIStyleSlider, GUIStyleHandle);
-        hSliderValueGreen = UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect(((float)430 * scaleRatioX), ((float)255 * scaleRatioY), GUIStyleSlider.fixedWidth, GUIStyleSlider.fixedHeight), hSliderValueGreen, ((float)0), (float)1, GUIStyleSlider, GUIStyleHandle);
-        hSliderValueBlue = UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect(((float)430 * scaleRatioX), ((float)318 * scaleRatioY), GUIStyleSlider.fixedWidth, GUIStyleSlider.fixedHeight), hSliderValueBlue, ((float)0), (float)1, GUIStyleSlider, GUIStyleHandle);
+        hSliderValueRed = UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect((430f * scaleRatioX), (192f * scaleRatioY), GUIStyleSlider.fixedWidth, GUIStyleSlider.fixedHeight), hSliderValueRed, 0f, 1f, GUIStyleSlider, GUIStyleHandle);
+        hSliderValueGreen = UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect((430f * scaleRatioX), (255f * scaleRatioY), GUIStyleSlider.fixedWidth, GUIStyleSlider.fixedHeight), hSliderValueGreen, 0f, 1f, GUIStyleSlider, GUIStyleHandle);
+        hSliderValueBlue = UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect((430f * scaleRatioX), (318f * scaleRatioY), GUIStyleSlider.fixedWidth, GUIStyleSlider.fixedHeight), hSliderValueBlue, 0f, 1f, GUIStyleSlider, GUIStyleHandle);
         if (drawInfoWindow)
         {
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)248 * scaleRatioX), ((float)60 * scaleRatioY), ((float)375 * scaleRatioX), ((float)375 * scaleRatioY)), txtInfoWindow);
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((248f * scaleRatioX), (60f * scaleRatioY), (375f * scaleRatioX), (375f * scaleRatioY)), txtInfoWindow);
             // The width and height given here are not scaled. The label's real size comes from
             // GUIStyleInfo's fixed size, which Start scales.
-            UnityEngine.GUI.Label(new UnityEngine.Rect(((float)270 * scaleRatioX), ((float)80 * scaleRatioY), ((float)100), ((float)50)), strInfo, GUIStyleInfo);
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)545 * scaleRatioX), ((float)355 * scaleRatioY), ((float)70 * scaleRatioX), ((float)70 * scaleRatioY)), txtBtnInfo, GUIStyleInfoBtn))
+            UnityEngine.GUI.Label(new UnityEngine.Rect((270f * scaleRatioX), (80f * scaleRatioY), 100f, 50f), strInfo, GUIStyleInfo);
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect((545f * scaleRatioX), (355f * scaleRatioY), (70f * scaleRatioX), (70f * scaleRatioY)), txtBtnInfo, GUIStyleInfoBtn))
             drawInfoWindow = false;
         }
         if (drawLoadingWindow)
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)300 * scaleRatioX), ((float)175 * scaleRatioY), ((float)200 * scaleRatioX), ((float)100 * scaleRatioY)), txtLoadingWindow);
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((300f * scaleRatioX), (175f * scaleRatioY), (200f * scaleRatioX), (100f * scaleRatioY)), txtLoadingWindow);
     }
     
     /// <summary>
@@ -84,8 +84,8 @@ public class MenuPaintBike : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        scaleRatioX = (((float)UnityEngine.Screen.width) / ((float)800));
-        scaleRatioY = (((float)UnityEngine.Screen.height) / ((float)480));
+        scaleRatioX = (UnityEngine.Screen.width / 800f);
+        scaleRatioY = (UnityEngine.Screen.height / 480f);
         GUIStyleSlider.fixedWidth = (styleSliderFixedWidth * scaleRatioX);
         GUIStyleSlider.fixedHeight = (styleSliderFixedHeight * scaleRatioY);
         GUIStyleHandle.fixedWidth = (styleHandleFixedWidth * scaleRatioX);
@@ -116,8 +116,8 @@ public class MenuPaintBike : UnityEngine.MonoBehaviour
         }
         // Both colours share the same alpha. Darkened is the lower-RGB grey and marks the selected
         // part number.
-        normalPartNumberColor = new UnityEngine.Color(((float)0.5019608f), ((float)0.5019608f), ((float)0.5019608f), ((float)0.5019608f));
-        darkenedPartNumberColor = new UnityEngine.Color(((float)0.3137255f), ((float)0.3137255f), ((float)0.3137255f), ((float)0.5019608f));
+        normalPartNumberColor = new UnityEngine.Color(0.5019608f, 0.5019608f, 0.5019608f, 0.5019608f);
+        darkenedPartNumberColor = new UnityEngine.Color(0.3137255f, 0.3137255f, 0.3137255f, 0.5019608f);
         listPartNumberBtnGts[0].color = darkenedPartNumberColor;
         currentChassisPartInd = 0;
         currentWheelsPartInd = 0;
@@ -734,7 +734,7 @@ public class MenuPaintBike : UnityEngine.MonoBehaviour
     {
         bikeColorScript.ResetAllColors(pipesBtnEnabled);
         InitPartNumberButtons();
-        this.SetSliderHandleValues(bikeColorScript.listRendChassis[((int)0)].color);
+        this.SetSliderHandleValues(bikeColorScript.listRendChassis[0].color);
         SetRimToDft();
         if (pipesBtnEnabled)
         SetPipeToDft();
@@ -746,7 +746,7 @@ public class MenuPaintBike : UnityEngine.MonoBehaviour
     {
         bikeColorScript.SetColorsToEx1(pipesBtnEnabled);
         InitPartNumberButtons();
-        this.SetSliderHandleValues(bikeColorScript.listRendChassis[((int)0)].color);
+        this.SetSliderHandleValues(bikeColorScript.listRendChassis[0].color);
         SetRimToDft();
         if (pipesBtnEnabled)
         SetPipeToEx1();
@@ -871,9 +871,9 @@ public class MenuPaintBike : UnityEngine.MonoBehaviour
     public virtual void ScaleGUITextures()
     {
         float ORIGINAL_SCREEN_WIDTH = 800f;
-        float horizontalRatio = (((float)UnityEngine.Screen.width) / ORIGINAL_SCREEN_WIDTH);
+        float horizontalRatio = (UnityEngine.Screen.width / ORIGINAL_SCREEN_WIDTH);
         float ORIGINAL_SCREEN_HEIGHT = 480f;
-        float verticalRatio = (((float)UnityEngine.Screen.height) / ORIGINAL_SCREEN_HEIGHT);
+        float verticalRatio = (UnityEngine.Screen.height / ORIGINAL_SCREEN_HEIGHT);
         foreach (UnityEngine.GUITexture gt in listAllGts)
         {
             float newWidth = (gt.pixelInset.width * horizontalRatio);
