@@ -575,25 +575,25 @@ public class MenuPaintBike : UnityEngine.MonoBehaviour
             {
                 if (currentMainPartInd == _WHEELS)
                 {
-                    float minScaleCarWheels = bikeColorScript.listTransformScalePartsWheels[currentWheelsPartInd];
-                    float minScaleMcycleWheels = bikeColorScript.listTransformScalePartsWheels[(currentWheelsPartInd + maxWheelsPart)];
+                    float minScaleFrontWheel = bikeColorScript.listTransformScalePartsWheels[currentWheelsPartInd];
+                    float minScaleRearWheel = bikeColorScript.listTransformScalePartsWheels[(currentWheelsPartInd + maxWheelsPart)];
                     // Both wheel halves keep shrinking until both reach their base. Each is
                     // clamped separately, so one halting early does not stop the other.
-                    if (((bikeColorScript.listRendWheels[currentWheelsPartInd].transform.localScale.x > minScaleCarWheels) || !(bikeColorScript.listRendWheels[(currentWheelsPartInd + maxWheelsPart)].transform.localScale.x <= minScaleMcycleWheels)))
+                    if (((bikeColorScript.listRendWheels[currentWheelsPartInd].transform.localScale.x > minScaleFrontWheel) || !(bikeColorScript.listRendWheels[(currentWheelsPartInd + maxWheelsPart)].transform.localScale.x <= minScaleRearWheel)))
                     {
-                        float newValue = UnityEngine.Mathf.Clamp((bikeColorScript.listRendWheels[currentWheelsPartInd].transform.localScale.x - (decreaseConst * minScaleCarWheels)), minScaleCarWheels, (maxFactor * minScaleCarWheels));
+                        float newValue = UnityEngine.Mathf.Clamp((bikeColorScript.listRendWheels[currentWheelsPartInd].transform.localScale.x - (decreaseConst * minScaleFrontWheel)), minScaleFrontWheel, (maxFactor * minScaleFrontWheel));
                         UnityEngine.Vector3 scale = bikeColorScript.listRendWheels[currentWheelsPartInd].transform.localScale;
                         scale.x = newValue;
                         bikeColorScript.listRendWheels[currentWheelsPartInd].transform.localScale = scale;
-                        newValue = UnityEngine.Mathf.Clamp((bikeColorScript.listRendWheels[currentWheelsPartInd].transform.localScale.y - (decreaseConst * minScaleCarWheels)), minScaleCarWheels, (maxFactor * minScaleCarWheels));
+                        newValue = UnityEngine.Mathf.Clamp((bikeColorScript.listRendWheels[currentWheelsPartInd].transform.localScale.y - (decreaseConst * minScaleFrontWheel)), minScaleFrontWheel, (maxFactor * minScaleFrontWheel));
                         scale = bikeColorScript.listRendWheels[currentWheelsPartInd].transform.localScale;
                         scale.y = newValue;
                         bikeColorScript.listRendWheels[currentWheelsPartInd].transform.localScale = scale;
-                        newValue = UnityEngine.Mathf.Clamp((bikeColorScript.listRendWheels[(currentWheelsPartInd + maxWheelsPart)].transform.localScale.x - (decreaseConst * minScaleMcycleWheels)), minScaleMcycleWheels, (maxFactor * minScaleMcycleWheels));
+                        newValue = UnityEngine.Mathf.Clamp((bikeColorScript.listRendWheels[(currentWheelsPartInd + maxWheelsPart)].transform.localScale.x - (decreaseConst * minScaleRearWheel)), minScaleRearWheel, (maxFactor * minScaleRearWheel));
                         scale = bikeColorScript.listRendWheels[(currentWheelsPartInd + maxWheelsPart)].transform.localScale;
                         scale.x = newValue;
                         bikeColorScript.listRendWheels[(currentWheelsPartInd + maxWheelsPart)].transform.localScale = scale;
-                        newValue = UnityEngine.Mathf.Clamp((bikeColorScript.listRendWheels[(currentWheelsPartInd + maxWheelsPart)].transform.localScale.y - (decreaseConst * minScaleMcycleWheels)), minScaleMcycleWheels, (maxFactor * minScaleMcycleWheels));
+                        newValue = UnityEngine.Mathf.Clamp((bikeColorScript.listRendWheels[(currentWheelsPartInd + maxWheelsPart)].transform.localScale.y - (decreaseConst * minScaleRearWheel)), minScaleRearWheel, (maxFactor * minScaleRearWheel));
                         scale = bikeColorScript.listRendWheels[(currentWheelsPartInd + maxWheelsPart)].transform.localScale;
                         scale.y = newValue;
                         bikeColorScript.listRendWheels[(currentWheelsPartInd + maxWheelsPart)].transform.localScale = scale;
