@@ -532,10 +532,10 @@ public class MenuPaintDriver : MonoBehaviour
 		passenger = car.transform.GetChild(1).gameObject;
 
 		// The bicycle is placed slightly lower than the other vehicle types.
-		Vector3 cachedPos = new Vector3(-5.0f, -0.3f, 0);
+		Vector3 carPosition = new Vector3(-5.0f, -0.3f, 0);
 		if(carMenuScript.vehicleType == VehicleType.Bicycle)
-			cachedPos = new Vector3(-5.0f, -0.5f, 0);
-		car.transform.position = cachedPos;
+			carPosition = new Vector3(-5.0f, -0.5f, 0);
+		car.transform.position = carPosition;
 
 		car.SetActive(true);
 
@@ -923,10 +923,10 @@ public class MenuPaintDriver : MonoBehaviour
 	/// </summary>
 	public virtual void ScaleGUITextures()
 	{
-		float horScale = 800.0f;
-		float horRatio = Screen.width / horScale;
-		float verScale = 480.0f;
-		float verRatio = Screen.height / verScale;
+		float originalScreenWidth = 800.0f;
+		float horRatio = Screen.width / originalScreenWidth;
+		float originalScreenHeight = 480.0f;
+		float verRatio = Screen.height / originalScreenHeight;
 
 		foreach(GUITexture gt in listAllGts)
 		{
