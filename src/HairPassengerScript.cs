@@ -36,40 +36,40 @@ public class HairPassengerScript : MonoBehaviour
 	}
 	public virtual Vector3 GetHelmetPosition()
 	{
-		if (((int)lapTimeManager.carScript.chosenPassengerHeadInd) == 0)
-			return new Vector3((float)(-0.19), (float)(-0.28));
-		else if (((int)lapTimeManager.carScript.chosenPassengerHeadInd) == 1)
-			return new Vector3((float)(-0.19), (float)(-0.29));
-		else if (((int)lapTimeManager.carScript.chosenPassengerHeadInd) == 2)
-			return new Vector3((float)(-0.16), (float)(-0.35));
-		else if (((int)lapTimeManager.carScript.chosenPassengerHeadInd) == 3)
-			return new Vector3((float)(-0.16), (float)(-0.3));
-		else if (((int)lapTimeManager.carScript.chosenPassengerHeadInd) == 4)
-			return new Vector3((float)(-0.215), (float)(-0.3));
+		if (lapTimeManager.carScript.chosenPassengerHeadInd == 0)
+			return new Vector3(-0.19f, -0.28f);
+		else if (lapTimeManager.carScript.chosenPassengerHeadInd == 1)
+			return new Vector3(-0.19f, -0.29f);
+		else if (lapTimeManager.carScript.chosenPassengerHeadInd == 2)
+			return new Vector3(-0.16f, -0.35f);
+		else if (lapTimeManager.carScript.chosenPassengerHeadInd == 3)
+			return new Vector3(-0.16f, -0.3f);
+		else if (lapTimeManager.carScript.chosenPassengerHeadInd == 4)
+			return new Vector3(-0.215f, -0.3f);
 		else
-			return new Vector3((float)(-0.5), (float)(-0.2));
+			return new Vector3(-0.5f, -0.2f);
 	}
 	public virtual void WindForHair()
 	{
 		// wind effect of speed
-		if (((bool)lapTimeManager.carScript.wheelie) || ((bool)lapTimeManager.carScript.throttle))
+		if (lapTimeManager.carScript.wheelie || lapTimeManager.carScript.throttle)
 		{
 			// Same band tests and torque values as the driver hair; change both together.
 			if (((rbHair1.transform.localEulerAngles.z) < 10) || (((rbHair1.transform.localEulerAngles.z) > 345)))
-				rbHair1.AddRelativeTorque(0, 0, (float)(-lapTimeManager.carScript.velocity.x * 0.5));
+				rbHair1.AddRelativeTorque(0, 0, -lapTimeManager.carScript.velocity.x * 0.5f);
 			if (((rbHair2.transform.localEulerAngles.z) < 10) || (((rbHair2.transform.localEulerAngles.z) > 345)))
-				rbHair2.AddRelativeTorque(0, 0, (float)(-lapTimeManager.carScript.velocity.x * 0.5));
+				rbHair2.AddRelativeTorque(0, 0, -lapTimeManager.carScript.velocity.x * 0.5f);
 			if (((rbHair3.transform.localEulerAngles.z) < 10) || (((rbHair3.transform.localEulerAngles.z) > 325)))
-				rbHair3.AddRelativeTorque(0, 0, (float)(-lapTimeManager.carScript.velocity.x * 0.5));
+				rbHair3.AddRelativeTorque(0, 0, -lapTimeManager.carScript.velocity.x * 0.5f);
 		}
-		if ((!((bool)lapTimeManager.carScript.wheelie)) && (!((bool)lapTimeManager.carScript.throttle)))
+		if (!lapTimeManager.carScript.wheelie && !lapTimeManager.carScript.throttle)
 		{
 			if (((rbHair1.transform.localEulerAngles.z) > 300) && ((rbHair1.transform.localEulerAngles.z) < 358) || (((rbHair1.transform.localEulerAngles.z) > 2) && ((rbHair1.transform.localEulerAngles.z) < 10)))
-				rbHair1.AddRelativeTorque(0, 0, (float)(9 * ((-lapTimeManager.carScript.velocity.x / lapTimeManager.carScript.topSpeed) + 1)));
+				rbHair1.AddRelativeTorque(0, 0, 9 * ((-lapTimeManager.carScript.velocity.x / lapTimeManager.carScript.topSpeed) + 1));
 			if (((rbHair2.transform.localEulerAngles.z) > 300) && ((rbHair2.transform.localEulerAngles.z) < 358) || (((rbHair2.transform.localEulerAngles.z) > 2) && ((rbHair2.transform.localEulerAngles.z) < 10)))
-				rbHair2.AddRelativeTorque(0, 0, (float)(8 * ((-lapTimeManager.carScript.velocity.x / lapTimeManager.carScript.topSpeed) + 1)));
+				rbHair2.AddRelativeTorque(0, 0, 8 * ((-lapTimeManager.carScript.velocity.x / lapTimeManager.carScript.topSpeed) + 1));
 			if (((rbHair3.transform.localEulerAngles.z) > 300) && ((rbHair3.transform.localEulerAngles.z) < 358) || (((rbHair3.transform.localEulerAngles.z) > 2) && ((rbHair3.transform.localEulerAngles.z) < 10)))
-				rbHair3.AddRelativeTorque(0, 0, (float)(7 * ((-lapTimeManager.carScript.velocity.x / lapTimeManager.carScript.topSpeed) + 1)));
+				rbHair3.AddRelativeTorque(0, 0, 7 * ((-lapTimeManager.carScript.velocity.x / lapTimeManager.carScript.topSpeed) + 1));
 		}
 	}
 }
