@@ -26,7 +26,7 @@ public class EnginePreviewerMenuJS : MonoBehaviour
 		loadSmooth = 0.1f;
 		// Volumes are indexed by chosenEngineSound, so this list needs one entry per engine branch
 		// in InitEngineSoundParams (four).
-		listEngineVolumes = new List<float>(new float[] { (float)0.6, (float)0.75, (float)0.5, (float)0.9 });
+		listEngineVolumes = new List<float>(new float[] { 0.6f, 0.75f, 0.5f, 0.9f });
 		// Must run before StartEngine so eventName and the rpm and load limits are set.
 		InitEngineSoundParams();
 		engine.StartEngine(eventName, minRpm, minLoad);
@@ -35,41 +35,41 @@ public class EnginePreviewerMenuJS : MonoBehaviour
 	public virtual void InitEngineSoundParams()
 	{
 		// A value outside 0 to 3 leaves the previous settings in place, including eventName.
-		if (((int)menuEngineSound.chosenEngineSound) == 0)
+		if (menuEngineSound.chosenEngineSound == 0)
 		{
 			eventName = "2_Stroke_MX";
 			chosenEngineSound = 0;
-			minRpm = (float)3500;
-			maxRpm = (float)11000;
+			minRpm = 3500f;
+			maxRpm = 11000f;
 			minLoad = 0.25f;
-			maxLoad = (float)1;
+			maxLoad = 1f;
 		}
-		else if (((int)menuEngineSound.chosenEngineSound) == 1)
+		else if (menuEngineSound.chosenEngineSound == 1)
 		{
 			eventName = "4stroke_Calvato";
 			chosenEngineSound = 1;
-			minRpm = (float)2500;
-			maxRpm = (float)10500;
-			minLoad = (float)0.5;
-			maxLoad = (float)1;
+			minRpm = 2500f;
+			maxRpm = 10500f;
+			minLoad = 0.5f;
+			maxLoad = 1f;
 		}
-		else if (((int)menuEngineSound.chosenEngineSound) == 2)
+		else if (menuEngineSound.chosenEngineSound == 2)
 		{
 			eventName = "Sportsbike1";
 			chosenEngineSound = 2;
-			minRpm = (float)2100;
-			maxRpm = (float)14000;
-			minLoad = (float)0.5;
-			maxLoad = (float)1;
+			minRpm = 2100f;
+			maxRpm = 14000f;
+			minLoad = 0.5f;
+			maxLoad = 1f;
 		}
-		else if (((int)menuEngineSound.chosenEngineSound) == 3)
+		else if (menuEngineSound.chosenEngineSound == 3)
 		{
 			eventName = "Chopper";
 			chosenEngineSound = 3;
-			minRpm = (float)1000;
-			maxRpm = (float)5000;
-			minLoad = (float)0.5;
-			maxLoad = (float)1;
+			minRpm = 1000f;
+			maxRpm = 5000f;
+			minLoad = 0.5f;
+			maxLoad = 1f;
 		}
 		engine.SetVolume(eventName, listEngineVolumes[chosenEngineSound]);
 	}
@@ -81,13 +81,13 @@ public class EnginePreviewerMenuJS : MonoBehaviour
 	{
 		// Slider 0 gives minRpm and 1 gives maxRpm; for engine 0 a value of 0.5 gives 3500 + 7500
 		// * 0.5 = 7250.
-		targetRpm = UnityEngine.Mathf.Clamp((float)(minRpm + ((maxRpm - minRpm) * menuEngineSound.hSliderValue)), (float)minRpm, (float)maxRpm);
+		targetRpm = UnityEngine.Mathf.Clamp(minRpm + ((maxRpm - minRpm) * menuEngineSound.hSliderValue), minRpm, maxRpm);
 		// Moves 10% of the remaining gap each frame, so the easing speed depends on frame rate.
-		currentRpm = (float)(currentRpm + ((targetRpm - currentRpm) * rpmSmooth));
+		currentRpm = currentRpm + ((targetRpm - currentRpm) * rpmSmooth);
 		// Load sits at 0.5 when rpm has caught up and rises while revving up, for example a gap of
 		// 100 rpm gives (1 + 1) * 0.5 = 1. It is not clamped to minLoad or maxLoad.
-		float tgtLoad = (float)(((((targetRpm - currentRpm) * 0.01f) + 1) * 0.5f));
-		currentLoad = (float)(currentLoad + ((tgtLoad - currentLoad) * loadSmooth));
+		float tgtLoad = (((targetRpm - currentRpm) * 0.01f) + 1) * 0.5f;
+		currentLoad = currentLoad + ((tgtLoad - currentLoad) * loadSmooth);
 		engine.SetRpm(eventName, currentRpm);
 		engine.SetLoad(eventName, currentLoad);
 	}
