@@ -44,7 +44,7 @@ public class EnginePreviewerJS : MonoBehaviour
 		// This needs a scene object named LapTimeManager that has a LapTimeManagerScript. If
 		// either is missing, an exception is thrown here. carScript is taken from it rather than
 		// set in the Inspector.
-		lapTimeManager = (LapTimeManagerScript)((GameObject)GameObject.Find("LapTimeManager")).GetComponent(typeof(LapTimeManagerScript));
+		lapTimeManager = (LapTimeManagerScript)GameObject.Find("LapTimeManager").GetComponent(typeof(LapTimeManagerScript));
 		carScript = lapTimeManager.carScript;
 		// On pushbikes, every sound path is skipped.
 		if (carScript.vehicleType == VehicleType.Bicycle) doEngineSound = false;
