@@ -79,24 +79,20 @@ public class BackgroundScript : FirstScript
 
                 verticalOffset = 5.0f;
             
-                float val1 = biker.position.y + verticalOffset;
                 Vector3 pos1 = first.transform.position;
-                pos1.y = val1;
+                pos1.y = biker.position.y + verticalOffset;
                 first.transform.position = pos1;
 
-                float val2 = biker.position.y + verticalOffset;
                 Vector3 pos2 = second.transform.position;
-                pos2.y = val2;
+                pos2.y = biker.position.y + verticalOffset;
                 second.transform.position = pos2;
 
-                float val3 = biker.position.y + verticalOffset;
                 Vector3 pos3 = helper1.transform.position;
-                pos3.y = val3;
+                pos3.y = biker.position.y + verticalOffset;
                 helper1.transform.position = pos3;
 
-                float val4 = biker.position.y + verticalOffset;
                 Vector3 pos4 = helper2.transform.position;
-                pos4.y = val4;
+                pos4.y = biker.position.y + verticalOffset;
                 helper2.transform.position = pos4;
 
           
@@ -111,14 +107,12 @@ public class BackgroundScript : FirstScript
             if(!lapTimeManager.playerHitRoad) {
                 verticalOffset = 5.0f;
             
-                float val1 = biker.position.y + verticalOffset;
                 Vector3 pos1 = first.transform.position;
-                pos1.y = val1;
+                pos1.y = biker.position.y + verticalOffset;
                 first.transform.position = pos1;
 
-                float val2 = biker.position.y + verticalOffset;
                 Vector3 pos2 = second.transform.position;
-                pos2.y = val2;
+                pos2.y = biker.position.y + verticalOffset;
                 second.transform.position = pos2;
 
 
@@ -129,14 +123,12 @@ public class BackgroundScript : FirstScript
                     if(!lapTimeManager.playerHitRoad) {
 
                         verticalOffset = 6.0f;
-                        float val1 = biker.position.y + verticalOffset;
                         Vector3 pos1 = first.transform.position;
-                        pos1.y = val1;
+                        pos1.y = biker.position.y + verticalOffset;
                         first.transform.position = pos1;
 
-                        float val2 = biker.position.y + verticalOffset;
                         Vector3 pos2 = second.transform.position;
-                        pos2.y = val2;
+                        pos2.y = biker.position.y + verticalOffset;
                         second.transform.position = pos2;
                     }
 
@@ -154,9 +146,8 @@ public class BackgroundScript : FirstScript
                 counter += 1;
                 prevFirst = first;
                 prevSecond = second;
-                float val = second.transform.position.x + dist;
                 Vector3 pos = first.transform.position;
-                pos.x = val;
+                pos.x = second.transform.position.x + dist;
                 first.transform.position = pos;
                 // Swapping the references after the move keeps "first" naming the panel that is
                 // due to be moved on the next swap, so the two panels take turns.
@@ -167,9 +158,8 @@ public class BackgroundScript : FirstScript
                 counter -= 1;
                 prevFirst = first;
                 prevSecond = second;
-                float val2 = second.transform.position.x - dist;
                 Vector3 pos2 = first.transform.position;
-                pos2.x = val2;
+                pos2.x = second.transform.position.x - dist;
                 first.transform.position = pos2;
                 first = prevSecond;
                 second = prevFirst;
@@ -198,9 +188,8 @@ public class BackgroundScript : FirstScript
                         counter += 1;
                         prevFirst = first;
                         prevSecond = second;
-                        float val = second.transform.position.x + dist;
                         Vector3 pos = first.transform.position;
-                        pos.x = val;
+                        pos.x = second.transform.position.x + dist;
                         first.transform.position = pos;
                         first = prevSecond;
                         second = prevFirst;
@@ -212,9 +201,8 @@ public class BackgroundScript : FirstScript
                         counter += 1;
                         prevFirst = first;
                         prevSecond = second;
-                        float val = second.transform.position.x + dist;
                         Vector3 pos = first.transform.position;
-                        pos.x = val;
+                        pos.x = second.transform.position.x + dist;
                         first.transform.position = pos;
                         first = prevSecond;
                         second = prevFirst;
@@ -238,13 +226,11 @@ public class BackgroundScript : FirstScript
         // totalInc only grows, and it shifts every later swap boundary by the same total drift the
         // panels have received.
         totalInc += inc;
-        float val1 = first.transform.position.x - inc;
         Vector3 pos1 = first.transform.position;
-        pos1.x = val1;
+        pos1.x = first.transform.position.x - inc;
         first.transform.position = pos1;
-        float val2 = second.transform.position.x - inc;
         Vector3 pos2 = second.transform.position;
-        pos2.x = val2;
+        pos2.x = second.transform.position.x - inc;
         second.transform.position = pos2;
     }
 
