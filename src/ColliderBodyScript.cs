@@ -49,9 +49,9 @@ public class ColliderBodyScript : MonoBehaviour {
 			// for female or child 5 for male. Reordering those children changes which sound plays,
 			// and any other character type leaves arghAS unset.
 			if (lapTimeManager.bikerColorTrackScript.bikerCharacterType == CharacterType.Female)
-				arghAS = (AudioSource)((Transform)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(4)).GetComponent(typeof(AudioSource));
+				arghAS = (AudioSource)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(4).GetComponent(typeof(AudioSource));
 			else if(lapTimeManager.bikerColorTrackScript.bikerCharacterType == CharacterType.Male)
-				arghAS = (AudioSource)((Transform)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(5)).GetComponent(typeof(AudioSource));
+				arghAS = (AudioSource)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(5).GetComponent(typeof(AudioSource));
 		}
 		else if(bikerType == BikerType.Passenger){
 			passengerTf = scriptForCar.passengerPosGOCurr.transform;
@@ -59,9 +59,9 @@ public class ColliderBodyScript : MonoBehaviour {
 			passengerRagdollTf = scriptForCar.passengerRagdoll.transform ;
 			passengerRagdollGO = scriptForCar.passengerRagdoll ;
 			if (lapTimeManager.passengerColorTrackScript.passengerCharacterType == CharacterType.Female)
-				arghAS = (AudioSource)((Transform)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(4)).GetComponent(typeof(AudioSource));
+				arghAS = (AudioSource)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(4).GetComponent(typeof(AudioSource));
 			else if(lapTimeManager.passengerColorTrackScript.passengerCharacterType == CharacterType.Male)
-				arghAS = (AudioSource)((Transform)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(5)).GetComponent(typeof(AudioSource));
+				arghAS = (AudioSource)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(5).GetComponent(typeof(AudioSource));
 		}
 	}
 		
