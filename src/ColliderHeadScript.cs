@@ -41,9 +41,9 @@ public class ColliderHeadScript : MonoBehaviour {
 			// The cry comes from camera child 1, then child 4 for female or child 5 for male. Any
 			// other character type leaves arghAS unset.
 			if (lapTimeManager.bikerColorTrackScript.bikerCharacterType == CharacterType.Female)
-				arghAS = (AudioSource)((Transform)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(4)).GetComponent(typeof(AudioSource));
+				arghAS = (AudioSource)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(4).GetComponent(typeof(AudioSource));
 			else if(lapTimeManager.bikerColorTrackScript.bikerCharacterType == CharacterType.Male)
-				arghAS = (AudioSource)((Transform)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(5)).GetComponent(typeof(AudioSource));
+				arghAS = (AudioSource)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(5).GetComponent(typeof(AudioSource));
 		}
 		else if(bikerType == BikerType.Passenger){
 			passengerTf = scriptForCar.passengerPosGOCurr.transform;
@@ -51,9 +51,9 @@ public class ColliderHeadScript : MonoBehaviour {
 			passengerRagdollTf = scriptForCar.passengerRagdoll.transform ;
 			passengerRagdollGO = scriptForCar.passengerRagdoll ;
 			if (lapTimeManager.passengerColorTrackScript.passengerCharacterType == CharacterType.Female)
-				arghAS = (AudioSource)((Transform)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(4)).GetComponent(typeof(AudioSource));
+				arghAS = (AudioSource)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(4).GetComponent(typeof(AudioSource));
 			else if(lapTimeManager.passengerColorTrackScript.passengerCharacterType == CharacterType.Male)
-				arghAS = (AudioSource)((Transform)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(5)).GetComponent(typeof(AudioSource));
+				arghAS = (AudioSource)((Transform)Camera.main.GetComponent(typeof(Transform))).GetChild(1).GetChild(5).GetComponent(typeof(AudioSource));
 		}
 	}
 	
