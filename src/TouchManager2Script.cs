@@ -709,13 +709,13 @@ const int len = 4;
 		                     }
 		
 		// Fill the array
-	int num = distance;
+	int remainingDistance = distance;
         // Splits the distance into its decimal digits, lowest first. For example, 1234 gives ones
         // 4, tens 3, hundreds 2 and thousands 1. Digits above the fourth are dropped.
         for (int i = 0; i < len; ++i)
         {
-            ArrayOfDigitsForDistance[i] = num % 10;
-            num /= 10;
+            ArrayOfDigitsForDistance[i] = remainingDistance % 10;
+            remainingDistance /= 10;
         }
         
         ones = ArrayOfDigitsForDistance[0];
@@ -883,10 +883,10 @@ const int len = 4;
     /// </summary>
     public virtual void ScaleGUITextures()
     {
-    	float newResolutionW = 800f; // is the design resolution width
-                   float scrXMultiplier = Screen.width / newResolutionW;
-                   float newResolutionH = 480f;
-                   float scrYMultiplier = Screen.height / newResolutionH;
+    	float designResolutionW = 800f; // is the design resolution width
+                   float scrXMultiplier = Screen.width / designResolutionW;
+                   float designResolutionH = 480f;
+                   float scrYMultiplier = Screen.height / designResolutionH;
 	    
 	    foreach( GUITexture gt in listAllGts )
 	         {
