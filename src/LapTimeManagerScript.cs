@@ -142,16 +142,16 @@ public class LapTimeManagerScript : FirstScript
 	public virtual GameObject Instantiate(int _chosenCarInd)
 	{
 		// Prefab names are numbered from 1, so index 0 loads "Bikes/Car1".
-		var spawner = GameObject.Instantiate(Resources.Load("Bikes/Car" + (_chosenCarInd + 1), typeof(GameObject))) as GameObject;
+		var spawnedCar = GameObject.Instantiate(Resources.Load("Bikes/Car" + (_chosenCarInd + 1), typeof(GameObject))) as GameObject;
 
 		// Track 7 needs a fixed spawn point; every other track keeps the prefab's own position.
 		if (chosenTrackInd == 7) 
 		{
-			spawner.transform.position = new Vector3(-151.86f, 11.4f, -1);
+			spawnedCar.transform.position = new Vector3(-151.86f, 11.4f, -1);
 		}
 		
-		spawner.SetActive(true);
-		return spawner;
+		spawnedCar.SetActive(true);
+		return spawnedCar;
 	}
 
 	// Update is called once per frame
