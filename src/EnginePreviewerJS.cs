@@ -181,15 +181,15 @@ public class EnginePreviewerJS : MonoBehaviour
 				// Target revs scale with speed as a share of top speed. For example, at half of
 				// topSpeed with maxRpm 9500, the target is 4750. Each frame, revs move 10% of the
 				// gap toward it. topSpeed must not be zero, or the target becomes infinite or NaN.
-				float Rpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
-				currentRpm = Mathf.Lerp(currentRpm, Rpm, 0.1f);
+				float targetRpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
+				currentRpm = Mathf.Lerp(currentRpm, targetRpm, 0.1f);
 			}
 			// This pulls revs toward the same speed-based target again. When kipinoi is also true,
 			// the two pulls stack, so the frame moves about 19% of the gap instead of 10%.
 			if (carScript.RearWheelIsGrounded()) 
 			{
-				float Rpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
-				currentRpm = Mathf.Lerp(currentRpm, Rpm, 0.1f);
+				float targetRpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
+				currentRpm = Mathf.Lerp(currentRpm, targetRpm, 0.1f);
 			}
 			if (Time.time - throttlingStartTime >= 0.2f) currentLoad = Mathf.Clamp(currentLoad - 0.01f, 0.51f, maxLoad);
 			else currentLoad = maxLoad;
@@ -338,13 +338,13 @@ public class EnginePreviewerJS : MonoBehaviour
 			else if (currentRpm < maxRpm) currentRpm += 10;
 			if (carScript.kipinoi) 
 			{
-				float Rpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
-				currentRpm = Mathf.Lerp(currentRpm, Rpm, 0.1f);
+				float targetRpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
+				currentRpm = Mathf.Lerp(currentRpm, targetRpm, 0.1f);
 			}
 			if (carScript.RearWheelIsGrounded()) 
 			{
-				float Rpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
-				currentRpm = Mathf.Lerp(currentRpm, Rpm, 0.1f);
+				float targetRpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
+				currentRpm = Mathf.Lerp(currentRpm, targetRpm, 0.1f);
 			}
 			if (Time.time - throttlingStartTime >= 0.2f) currentLoad = Mathf.Clamp(currentLoad - 0.01f, 0.51f, maxLoad);
 			else currentLoad = maxLoad;
@@ -471,13 +471,13 @@ public class EnginePreviewerJS : MonoBehaviour
 			else if (currentRpm < maxRpm) currentRpm += 15;
 			if (carScript.kipinoi) 
 			{
-				float Rpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
-				currentRpm = Mathf.Lerp(currentRpm, Rpm, 0.1f);
+				float targetRpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
+				currentRpm = Mathf.Lerp(currentRpm, targetRpm, 0.1f);
 			}
 			if (carScript.RearWheelIsGrounded()) 
 			{
-				float Rpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
-				currentRpm = Mathf.Lerp(currentRpm, Rpm, 0.1f);
+				float targetRpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
+				currentRpm = Mathf.Lerp(currentRpm, targetRpm, 0.1f);
 			}
 			if (Time.time - throttlingStartTime >= 0.2f) currentLoad = Mathf.Clamp(currentLoad - 0.01f, 0.51f, maxLoad);
 			else currentLoad = maxLoad;
@@ -599,13 +599,13 @@ public class EnginePreviewerJS : MonoBehaviour
 			else if (currentRpm < maxRpm) currentRpm += 15;
 			if (carScript.kipinoi) 
 			{
-				float Rpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
-				currentRpm = Mathf.Lerp(currentRpm, Rpm, 0.1f);
+				float targetRpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
+				currentRpm = Mathf.Lerp(currentRpm, targetRpm, 0.1f);
 			}
 			if (carScript.RearWheelIsGrounded()) 
 			{
-				float Rpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
-				currentRpm = Mathf.Lerp(currentRpm, Rpm, 0.1f);
+				float targetRpm = (maxRpm * carScript.velocityMagnitude) / carScript.topSpeed;
+				currentRpm = Mathf.Lerp(currentRpm, targetRpm, 0.1f);
 			}
 			if (Time.time - throttlingStartTime >= 0.2f) currentLoad = Mathf.Clamp(currentLoad - 0.01f, 0.51f, maxLoad);
 			else currentLoad = maxLoad;
