@@ -83,9 +83,8 @@ public class ColliderBodyScript : MonoBehaviour {
 					scriptForCar.bikerRagdoll.transform.position = pos ;
 					// Lifts the ragdoll 0.3 units, e.g. from y 1.2 to 1.5, so it does not start
 					// inside the surface it hit.
-					float  y  =  scriptForCar.bikerRagdoll.transform.position.y + 0.3f ;
 					Vector3  pos2  =  scriptForCar.bikerRagdoll.transform.position ;
-					pos2.y = y ;
+					pos2.y = scriptForCar.bikerRagdoll.transform.position.y + 0.3f ;
 					scriptForCar.bikerRagdoll.transform.position = pos2 ;
 					scriptForCar.bikerRagdoll.transform.rotation = quat ;
 					// If the player has already finished, the camera and race state stay as they
@@ -110,9 +109,8 @@ public class ColliderBodyScript : MonoBehaviour {
 					scriptForCar.passengerRagdoll.SetActive(true);
 					scriptForCar.passengerRagdoll.transform.parent = null ;
 					scriptForCar.passengerRagdoll.transform.position = pos ;
-					float  y  =  scriptForCar.passengerRagdoll.transform.position.y + 0.3f ;
 					Vector3  pos2  =  scriptForCar.passengerRagdoll.transform.position ;
-					pos2.y = y ;
+					pos2.y = scriptForCar.passengerRagdoll.transform.position.y + 0.3f ;
 					scriptForCar.passengerRagdoll.transform.position = pos2 ;
 					scriptForCar.passengerRagdoll.transform.rotation = quat ;
 					if (lapTimeManager.raceFinishedForPlayer == false){
