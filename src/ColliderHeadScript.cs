@@ -73,9 +73,8 @@ public class ColliderHeadScript : MonoBehaviour {
 					scriptForCar.bikerRagdoll.transform.parent = null ;
 					scriptForCar.bikerRagdoll.transform.position = pos ;
 					// Lifts the ragdoll 0.3 units so it starts clear of the surface.
-					float  y  =  scriptForCar.bikerRagdoll.transform.position.y + 0.3f ;
 					Vector3  pos2  =  scriptForCar.bikerRagdoll.transform.position ;
-					pos2.y = y ;
+					pos2.y = scriptForCar.bikerRagdoll.transform.position.y + 0.3f ;
 					scriptForCar.bikerRagdoll.transform.position = pos2 ;
 					scriptForCar.bikerRagdoll.transform.rotation = quat ;
 					// After the player has finished, only the ragdoll swap and cry take place.
@@ -98,9 +97,8 @@ public class ColliderHeadScript : MonoBehaviour {
 					scriptForCar.passengerRagdoll.SetActive(true);
 					scriptForCar.passengerRagdoll.transform.parent = null ;
 					scriptForCar.passengerRagdoll.transform.position = pos ;
-					float  y  =  scriptForCar.passengerRagdoll.transform.position.y + 0.3f ;
 					Vector3  pos2  =  scriptForCar.passengerRagdoll.transform.position ;
-					pos2.y = y ;
+					pos2.y = scriptForCar.passengerRagdoll.transform.position.y + 0.3f ;
 					scriptForCar.passengerRagdoll.transform.position = pos2 ;
 					scriptForCar.passengerRagdoll.transform.rotation = quat ;
 					if (lapTimeManager.raceFinishedForPlayer == false){
