@@ -307,8 +307,8 @@ public class MenuSelectTrack : MonoBehaviour
             minSecMs = PlayerPrefs.GetFloat("BestTime", 0);//get the best time of the track 1
             min = (int)(minSecMs / 60);//get the minutes
             sec = (int)(minSecMs % 60);//get seconds
-            secDt = (int)(sec / 10);//tens of seconds
-            secUh = (int)(sec % 10);//unit of seconds
+            secDt = sec / 10;//tens of seconds
+            secUh = sec % 10;//unit of seconds
             // Worked example: 83.47 s gives min 1, sec 23, digits 2 and 3, and 834 % 10 = 4, shown
             // as "1 : 23 : 4". A missing key reads 0 and shows "0 : 00 : 0".
             ms = (int)(minSecMs * 10);//get tenths of second : instead of showing hundreths of second
@@ -320,8 +320,8 @@ public class MenuSelectTrack : MonoBehaviour
             minSecMs = PlayerPrefs.GetFloat("BestTime" + (track - 1).ToString(), 0);
             min = (int)(minSecMs / 60);//get the minutes
             sec = (int)(minSecMs % 60);//get seconds
-            secDt = (int)(sec / 10);//tens of seconds
-            secUh = (int)(sec % 10);//unit of seconds
+            secDt = sec / 10;//tens of seconds
+            secUh = sec % 10;//unit of seconds
             ms = (int)(minSecMs * 10);//get tenths of second : instead of showing hundreths of second
             ms = ms % 10;//leave only the tenth of the second
             txt.text = min.ToString() + " : " + secDt.ToString() + secUh.ToString() + " : " + ms.ToString();
@@ -331,8 +331,8 @@ public class MenuSelectTrack : MonoBehaviour
             minSecMs = PlayerPrefs.GetFloat("BestTime" + track.ToString(), 0);//test track labelled as 8 here
             min = (int)(minSecMs / 60);//get the minutes
             sec = (int)(minSecMs % 60);//get seconds
-            secDt = (int)(sec / 10);//tens of seconds
-            secUh = (int)(sec % 10);//unit of seconds
+            secDt = sec / 10;//tens of seconds
+            secUh = sec % 10;//unit of seconds
             ms = (int)(minSecMs * 10);//get tenths of second : instead of showing hundreths of second
             ms = ms % 10;//leave only the tenth of the second
             txt.text = min.ToString() + " : " + secDt.ToString() + secUh.ToString() + " : " + ms.ToString();

@@ -72,8 +72,8 @@ public class MenuSelectTrack2 : MonoBehaviour
             minSecMs = PlayerPrefs.GetFloat("BestTime" + (track - 1).ToString(), 0);
             min = (int)(minSecMs / 60);//get the minutes
             sec = (int)(minSecMs % 60);//get seconds
-            secDt = (int)(sec / 10);//tens of seconds
-            secUh = (int)(sec % 10);//unit of seconds
+            secDt = sec / 10;//tens of seconds
+            secUh = sec % 10;//unit of seconds
             // Worked example: 125.9 s gives "2 : 05 : 9". A missing key shows "0 : 00 : 0".
             ms = (int)(minSecMs * 10);//get tenths of second : instead of showing hundreths of second
             ms = ms % 10;//leave only the tenth of the second
@@ -84,8 +84,8 @@ public class MenuSelectTrack2 : MonoBehaviour
             minSecMs = PlayerPrefs.GetFloat("BestTime" + track.ToString(), 0);
             min = (int)(minSecMs / 60);//get the minutes
             sec = (int)(minSecMs % 60);//get seconds
-            secDt = (int)(sec / 10);//tens of seconds
-            secUh = (int)(sec % 10);//unit of seconds
+            secDt = sec / 10;//tens of seconds
+            secUh = sec % 10;//unit of seconds
             ms = (int)(minSecMs * 10);//get tenths of second : instead of showing hundreths of second
             ms = ms % 10;//leave only the tenth of the second
             txt.text = min.ToString() + " : " + secDt.ToString() + secUh.ToString() + " : " + ms.ToString();
