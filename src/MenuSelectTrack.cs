@@ -369,11 +369,11 @@ public class MenuSelectTrack : MonoBehaviour
         //get the android phone country codes
 
         //getting an instance of the phone service
-        AndroidJavaClass class2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject obj_Activity2 = class2.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaClass class3 = new AndroidJavaClass("android.content.Context");
-        string Context_TELEPHONY_SERVICE = class3.GetStatic<string>("TELEPHONY_SERVICE");
-        AndroidJavaObject telephonyManager = obj_Activity2.Call<AndroidJavaObject>("getSystemService", Context_TELEPHONY_SERVICE); 
+        AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaClass contextClass = new AndroidJavaClass("android.content.Context");
+        string Context_TELEPHONY_SERVICE = contextClass.GetStatic<string>("TELEPHONY_SERVICE");
+        AndroidJavaObject telephonyManager = currentActivity.Call<AndroidJavaObject>("getSystemService", Context_TELEPHONY_SERVICE); 
 
         //variables to store fetchted country ISO codes
         string countryCodeSIM;
@@ -437,8 +437,8 @@ public class MenuSelectTrack : MonoBehaviour
         }
 
         //get the device set Time Zone
-        AndroidJavaClass tzObj = new AndroidJavaClass("java.util.TimeZone");
-        AndroidJavaObject tz = tzObj.CallStatic<AndroidJavaObject>("getDefault");
+        AndroidJavaClass timeZoneClass = new AndroidJavaClass("java.util.TimeZone");
+        AndroidJavaObject tz = timeZoneClass.CallStatic<AndroidJavaObject>("getDefault");
         string tzId = tz.Call<string>("getID");
 
         //check if some error occured or length is bad
