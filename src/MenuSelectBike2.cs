@@ -169,43 +169,43 @@ public class MenuSelectBike2 : MonoBehaviour
 		// Once the notice has been accepted it is never shown again.
 		if(PlayerPrefs.GetInt("CookiesAccepted", 0) != 0) return false;
 	
-		List<string> list = new List<string>();
-		list.Add("AT");
-		list.Add("BE");
-		list.Add("BG");
-		list.Add("HR");
-		list.Add("CY");
-		list.Add("CZ");
-		list.Add("DK");
-		list.Add("EE");
-		list.Add("FI");
-		list.Add("FR");
-		list.Add("GF");
-		list.Add("PF");
-		list.Add("TF");
-		list.Add("DE");
-		list.Add("GR");
-		list.Add("HU");
-		list.Add("IE");
-		list.Add("IT");
-		list.Add("LV");
-		list.Add("LT");
-		list.Add("LU");
-		list.Add("MT");
-		list.Add("NL");
-		list.Add("PL");
-		list.Add("PT");
-		list.Add("RO");
-		list.Add("SK");
-		list.Add("SI");
-		list.Add("ES");
-		list.Add("SE");
-		list.Add("ES");
-	    list.Add("GB");	
+		List<string> euCountryCodes = new List<string>();
+		euCountryCodes.Add("AT");
+		euCountryCodes.Add("BE");
+		euCountryCodes.Add("BG");
+		euCountryCodes.Add("HR");
+		euCountryCodes.Add("CY");
+		euCountryCodes.Add("CZ");
+		euCountryCodes.Add("DK");
+		euCountryCodes.Add("EE");
+		euCountryCodes.Add("FI");
+		euCountryCodes.Add("FR");
+		euCountryCodes.Add("GF");
+		euCountryCodes.Add("PF");
+		euCountryCodes.Add("TF");
+		euCountryCodes.Add("DE");
+		euCountryCodes.Add("GR");
+		euCountryCodes.Add("HU");
+		euCountryCodes.Add("IE");
+		euCountryCodes.Add("IT");
+		euCountryCodes.Add("LV");
+		euCountryCodes.Add("LT");
+		euCountryCodes.Add("LU");
+		euCountryCodes.Add("MT");
+		euCountryCodes.Add("NL");
+		euCountryCodes.Add("PL");
+		euCountryCodes.Add("PT");
+		euCountryCodes.Add("RO");
+		euCountryCodes.Add("SK");
+		euCountryCodes.Add("SI");
+		euCountryCodes.Add("ES");
+		euCountryCodes.Add("SE");
+		euCountryCodes.Add("ES");
+	    euCountryCodes.Add("GB");	
 		
 		// Set whenever a lookup fails or gives too short a time zone; then the method returns true
 		// at the end.
-		var einsteiger = false;
+		var lookupFailed = false;
 		
 		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
@@ -224,12 +224,12 @@ public class MenuSelectBike2 : MonoBehaviour
 		    if (sim != null && sim.Length == 2) 
 		    {
 			    sim = sim.ToUpper();
-			    for (var i = 0; i < list.Count; i++) if (list[i].Equals(sim)) return true;
+			    for (var i = 0; i < euCountryCodes.Count; i++) if (euCountryCodes[i].Equals(sim)) return true;
 		    }
 	    }
 	    catch(Exception)
 	    {
-		    einsteiger = true;
+		    lookupFailed = true;
 	    }
 
 	    // try by network operator
@@ -241,50 +241,50 @@ public class MenuSelectBike2 : MonoBehaviour
 		    var phoneTypeCDMA = telephonyManager.GetStatic<int>("PHONE_TYPE_CDMA");
 		    if (phoneType != phoneTypeCDMA)
 		    {
-			    String sim = telephonyManager.Call<String>("getNetworkCountryIso");
-			    if (sim != null && sim.Length == 2)
+			    String networkCountry = telephonyManager.Call<String>("getNetworkCountryIso");
+			    if (networkCountry != null && networkCountry.Length == 2)
 			    {
-				    sim = sim.ToUpper();
-				    for (var i = 0; i < list.Count; i++) if (list[i].Equals(sim)) return true;
+				    networkCountry = networkCountry.ToUpper();
+				    for (var i = 0; i < euCountryCodes.Count; i++) if (euCountryCodes[i].Equals(networkCountry)) return true;
 			    }
 		    }
 	    }
 	    catch(Exception)
 	    {
-		    einsteiger = true;
+		    lookupFailed = true;
 	    }
 
 	    AndroidJavaClass timeZoneClass = new AndroidJavaClass("java.util.TimeZone");
 	    
 	    AndroidJavaObject tz = timeZoneClass.CallStatic<AndroidJavaObject>("getDefault");
 	    // Lowercased so that "Europe/Paris" matches "euro".
-	    var tzysid = tz.Call<String>("getID");
-	    tzysid = tzysid.ToLower();
+	    var tzId = tz.Call<String>("getID");
+	    tzId = tzId.ToLower();
 
 	    // last chance to find a match
 	    try
 	    {
 		    // IDs shorter than 10 characters, such as "UTC", cannot be placed, so they count as
 		    // unknown and lead to true.
-		    if (tzysid.Length < 10) einsteiger = true;
-		    else if (tzysid.Contains("euro")) return true;
+		    if (tzId.Length < 10) lookupFailed = true;
+		    else if (tzId.Contains("euro")) return true;
 	    }
 	    catch(Exception)
 	    {
-		    einsteiger = true;
+		    lookupFailed = true;
 	    }
 	
 	    try
 	    {
-		    if (tzysid.Length < 10) einsteiger = true;
-		    else if (tzysid.Contains("europe")) return true;
+		    if (tzId.Length < 10) lookupFailed = true;
+		    else if (tzId.Contains("europe")) return true;
 	    }
 	    catch(Exception)
 	    {
-		    einsteiger = true;
+		    lookupFailed = true;
 	    }
 	
-	    if (einsteiger) return true;
+	    if (lookupFailed) return true;
 		
 		return false;
 	}
