@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable()]
 public class MenuSelectBike : MonoBehaviour
@@ -313,21 +311,16 @@ public class MenuSelectBike : MonoBehaviour
 		float scaleConstantH = 480;
 		float heightRatio = Screen.height / scaleConstantH;
 		
-		GUITexture gt;
-		var enumerationOfgts = UnityRuntimeServices.GetEnumerator(listAllGts);
-		while (enumerationOfgts.MoveNext()) 
+		foreach (GUITexture gt in listAllGts) 
 		{
-			gt =  RuntimeServices.Coerce(enumerationOfgts.Current, typeof(GUITexture)) as GUITexture;
 			var w = gt.pixelInset.width * widthRatio;
 			Rect inset = gt.pixelInset;
 			inset.width = w;
 			gt.pixelInset = inset;
-			UnityRuntimeServices.Update(enumerationOfgts, gt);  
 			var h = gt.pixelInset.height * heightRatio;  
 			inset = gt.pixelInset;
 			inset.height = h;
 			gt.pixelInset = inset;
-			UnityRuntimeServices.Update(enumerationOfgts, gt);
 		}
 	}	
 	

@@ -3,9 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
-
 [Serializable()]
 public class MenuSelectBike2 : MonoBehaviour
 {
@@ -140,23 +137,18 @@ public class MenuSelectBike2 : MonoBehaviour
 		float scaleConstantW = 800;
 		float widthRatio = Screen.width/ scaleConstantW;
 		
-		GUITexture gt;
-		var enumerationOfgts = UnityRuntimeServices.GetEnumerator(listAllGts);
-		while (enumerationOfgts.MoveNext()) 
+		foreach (GUITexture gt in listAllGts) 
 		{
-			gt =  RuntimeServices.Coerce(enumerationOfgts.Current, typeof(GUITexture)) as GUITexture;
 			var w = gt.pixelInset.width * widthRatio;
 			Rect inset = gt.pixelInset;
 			inset.width = w;
 			gt.pixelInset = inset;
-			UnityRuntimeServices.Update(enumerationOfgts, gt);  
 			// Height is also scaled by the width ratio, so the aspect ratio of each button is
 			// kept.
 			var h = gt.pixelInset.height * widthRatio;  
 			inset = gt.pixelInset;
 			inset.height = h;
 			gt.pixelInset = inset;
-			UnityRuntimeServices.Update(enumerationOfgts, gt);
 		}
 	}
 	
