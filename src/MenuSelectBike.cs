@@ -99,8 +99,6 @@ public class MenuSelectBike : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		Touch touch;
-		
 		if(Application.platform != RuntimePlatform.Android)
 		{
 			if(Input.GetKeyDown("left")) PrevBike();
@@ -134,7 +132,6 @@ public class MenuSelectBike : MonoBehaviour
 	public virtual void Heads () 
 	{ 
 		GameObject tmpCarGO = null;
-		Vector3 threePart = Vector3.zero;		
 					
 		if(heads == 1)
 		{
@@ -269,16 +266,16 @@ public class MenuSelectBike : MonoBehaviour
 	
 	public virtual GameObject InstantiateCar (int chosenCarInd) 
 	{ 
-		Vector3 threePart = Vector3.zero;
+		Vector3 positionOffset = Vector3.zero;
 		
 		// Per-bike height offsets for these indexes; every other index stays at the origin.
 		if(chosenCarInd == 22 || chosenCarInd == 25 || chosenCarInd == 31) 
-			threePart = new Vector3(0f,0.2f,0f);
-		else if(chosenCarInd == 27) threePart = new Vector3(0f,0f,0f);
-		else if (chosenCarInd == 26 || chosenCarInd == 33) threePart = new Vector3(0f,-0.2f,0f);
-		else if (chosenCarInd == 28 || chosenCarInd == 29 || chosenCarInd == 24) threePart = new Vector3(0f,-0.4f,0f);
+			positionOffset = new Vector3(0f,0.2f,0f);
+		else if(chosenCarInd == 27) positionOffset = new Vector3(0f,0f,0f);
+		else if (chosenCarInd == 26 || chosenCarInd == 33) positionOffset = new Vector3(0f,-0.2f,0f);
+		else if (chosenCarInd == 28 || chosenCarInd == 29 || chosenCarInd == 24) positionOffset = new Vector3(0f,-0.4f,0f);
 		
-		GameObject tmpCarGO = (GameObject)Instantiate(carsScript.listCars[chosenCarInd], threePart, Quaternion.identity);
+		GameObject tmpCarGO = (GameObject)Instantiate(carsScript.listCars[chosenCarInd], positionOffset, Quaternion.identity);
 		
 		// Stored here so the passenger colour script always gets the current bike's passenger.
 		passenger = tmpCarGO.transform.GetChild(1).gameObject;

@@ -47,8 +47,6 @@ public class MenuSelectBike2 : MonoBehaviour
 		// Touch input only; other platforms have no controls on this screen.
 		if(Application.platform != RuntimePlatform.Android) return;
 		
-		Touch touch;
-		
 		if(Application.platform == RuntimePlatform.Android)
 		{
 			for (var i = 0; i < Input.touches.Length; i++) 
