@@ -213,16 +213,16 @@ public class MenuBuildBike : MonoBehaviour
 		else if (chosenCarInd == 28 || chosenCarInd == 29 || chosenCarInd == 24)
 			positionOffset.y = -0.4f;
 
-		var instantiateCar = GameObject.Instantiate(carsScript.listCars[chosenCarInd], 
+		var instantiatedCar = GameObject.Instantiate(carsScript.listCars[chosenCarInd], 
 			positionOffset, Quaternion.identity) as GameObject;
 			
 		// Child 1 of every bike prefab is taken to be the passenger.
-		passenger = instantiateCar.transform.GetChild(1).gameObject;
+		passenger = instantiatedCar.transform.GetChild(1).gameObject;
 			
-		instantiateCar.transform.SetParent(activeCar.transform);
-		instantiateCar.SetActive(true);
+		instantiatedCar.transform.SetParent(activeCar.transform);
+		instantiatedCar.SetActive(true);
 
-		WheelCollider wheelColliderFront = (instantiateCar.transform.Find("WheelColliderFront").GetComponent (typeof(WheelCollider))) as WheelCollider;
+		WheelCollider wheelColliderFront = (instantiatedCar.transform.Find("WheelColliderFront").GetComponent (typeof(WheelCollider))) as WheelCollider;
 
 		// The brake torque keeps the spawned bike from rolling in the menu.
 		if (wheelColliderFront != null)
@@ -231,7 +231,7 @@ public class MenuBuildBike : MonoBehaviour
 
         System.GC.Collect();
 		
-		return instantiateCar;
+		return instantiatedCar;
 	}
 	
 	//Has to be inside MenuBuildBike in order to call from Start.
@@ -259,7 +259,6 @@ public class MenuBuildBike : MonoBehaviour
 		//Show the loader screen.
 		LoadingScreen.Show();
 		PlayerPrefs.SetInt("ChosenCar", chosenCarInd);
-		var trackNro = PlayerPrefs.GetInt("ChosenTrack", 0);
 		Application.LoadLevel("MenuPaintBike");
 		System.GC.Collect();
 	}
@@ -270,7 +269,6 @@ public class MenuBuildBike : MonoBehaviour
 		//Show the loader screen.
 		LoadingScreen.Show();
 		PlayerPrefs.SetInt("ChosenCar", chosenCarInd);
-		var trackNro = PlayerPrefs.GetInt("ChosenTrack", 0);
 		
 		Application.LoadLevel("MenuPaintDriver");
 		System.GC.Collect();
@@ -296,10 +294,10 @@ public class MenuBuildBike : MonoBehaviour
 		
 		arrayOfDigitsForTotal = new int[2];
 		// Splits the total into two digits, e.g. 34 gives ones 4 and tens 3.
-		var l = totalNroBikes;
+		var tmpTotalNroBikes = totalNroBikes;
 		for (int i = 0; i < 2; i++)
-		{	arrayOfDigitsForTotal [i] = l % 10;
-			l /= 10;
+		{	arrayOfDigitsForTotal [i] = tmpTotalNroBikes % 10;
+			tmpTotalNroBikes /= 10;
 		}
 
 		totalOnes = arrayOfDigitsForTotal[0];
@@ -316,10 +314,10 @@ public class MenuBuildBike : MonoBehaviour
 		// The shown number is one more than the index, e.g. index 8 shows "09", and the leading
 		// zero is hidden below.
 		index = chosenCarInd + 1;//use plus one as text in inspector is index+1
-		var j = index;
+		var tmpIndex = index;
 		for (var i = 0; i < 2; i++)
-		{	arrayOfDigitsForIndex [i] = j % 10;
-			j /= 10;
+		{	arrayOfDigitsForIndex [i] = tmpIndex % 10;
+			tmpIndex /= 10;
 		}
 
 		indexOnes = arrayOfDigitsForIndex[0];
