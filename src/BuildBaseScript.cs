@@ -29,7 +29,7 @@ public class BuildBaseScript : MonoBehaviour
     public virtual void Start()
     {
         // Six values per chassis; what each slot controls is not used in this file.
-        float[] numArray1 = new float[6]
+        float[] firstChassisSettings = new float[6]
     {
       0.75f,
       2.44f,
@@ -38,7 +38,7 @@ public class BuildBaseScript : MonoBehaviour
       -1.92f,
       -0.43f
     };
-        chassisSettings.Add(numArray1);
+        chassisSettings.Add(firstChassisSettings);
     }
 
     /// <inheritdoc/>
