@@ -149,7 +149,7 @@ public class MenuEngineSound : UnityEngine.MonoBehaviour
             if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android)
             {
                 UnityEngine.Touch[] touches = UnityEngine.Input.touches;
-                for (int i = 0, _items = touches.Length; i < _items; i++)
+                for (int i = 0, touchCount = touches.Length; i < touchCount; i++)
                 {
                     UnityEngine.Touch t = touches[i];
                     // Fires on touch release only, so one tap triggers one action.
@@ -226,9 +226,9 @@ public class MenuEngineSound : UnityEngine.MonoBehaviour
     public virtual void ScaleGUITextures()
     {
         float originalWidth = 800;
-        float screenWidthRatio = (((float)(UnityEngine.Screen.width)) / originalWidth);
+        float screenWidthRatio = (UnityEngine.Screen.width / originalWidth);
         float originalHeight = 480;
-        float screenHeightRatio = (((float)(UnityEngine.Screen.height)) / originalHeight);
+        float screenHeightRatio = (UnityEngine.Screen.height / originalHeight);
         foreach (UnityEngine.GUITexture gT in listAllGts)
         {
             float px = (screenWidthRatio * gT.pixelInset.width);
