@@ -27,7 +27,7 @@ public class Interstitial : MonoBehaviour
 	public virtual void Awake()
 	{
 		// The first instance survives scene loads, and any later copy destroys itself.
-		if (((bool)Instance))
+		if (Instance)
 		{
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
@@ -66,6 +66,6 @@ public class Interstitial : MonoBehaviour
 	}
 	public static bool InstanceExists()
 	{
-		return ((bool)Instance);
+		return Instance;
 	}
 }

@@ -53,7 +53,7 @@ public class InterstitialAndRating : MonoBehaviour
 		Prime31.AdMobAndroid.requestInterstitial(IdInterstitial);
 		// Looked up by name, and it can be absent; the code checks for null before each use.
 		this.RatingScreenImage = GameObject.Find("ImgRatingScreen");
-		if (((bool)Instance))
+		if (Instance)
 		{
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
@@ -172,7 +172,7 @@ public class InterstitialAndRating : MonoBehaviour
 	}
 	public static bool InstanceExists()
 	{
-		return ((bool)Instance);
+		return Instance;
 	}
 	public virtual void BtnNotnowPressed()
 	{

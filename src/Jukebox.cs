@@ -19,7 +19,7 @@ public class Jukebox : MonoBehaviour
 	public static List<float> staticListMusicVolumes;
 	public virtual void Awake()
 	{
-		if (((bool)Instance))
+		if (Instance)
 		{
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
