@@ -123,14 +123,14 @@ public class UpgradesScript : MonoBehaviour
 		var rowDeltaPositionStat = 0.16f;
 		var xMarginButton = 0.32f;
 		
-		var rowDeltaPositionButton = 0.13f;
 		var buttonWidth = 0.13f;
+		var buttonHeight = 0.13f;
 		
 		//upgrade Stat HIGH SPEED
 		GUI.DrawTexture(new Rect(sw*xMargin,sh*0.18f,sw*statWidth,sh*statHeight),ListOfHighSpeedTextures[HighSpeedCurrentUpgradeInt]);
 		
 		//upgrade Stat HIGH SPEED BUTTON
-		if(GUI.Button(new Rect(sw*xMarginButton,sh*0.2f,sw*rowDeltaPositionButton,sh*buttonWidth),"",StyleButtonBuy))
+		if(GUI.Button(new Rect(sw*xMarginButton,sh*0.2f,sw*buttonWidth,sh*buttonHeight),"",StyleButtonBuy))
 		{
 			// A purchase needs enough money and a level below 4, so five texture entries are
 			// always enough.
@@ -180,7 +180,7 @@ public class UpgradesScript : MonoBehaviour
 		GUI.DrawTexture(new Rect(sw*xMargin,sh*(0.18f+rowDeltaPositionStat),sw*statWidth,sh*statHeight),ListOfAccelerationTextures[AccelerationCurrentUpgradeInt]);
 		
 		//upgrade Stat ACCELERATION
-		if(GUI.Button(new Rect(sw*xMarginButton,sh*(0.2f+rowDeltaPositionStat),sw*rowDeltaPositionButton,sh*buttonWidth),"",StyleButtonBuy))
+		if(GUI.Button(new Rect(sw*xMarginButton,sh*(0.2f+rowDeltaPositionStat),sw*buttonWidth,sh*buttonHeight),"",StyleButtonBuy))
 		{
 			if(Money >= AccelerationUpgradeCurrentPrice && AccelerationCurrentUpgradeInt < 4)
 			{
@@ -225,7 +225,7 @@ public class UpgradesScript : MonoBehaviour
 		GUI.DrawTexture(new Rect(sw*xMargin,sh*(0.18f+2*rowDeltaPositionStat),sw*statWidth,sh*statHeight),ListOfHandlingTextures[HandlingCurrentUpgradeInt]);
 		
 		//upgrade Stat HANDLING
-		if(GUI.Button(new Rect(sw*xMarginButton,sh*(0.2f+2*rowDeltaPositionStat),sw*rowDeltaPositionButton,sh*buttonWidth),"",StyleButtonBuy))
+		if(GUI.Button(new Rect(sw*xMarginButton,sh*(0.2f+2*rowDeltaPositionStat),sw*buttonWidth,sh*buttonHeight),"",StyleButtonBuy))
 		{
 			if(Money >= HandlingUpgradeCurrentPrice && HandlingCurrentUpgradeInt < 4)
 			{
@@ -270,7 +270,7 @@ public class UpgradesScript : MonoBehaviour
 		GUI.DrawTexture(new Rect(sw*xMargin,sh*(0.18f+3*rowDeltaPositionStat),sw*statWidth,sh*statHeight),ListOfBoostDurationTextures[BoostDurationCurrentUpgradeInt]);
 		
 		//upgrade Stat BOOST
-		if(GUI.Button(new Rect(sw*xMarginButton,sh*(0.2f+3*rowDeltaPositionStat),sw*rowDeltaPositionButton,sh*buttonWidth),"",StyleButtonBuy))
+		if(GUI.Button(new Rect(sw*xMarginButton,sh*(0.2f+3*rowDeltaPositionStat),sw*buttonWidth,sh*buttonHeight),"",StyleButtonBuy))
 		{
 			if(Money >= BoostDurationUpgradeCurrentPrice && BoostDurationCurrentUpgradeInt < 4)
 			{
