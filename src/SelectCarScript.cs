@@ -176,10 +176,9 @@ private float sh;
 	/// last. When no car is active, index 0 is used and the last car is shown.
 	/// </summary>
 	public virtual void ShowNextCarObjectOnTheLeft(){
-		var play = true;
 		var i = 0;
 		for (var i2 = 0; i2 < ArrayOfCars.Length; i2++){
-			if (ArrayOfCars[i2].activeInHierarchy == play){
+			if (ArrayOfCars[i2].activeInHierarchy){
 				i = i2;
 				ArrayOfCars[i].SetActive(false);
 				break;
@@ -203,10 +202,9 @@ private float sh;
 	/// Mirror of the left button: shows the next car and wraps from the last one to 0.
 	/// </summary>
 	public virtual void ShowNextCarObjectOnTheRight(){
-		var play = true;
 		var i = 0;
 		for (var i2 = 0; i2 < ArrayOfCars.Length; i2++){
-			if (ArrayOfCars[i2].activeInHierarchy == play){
+			if (ArrayOfCars[i2].activeInHierarchy){
 				i = i2;
 				ArrayOfCars[i].SetActive(false);
 				break;
