@@ -87,7 +87,7 @@ private float sh;
 			if (CalledGetMyAdIndex == false) StartCoroutine(GetMyAdIndex());
 			// MyAdIndex is chosen from the image list count, so the address list needs at least as
 			// many entries as the image list.
-			if (GUI.Button(new Rect(xPositionAd, yPositionAd, widthAd, heightAd), "", StyleButtonEmpty)) Application.OpenURL(ListOfMyGameAddresses[MyAdIndex] as string);
+			if (GUI.Button(new Rect(xPositionAd, yPositionAd, widthAd, heightAd), "", StyleButtonEmpty)) Application.OpenURL(ListOfMyGameAddresses[MyAdIndex]);
 			//move ad
 			var pivotPoint = new Vector2(xPositionAd + sw*0.12f/2, yPositionAd + sh * 0.21f/2);
 			// RotateAroundPivot changes the GUI matrix for everything drawn after it in this call,
