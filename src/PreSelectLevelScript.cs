@@ -89,7 +89,7 @@ private float sh;
 			// many entries as the image list.
 			if (GUI.Button(new Rect(xPositionAd, yPositionAd, widthAd, heightAd), "", StyleButtonEmpty)) Application.OpenURL(ListOfMyGameAddresses[MyAdIndex]);
 			//move ad
-			var pivotPoint = new Vector2(xPositionAd + sw*0.12f/2, yPositionAd + sh * 0.21f/2);
+			var pivotPoint = new Vector2(xPositionAd + widthAd/2, yPositionAd + heightAd/2);
 			// RotateAroundPivot changes the GUI matrix for everything drawn after it in this call,
 			// so the ad image must be drawn last.
 			if (CalledJiggleMyAd == false) StartCoroutine(JiggleMyAd());
