@@ -51,7 +51,6 @@ public class TouchInputScript : MonoBehaviour {
 	public GUIText GUITextHelper;
 
 	public virtual void  OnGUI (){
-		bool b = true;
 		// Rects are fractions of the current screen, read each call so they follow resolution
 		// changes.
 		sw = Screen.width;
@@ -66,7 +65,7 @@ public class TouchInputScript : MonoBehaviour {
 		ButtonBackWidth = 0.08f;
 		ButtonBackHeight = 0.15f;
 		// Time scale is put back to its value at Awake before quitting while paused.
-		if (GUI.Button (new Rect ((sw * 0.82f), (sh * 0.01f), (sw * ButtonBackWidth), (sh * ButtonBackHeight)), TextureButtonBack, StyleButtonBack)) if (GamePaused == b) {
+		if (GUI.Button (new Rect ((sw * 0.82f), (sh * 0.01f), (sw * ButtonBackWidth), (sh * ButtonBackHeight)), TextureButtonBack, StyleButtonBack)) if (GamePaused) {
 			Time.timeScale = DefaultTimeScale;
 			Application.Quit ();
 		} else if (!GamePaused) Application.Quit ();
@@ -88,7 +87,7 @@ public class TouchInputScript : MonoBehaviour {
 		if (GUI.Button (new Rect ((sw * 0.665f), (sh * 0.02f), (sw * ButtonRateWidth), (sh * ButtonRateHeight)), TextureButtonRate, StyleButtonRate)) {
 			// While paused the rate press ends OnGUI early, so nothing drawn after it runs this
 			// call.
-			if (GamePaused == b) return;
+			if (GamePaused) return;
 			if (!GamePaused) {
 			}
 		}
