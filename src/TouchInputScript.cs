@@ -110,13 +110,12 @@ public class TouchInputScript : MonoBehaviour {
 			ArrowLeftTouched = false;
 			ButtonTryAgainTouched = false;
 			Touch[] touches = Input.touches;
-			for (int a = 0, b = touches.Length; a < b; a ++) {
-				Touch ua = touches[a];
+			foreach (Touch touch in touches) {
 				// Once a flag is true later touches cannot clear it, so any one touch on a button
 				// is enough.
-				if (!BrakePedalTouched) BrakePedalTouched = GUITextureButtonBrake.HitTest (ua.position);
-				if (!ArrowLeftTouched) ArrowLeftTouched = GUITextureButtonArrowLeft.HitTest (ua.position);
-				if (!ButtonTryAgainTouched) ButtonTryAgainTouched = GUITextureButtonTryAgain.HitTest (ua.position);
+				if (!BrakePedalTouched) BrakePedalTouched = GUITextureButtonBrake.HitTest (touch.position);
+				if (!ArrowLeftTouched) ArrowLeftTouched = GUITextureButtonArrowLeft.HitTest (touch.position);
+				if (!ButtonTryAgainTouched) ButtonTryAgainTouched = GUITextureButtonTryAgain.HitTest (touch.position);
 			}
 			if (Input.touchCount == 0) {}
 		}
