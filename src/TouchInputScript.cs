@@ -124,33 +124,33 @@ public class TouchInputScript : MonoBehaviour {
 		const float NormalWidth = 800; // Normal (Reference) Screen Width
 		// Button sizes are authored for an 800 pixel wide screen; at 1280 the factor is 1.6, so a
 		// 100 pixel button becomes 160.
-		float NewScaleI = Screen.width/NormalWidth; // New ScaleI
+		float ScaleFactor = Screen.width/NormalWidth;
 		// ButtonBrake
-		float NewButtonWidth = GUITextureButtonBrake.pixelInset.width * NewScaleI;
+		float NewButtonWidth = GUITextureButtonBrake.pixelInset.width * ScaleFactor;
 		Rect NewButtonRectWidth = GUITextureButtonBrake.pixelInset;
 		NewButtonRectWidth.width = NewButtonWidth;
 		GUITextureButtonBrake.pixelInset = NewButtonRectWidth;
 		// Height is scaled by the width ratio as well, keeping each button's aspect on any screen
 		// shape.
-		float NewButtonHeight = GUITextureButtonBrake.pixelInset.height * NewScaleI;
+		float NewButtonHeight = GUITextureButtonBrake.pixelInset.height * ScaleFactor;
 		Rect NewButtonRectHeight = GUITextureButtonBrake.pixelInset;
 		NewButtonRectHeight.height = NewButtonHeight;
 		GUITextureButtonBrake.pixelInset = NewButtonRectHeight;
 		// ButtonArrowLeft
-		float NewButtonWidth2 = GUITextureButtonArrowLeft.pixelInset.width * NewScaleI;
+		float NewButtonWidth2 = GUITextureButtonArrowLeft.pixelInset.width * ScaleFactor;
 		Rect NewButtonRectWidth2 = GUITextureButtonArrowLeft.pixelInset;
 		NewButtonRectWidth2.width = NewButtonWidth2;
 		GUITextureButtonArrowLeft.pixelInset = NewButtonRectWidth2;
-		float NewButtonHeight2 = GUITextureButtonArrowLeft.pixelInset.height * NewScaleI;
+		float NewButtonHeight2 = GUITextureButtonArrowLeft.pixelInset.height * ScaleFactor;
 		Rect NewButtonRectHeight2 = GUITextureButtonArrowLeft.pixelInset;
 		NewButtonRectHeight2.height = NewButtonHeight2;
 		GUITextureButtonArrowLeft.pixelInset = NewButtonRectHeight2;
 		// ButtonTryAgain
-		float NewButtonWidth3 = GUITextureButtonTryAgain.pixelInset.width * NewScaleI;
+		float NewButtonWidth3 = GUITextureButtonTryAgain.pixelInset.width * ScaleFactor;
 		Rect NewButtonRectWidth3 = GUITextureButtonTryAgain.pixelInset;
 		NewButtonRectWidth3.width = NewButtonWidth3;
 		GUITextureButtonTryAgain.pixelInset = NewButtonRectWidth3;
-		float NewButtonHeight3 = GUITextureButtonTryAgain.pixelInset.height * NewScaleI;
+		float NewButtonHeight3 = GUITextureButtonTryAgain.pixelInset.height * ScaleFactor;
 		Rect NewButtonRectHeight3 = GUITextureButtonTryAgain.pixelInset;
 		NewButtonRectHeight3.height = NewButtonHeight3;
 		GUITextureButtonTryAgain.pixelInset = NewButtonRectHeight3;
