@@ -51,18 +51,17 @@ public class JukeboxScript : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator FadeMenuBackgroundMusicIn()
 	{
-		var currentBackgroundMusicVolume = instance.AudioSourceMenuBackgroundMusic.volume;
+		var volume = instance.AudioSourceMenuBackgroundMusic.volume;
 		var maxVolume = MaxBackgroundMusicVolume;
 		var fadeSpeed = 0.001f;
 	
-		var i = currentBackgroundMusicVolume;
 		// The check reads the volume before the step is applied, so the last pass can set it up to
 		// one step past the maximum.
 		while (instance.AudioSourceMenuBackgroundMusic.volume < maxVolume) 
 		{
-			instance.AudioSourceMenuBackgroundMusic.volume = i;
+			instance.AudioSourceMenuBackgroundMusic.volume = volume;
 			yield return null;
-			i += fadeSpeed;
+			volume += fadeSpeed;
 		}
 	}
 	
