@@ -254,8 +254,8 @@ public class CarScript : FirstScript
 		wheelColliderRearHelper4 = (WheelCollider)GameObject.Find("WheelColliderRearHelper4").GetComponent("WheelCollider");
 		wheelColliderRearHelper5 = (WheelCollider)GameObject.Find("WheelColliderRearHelper5").GetComponent("WheelCollider");
 
-		// The helper 5 stiffness is stored boxed in an object field. The cast back to float at
-		// line 896 requires it to stay a boxed float.
+		// The helper 5 stiffness is stored boxed in an object field. The cast back to float in
+		// FixedUpdate requires it to stay a boxed float.
 		wCRearHelper5FFrictionSDft = wheelColliderRearHelper5.forwardFriction.stiffness;
 		
 		// The rear sphere stays off while riding. EndGame and EndGame2 turn it on once the run is
@@ -434,7 +434,7 @@ public class CarScript : FirstScript
 
 		motorTorque = motorTorqueDefault;
 
-		// The centre of mass is applied here and again at line 449 after the x shift. Only the
+		// The centre of mass is applied here and again below after the x shift. Only the
 		// second assignment remains in effect.
 		rigidbody.centerOfMass = new Vector3(centerOfMassX, centerOfMassY, centerOfMassZ);
 	
@@ -644,8 +644,8 @@ public class CarScript : FirstScript
 					frontFriction.stiffness = helpFrontStiffn;
 					wheelColliderFront.forwardFriction = frontFriction;
 
-					// The rear wheel keeps 1% of its default grip so it spins in place. Line 467
-					// restores the grip in the next step.
+					// The rear wheel keeps 1% of its default grip so it spins in place. The start of
+					// FixedUpdate restores the grip in the next step.
 					float helpRearStiffn = wheelRearFwFrictionDft * 0.01f;
 					WheelFrictionCurve rearFriction = wheelColliderRear.forwardFriction;
 					rearFriction.stiffness = helpRearStiffn;
@@ -1340,7 +1340,7 @@ public class CarScript : FirstScript
 	public virtual void doAngularVelocityChanges()
 	{
 		// rotation.z is the quaternion component, not an angle. The factor is 1 + z*0.5, kept
-		// within 1 to 1.75. For example, z = 0.5 gives ×1.25, and z ≤ 0 gives ×1. Line 848 sets
+		// within 1 to 1.75. For example, z = 0.5 gives ×1.25, and z ≤ 0 gives ×1. FixedUpdate sets
 		// the base value earlier in the same step, so the multiplier does not compound from one
 		// step to the next.
 		rigidbody.maxAngularVelocity = rigidbody.maxAngularVelocity  * Mathf.Clamp(1 +transform.rotation.z * 0.5f, 1, 1.75f);
