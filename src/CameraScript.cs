@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Represents the camera script, managing camera settings and behaviors for different tracks.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Boo.Lang;
 
 /// <summary>
 /// Runs one race: spawns the chosen bike, watches for the finish line and keeps the best time per

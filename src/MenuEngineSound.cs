@@ -1,5 +1,4 @@
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class MenuEngineSound : UnityEngine.MonoBehaviour
@@ -61,7 +60,7 @@ public class MenuEngineSound : UnityEngine.MonoBehaviour
         chosenCarInd = UnityEngine.PlayerPrefs.GetInt("ChosenCar", 0);
         // Key is the prefix with the car index appended, e.g. car 3 reads
         // "ChosenEngineSoundForChosenCar3"; the default 1 selects the second entry, "Stroke 4".
-        chosenEngineSound = UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("ChosenEngineSoundForChosenCar", chosenCarInd), 1);
+        chosenEngineSound = UnityEngine.PlayerPrefs.GetInt("ChosenEngineSoundForChosenCar" + chosenCarInd, 1);
         listAllEngineSoundStrs = new System.Collections.Generic.List<string>(new string[]
                 {
                     "Stroke 2", 
@@ -70,7 +69,7 @@ public class MenuEngineSound : UnityEngine.MonoBehaviour
                     "Chopper"
                 });
         // Shown one-based, e.g. index 0 reads "1/4".
-        txtEngineSoundNumber.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((chosenEngineSound + 1).ToString(), "/"), listAllEngineSoundStrs.Count);
+        txtEngineSoundNumber.text = (chosenEngineSound + 1).ToString() + "/" + listAllEngineSoundStrs.Count;
         // A stored value outside 0..3 would throw here, since only Up and Down keep the index
         // wrapped.
         txtEngineSound.text = listAllEngineSoundStrs[chosenEngineSound];
@@ -196,8 +195,8 @@ public class MenuEngineSound : UnityEngine.MonoBehaviour
         if (chosenEngineSound > (listAllEngineSoundStrs.Count - 1))
             chosenEngineSound = 0;
         txtEngineSound.text = listAllEngineSoundStrs[chosenEngineSound];
-        UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("ChosenEngineSoundForChosenCar", chosenCarInd), chosenEngineSound);
-        txtEngineSoundNumber.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((chosenEngineSound + 1).ToString(), "/"), listAllEngineSoundStrs.Count);
+        UnityEngine.PlayerPrefs.SetInt("ChosenEngineSoundForChosenCar" + chosenCarInd, chosenEngineSound);
+        txtEngineSoundNumber.text = (chosenEngineSound + 1).ToString() + "/" + listAllEngineSoundStrs.Count;
         // Half-second gap between stopping and restarting the preview engine.
         yield return new UnityEngine.WaitForSeconds(0.5f);
         enginePreviewerMenuJS.StartEngine();
@@ -213,8 +212,8 @@ public class MenuEngineSound : UnityEngine.MonoBehaviour
         if (chosenEngineSound < 0)
             chosenEngineSound = (listAllEngineSoundStrs.Count - 1);
         txtEngineSound.text = listAllEngineSoundStrs[chosenEngineSound];
-        UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("ChosenEngineSoundForChosenCar", chosenCarInd), chosenEngineSound);
-        txtEngineSoundNumber.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((chosenEngineSound + 1).ToString(), "/"), listAllEngineSoundStrs.Count);
+        UnityEngine.PlayerPrefs.SetInt("ChosenEngineSoundForChosenCar" + chosenCarInd, chosenEngineSound);
+        txtEngineSoundNumber.text = (chosenEngineSound + 1).ToString() + "/" + listAllEngineSoundStrs.Count;
         yield return new UnityEngine.WaitForSeconds(0.5f);
         enginePreviewerMenuJS.StartEngine();
     }

@@ -2,10 +2,6 @@ using System;
 
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang;
-
-
-using UnityScript.Lang;
 
 [Serializable]
 public class TouchManagerScript : MonoBehaviour

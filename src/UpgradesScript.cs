@@ -5,9 +5,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-
-using UnityScript.Lang;
-
 [Serializable]
 public class UpgradesScript : MonoBehaviour
 {

@@ -1,10 +1,6 @@
 using System;
 
 using UnityEngine;
-using Boo.Lang;
-
-
-using UnityScript.Lang;
 
 [Serializable]
 public class WheelAlignmentFrontScript : MonoBehaviour
