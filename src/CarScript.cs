@@ -169,8 +169,8 @@ public class CarScript : FirstScript
 	public float topSpeedInWheeling;
 
 	//needed for jumpHelper
-	public object angularDragDft;
-	public object wCRearHelper5FFrictionSDft;
+	public float angularDragDft;
+	public float wCRearHelper5FFrictionSDft;
 	public float angularDragHigh;
 	public float angularDragDecrement;
 	
@@ -254,8 +254,6 @@ public class CarScript : FirstScript
 		wheelColliderRearHelper4 = (WheelCollider)GameObject.Find("WheelColliderRearHelper4").GetComponent("WheelCollider");
 		wheelColliderRearHelper5 = (WheelCollider)GameObject.Find("WheelColliderRearHelper5").GetComponent("WheelCollider");
 
-		// The helper 5 stiffness is stored boxed in an object field. The cast back to float in
-		// FixedUpdate requires it to stay a boxed float.
 		wCRearHelper5FFrictionSDft = wheelColliderRearHelper5.forwardFriction.stiffness;
 		
 		// The rear sphere stays off while riding. EndGame and EndGame2 turn it on once the run is
@@ -971,7 +969,7 @@ public class CarScript : FirstScript
 		// undoes the creep added in DoBraking.
 		if(!brake) { 
 			WheelFrictionCurve tRearHelper5 = wheelColliderRearHelper5.forwardFriction;
-			tRearHelper5.stiffness = (float)wCRearHelper5FFrictionSDft;
+			tRearHelper5.stiffness = wCRearHelper5FFrictionSDft;
 			wheelColliderRearHelper5.forwardFriction = tRearHelper5;
 		}
 	}
@@ -1878,7 +1876,7 @@ public class CarScript : FirstScript
 		yield return new WaitForSeconds(0.5f);
 		
 		jumping = false;
-		rigidbody.angularDrag = (float)angularDragDft;
+		rigidbody.angularDrag = angularDragDft;
 	}
 	
 	public virtual float CalculateJumpVerticalSpeed(float targetJumpHeight)
@@ -1945,7 +1943,7 @@ public class CarScript : FirstScript
 			
 			rigidbody.AddTorque (transform.forward * myWForce * mainRotatingForce, ForceMode.VelocityChange);
 			
-			rigidbody.angularDrag = Mathf.Clamp((rigidbody.angularDrag * angularDragDecrement), (float)angularDragDft, angularDragHigh);
+			rigidbody.angularDrag = Mathf.Clamp((rigidbody.angularDrag * angularDragDecrement), angularDragDft, angularDragHigh);
 		}
 
 		// Below roughly 1.25 × top speed, a forward push fading with speed helps a grounded rear
