@@ -313,7 +313,7 @@ public class PassengerColorTrackScript : FirstScript
                     typeof(Rigidbody)
                 );
 
-            HingeJoint spine =
+            HingeJoint hingeJoint =
                 (HingeJoint)rb.gameObject.AddComponent(typeof(HingeJoint));
 
             rb.mass = girlExtraMass;
@@ -326,9 +326,9 @@ public class PassengerColorTrackScript : FirstScript
                 | RigidbodyConstraints.FreezeRotationY
                 | RigidbodyConstraints.FreezePositionZ;
 
-            spine.connectedBody = connectedBody;
-            spine.anchor = new Vector3(0.18f, 0.32f, 0);
-            spine.connectedAnchor = new Vector3(0.18f, 0.32f, 0);
+            hingeJoint.connectedBody = connectedBody;
+            hingeJoint.anchor = new Vector3(0.18f, 0.32f, 0);
+            hingeJoint.connectedAnchor = new Vector3(0.18f, 0.32f, 0);
 
             GameObject shadow = null;
             shadow = new GameObject("ShadowPassengerRagdollGirl");
@@ -386,16 +386,15 @@ public class PassengerColorTrackScript : FirstScript
         }
         else if (_vehicleType == VehicleType.Motorbike)
         {
-            int maxBikePos = _maxPassengerPos;
 
             listOfListRendHead = new List<List<SpriteRenderer>>();
 
-            for (int i = 0; i < maxBikePos; ++i)
+            for (int i = 0; i < _maxPassengerPos; ++i)
                 listOfListRendHead.Add(InitHeadColors(_chosenHeadInd, _chosenBodyInd, i));
 
             if (howManyHeads == 1)
             {
-                for (int i = 0; i < maxBikePos; ++i)
+                for (int i = 0; i < _maxPassengerPos; ++i)
                     foreach (SpriteRenderer elem in listOfListRendHead[i])
                     {
                         elem.gameObject.SetActive(false);
@@ -405,7 +404,7 @@ public class PassengerColorTrackScript : FirstScript
             {
                 // The loop starts at 1, so seat 0 is neither hidden nor re-enabled here. It keeps
                 // whatever active state it had.
-                for (int i = 1; i < maxBikePos; ++i)
+                for (int i = 1; i < _maxPassengerPos; ++i)
                     foreach (SpriteRenderer elem in listOfListRendHead[i])
                     {
                         elem.gameObject.SetActive(false);
@@ -553,10 +552,9 @@ public class PassengerColorTrackScript : FirstScript
         listDftColorValueArraysHead = new List<float[]>();
         listSortingOrdersForRendHead = new List<int>();
 
-        int _index = _chosenHeadInd;
 
 
-                if (_index ==
+                if (_chosenHeadInd ==
                     0)
                 {
                     // The number of default colours added below must equal this count, because
@@ -584,7 +582,7 @@ public class PassengerColorTrackScript : FirstScript
                         );
                 }
                 else
-                    if (_index ==
+                    if (_chosenHeadInd ==
                         1)
                     {
                         nroEnabledRendHead = 5;
@@ -614,7 +612,7 @@ public class PassengerColorTrackScript : FirstScript
                             );
                     }
                     else
-                        if (_index ==
+                        if (_chosenHeadInd ==
                             2)
                         {
                             nroEnabledRendHead = 5;
@@ -655,7 +653,7 @@ public class PassengerColorTrackScript : FirstScript
                                 );
                         }
                         else
-                            if (_index ==
+                            if (_chosenHeadInd ==
                                 3)
                             {
                                 nroEnabledRendHead = 3;
@@ -686,7 +684,7 @@ public class PassengerColorTrackScript : FirstScript
                                     );
                             }
                             else
-                                if (_index ==
+                                if (_chosenHeadInd ==
                                     4)
                                 {
                                     nroEnabledRendHead = 5;
@@ -781,10 +779,9 @@ public class PassengerColorTrackScript : FirstScript
         }
         else if (_vehicleType == VehicleType.Motorbike)
         {
-            int maxBikePos = _maxPassengerPos;
 
 
-                    for (int i = 0; i < maxBikePos; ++i)
+                    for (int i = 0; i < _maxPassengerPos; ++i)
                         listOfListOfListRendBodyAllBikerPos
                             .Add(
                                 InitBodyColors(
@@ -796,7 +793,7 @@ public class PassengerColorTrackScript : FirstScript
 
                     if (howManyHeads == 1)
                     {
-                        for (int i = 0; i < maxBikePos; ++i)
+                        for (int i = 0; i < _maxPassengerPos; ++i)
                             foreach (List<SpriteRenderer> elemOfListOfListX in listOfListOfListRendBodyAllBikerPos[i])
                                 foreach (SpriteRenderer elem in elemOfListOfListX)
                                 {
@@ -808,7 +805,7 @@ public class PassengerColorTrackScript : FirstScript
                             2)
                         {
                             // Seat 0 is left untouched here, as it is in the head pass.
-                            for (int i = 1; i < maxBikePos; ++i)
+                            for (int i = 1; i < _maxPassengerPos; ++i)
                                 foreach (List<SpriteRenderer> elemOfListOfListX in listOfListOfListRendBodyAllBikerPos[i])
                                     foreach (SpriteRenderer elem in elemOfListOfListX)
                                     {
@@ -1256,10 +1253,9 @@ public class PassengerColorTrackScript : FirstScript
     {
         listGroupsOfBodyRends = new List<List<SpriteRenderer>>();
 
-        int _index = _chosenBodyInd;
 
 
-                if (_index ==
+                if (_chosenBodyInd ==
                     0)
                 {
                     // Three groups, matching the three default colours for body 0.
@@ -1334,7 +1330,7 @@ public class PassengerColorTrackScript : FirstScript
                         );
                 }
                 else
-                    if (_index ==
+                    if (_chosenBodyInd ==
                         1)
                     {
                         nroGroupsOfBodyRends = 6;
@@ -1414,7 +1410,7 @@ public class PassengerColorTrackScript : FirstScript
                             );
                     }
                     else
-                        if (_index ==
+                        if (_chosenBodyInd ==
                             2)
                         {
                             nroGroupsOfBodyRends = 6;
@@ -1499,7 +1495,7 @@ public class PassengerColorTrackScript : FirstScript
                                 );
                         }
                         else
-                            if (_index ==
+                            if (_chosenBodyInd ==
                                 3)
                             {
                                 nroGroupsOfBodyRends = 8;
@@ -1582,7 +1578,7 @@ public class PassengerColorTrackScript : FirstScript
                                     );
                             }
                             else
-                                if (_index ==
+                                if (_chosenBodyInd ==
                                     4)
                                 {
                                     nroGroupsOfBodyRends = 5;
@@ -1668,10 +1664,9 @@ public class PassengerColorTrackScript : FirstScript
     public virtual void UpdateListDftColorValuesBody(int _chosenBodyInd)
     {
         listDftColorValueArraysBodyGroups = new List<float[]>();
-        int _index = _chosenBodyInd;
 
 
-                if (_index ==
+                if (_chosenBodyInd ==
                     0)
                 {
                     listDftColorValueArraysBodyGroups.Add(
@@ -1687,7 +1682,7 @@ public class PassengerColorTrackScript : FirstScript
                     );
                 }
                 else
-                    if (_index ==
+                    if (_chosenBodyInd ==
                         1)
                     {
                         listDftColorValueArraysBodyGroups.Add(
@@ -1715,7 +1710,7 @@ public class PassengerColorTrackScript : FirstScript
                         );
                     }
                     else
-                        if (_index ==
+                        if (_chosenBodyInd ==
                             2)
                         {
                             listDftColorValueArraysBodyGroups.Add(
@@ -1744,7 +1739,7 @@ public class PassengerColorTrackScript : FirstScript
                             );
                         }
                         else
-                            if (_index ==
+                            if (_chosenBodyInd ==
                                 3)
                             {
                                 listDftColorValueArraysBodyGroups.Add(
@@ -1805,7 +1800,7 @@ public class PassengerColorTrackScript : FirstScript
                                 );
                             }
                             else
-                                if (_index ==
+                                if (_chosenBodyInd ==
                                     4)
                                 {
                                     listDftColorValueArraysBodyGroups.Add(
@@ -1907,7 +1902,7 @@ public class PassengerColorTrackScript : FirstScript
                         typeof(Rigidbody)
                     );
 
-                HingeJoint spine =
+                HingeJoint hingeJoint =
                     (HingeJoint)rb.gameObject.AddComponent(typeof(HingeJoint));
 
                 rb.mass = girlExtraMass;
@@ -1920,11 +1915,11 @@ public class PassengerColorTrackScript : FirstScript
                     | RigidbodyConstraints.FreezeRotationY
                     | RigidbodyConstraints.FreezePositionZ;
 
-                spine.connectedBody = connectedBody;
+                hingeJoint.connectedBody = connectedBody;
                 // Anchor and connected anchor use the same local point, so the hinge pivots where
                 // the piece meets its parent.
-                spine.anchor = new Vector3(0.18f, 0.32f, 0);
-                spine.connectedAnchor = new Vector3(0.18f, 0.32f, 0);
+                hingeJoint.anchor = new Vector3(0.18f, 0.32f, 0);
+                hingeJoint.connectedAnchor = new Vector3(0.18f, 0.32f, 0);
             }
 
             GameObject shadow = null;
