@@ -576,7 +576,7 @@ public class BikerColorTrackScript : FirstScript
 			rendCounters = listCurrentBodyRendCounters[groupInd];
 			i = 0;
 			pairCounter = 0;
-			foreach (SpriteRenderer spriteRenderer in listGroupsOfBodyRends[groupInd])
+			foreach (SpriteRenderer spriteRenderer in groupRends)
 			{
 				// The counter list must cover every renderer in the group, and the folder needs at
 				// least as many sprites as there are counter entries.
